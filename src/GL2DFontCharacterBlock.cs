@@ -1,0 +1,235 @@
+namespace Xceed.Chart.GLCore;
+
+using System;
+using System.ComponentModel;
+using System.Drawing;
+
+/// <summary>
+/// Holds the glyph metrics and texture for one contiguous character range of a 2D font; at most 128
+/// characters fit, since the info array is fixed at that size.
+/// </summary>
+internal class GL2DFontCharacterBlock : GLFontCharacterBlock
+{
+
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public unsafe GLTexture m_pTexture;
+
+	protected static readonly float c_sCharacterSpacing;
+
+	protected GL2DFont m_pFont;
+
+	protected float m_fScale;
+
+	protected unsafe GL2DCharacterInfo[] m_arrCharacterInfo;
+
+	protected float m_fTextureWidth;
+
+	protected float m_fTextureHeight;
+
+	protected float m_fMaxCharacterHeight;
+
+	public GL2DFontCharacterBlock(GL2DFont pFont, int nStartCharacter, int nEndCharacter)
+	{
+		this.m_pFont = pFont;
+		this.m_nStartCharacter = nStartCharacter;
+		this.m_nEndCharacter = nEndCharacter;
+		this.m_pTexture = null;
+		// Indexed by character minus m_nStartCharacter, so the range must span no more than 128
+		// characters or lookups run past the end.
+		this.m_arrCharacterInfo = new GL2DCharacterInfo[128];
+		int nIndex = 0;
+		while (true)
+		{
+			this.m_arrCharacterInfo[nIndex] = new GL2DCharacterInfo();
+			nIndex++;
+			if ((long)nIndex >= 128L)
+			{
+				break;
+			}
+		}
+	}
+
+	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+	public unsafe new void Clear()
+	{
+		if (this.m_pTexture != null)
+		{
+			this.m_pTexture.Dispose();
+		}
+	}
+
+	public override void Dispose()
+	{
+		System.GC.SuppressFinalize(this);
+		this.Clear();
+	}
+
+	public override void ClearGLResources()
+	{
+		if (this.m_pTexture != null)
+		{
+			this.m_pTexture.ClearGLResources();
+		}
+	}
+
+	public override void CreateGLResources()
+	{
+		if (this.m_pTexture != null)
+		{
+			this.m_pTexture.CreateGLResources();
+		}
+	}
+
+	public override unsafe GLCharacterInfo GetCharacterInfo(int nChar)
+	{
+		// No range check: nChar must lie in this block's range, or the index falls outside the
+		// array.
+		return this.m_arrCharacterInfo[nChar - this.m_nStartCharacter];
+	}
+
+	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+	public float GetTextureWidth()
+	{
+		return this.m_fTextureWidth;
+	}
+
+	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+	public float GetTextureHeight()
+	{
+		return this.m_fTextureHeight;
+	}
+
+	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+	public float GetScale()
+	{
+		return this.m_fScale;
+	}
+
+	/// <summary>
+	/// Finds a font size whose glyphs, laid out in rows, fit within the device's maximum texture
+	/// size, and records the scale needed to map back to the requested size.
+	/// </summary>
+	protected unsafe Font CalculateBlockParameters(HDC__* hDC, bool* pbDisposeFont)
+	{
+		ManagedLOGFONT logFont = default(ManagedLOGFONT);
+		logFont = new ManagedLOGFONT();
+		Object scaledFont = this.m_pFont.ScaledFont;
+		Font pCurrentFont = ((!(scaledFont is Font)) ? null : ((Font)scaledFont));
+		*pbDisposeFont = false;
+		float height = (float)pCurrentFont.Height;
+		float fScale = 1f;
+		this.m_fTextureWidth = c_sCharacterSpacing;
+		this.m_fTextureHeight = c_sCharacterSpacing;
+		float fMaxRowWidth = (float)0;
+		*pbDisposeFont = false;
+		this.MeasureCharactersDistance(pCurrentFont, hDC);
+		pCurrentFont.ToLogFont(logFont);
+		int nIterations = 0;
+		while (true)
+		{
+			float fRowWidth = c_sCharacterSpacing;
+			float fTotalHeight = this.m_fMaxCharacterHeight + c_sCharacterSpacing;
+			int nChar = this.m_nStartCharacter;
+			if (nChar < this.m_nEndCharacter)
+			{
+				do
+				{
+					// Each glyph takes its width plus one spacing gap; the row starts with one gap
+					// on the left.
+					fRowWidth = this.m_arrCharacterInfo[nChar - this.m_nStartCharacter].m_fWidth + c_sCharacterSpacing + fRowWidth;
+					if (fRowWidth > fMaxRowWidth)
+					{
+						fMaxRowWidth = ((!(fRowWidth > (float)this.m_pFont.Device.GetMaxTextureSize())) ? fRowWidth : ((float)this.m_pFont.Device.GetMaxTextureSize()));
+					}
+					// When a row overflows, step back so the same character is retried at the
+					// start of a new row, which adds one more glyph height and two gaps.
+					if (fRowWidth > (float)this.m_pFont.Device.GetMaxTextureSize())
+					{
+						nChar--;
+						fRowWidth = c_sCharacterSpacing;
+						fTotalHeight = this.m_fMaxCharacterHeight + c_sCharacterSpacing * 2f + fTotalHeight;
+					}
+					if (fTotalHeight > (float)this.m_pFont.Device.GetMaxTextureSize())
+					{
+						break;
+					}
+					nChar++;
+				}
+				while (nChar < this.m_nEndCharacter);
+			}
+			// Reaching the end means every character was placed; otherwise the height overflowed
+			// and the font must shrink.
+			if (nChar == this.m_nEndCharacter)
+			{
+				break;
+			}
+			// Very large fonts jump straight to height 100; otherwise the height shrinks by about
+			// 10% a pass, e.g. height 40 gives scale 1.1 and lfHeight 36.
+			if (Math.Abs(logFont.lfHeight) > 100)
+			{
+				logFont.lfHeight = 100;
+				fScale = height / (float)logFont.lfHeight;
+			}
+			else
+			{
+				fScale *= 1.1f;
+				logFont.lfHeight = (int)(double)(height / fScale);
+			}
+			// The first font is the caller's scaled font and is not disposed here; later ones were
+			// created by this loop.
+			if (nIterations != 0)
+			{
+				pCurrentFont.Dispose();
+			}
+			pCurrentFont = Font.FromLogFont(logFont);
+			this.MeasureCharactersDistance(pCurrentFont, hDC);
+			nIterations++;
+		}
+		this.m_fScale = fScale;
+		// The half-pixel pad rounds the measured extents up when the texture size is taken from
+		// them.
+		this.m_fTextureWidth = fMaxRowWidth + 0.5f;
+		this.m_fTextureHeight = fTotalHeight + 0.5f;
+		if (nIterations != 0)
+		{
+			*pbDisposeFont = true;
+		}
+		return pCurrentFont;
+	}
+
+	protected unsafe void CreateTextureFromBitmap(Bitmap pBitmap)
+	{
+		this.m_pTexture = new GLTexture(this.m_pFont.Device);
+		Color trans = Color.Black;
+		// Black is passed as the transparent colour, so the glyph background is treated as
+		// transparent.
+		this.m_pTexture.CreateFromRGBBitmap(pBitmap, false, trans, true);
+	}
+
+	/// <summary>
+	/// Converts metrics measured at the shrunken font size back to the requested size; call only
+	/// after CalculateBlockParameters has set m_fScale.
+	/// </summary>
+	protected void ScaleFontParameters()
+	{
+		int nIndex = 0;
+		int nChar = this.m_nStartCharacter;
+		if (nChar < this.m_nEndCharacter)
+		{
+			do
+			{
+				this.m_arrCharacterInfo[nIndex].m_fWidth = this.m_arrCharacterInfo[nIndex].m_fWidth * this.m_fScale;
+				this.m_arrCharacterInfo[nIndex].m_fHeight = this.m_arrCharacterInfo[nIndex].m_fHeight * this.m_fScale;
+				this.m_arrCharacterInfo[nIndex].m_fCharacterWidth = this.m_arrCharacterInfo[nIndex].m_fCharacterWidth * this.m_fScale;
+				nIndex++;
+				nChar++;
+			}
+			while (nChar < this.m_nEndCharacter);
+		}
+	}
+
+	static GL2DFontCharacterBlock()
+	{
+		c_sCharacterSpacing = 4f;
+	}
+}

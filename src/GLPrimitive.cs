@@ -1,0 +1,52 @@
+namespace Xceed.Chart.GLCore;
+
+using System.ComponentModel;
+
+public class GLPrimitive
+{
+	protected unsafe GLDevice m_pDevice;
+
+	protected unsafe GLVertexArray* m_pArray;
+
+	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+	public virtual void Render()
+	{
+	}
+
+	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+	public virtual void RenderBorder()
+	{
+	}
+
+	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+	public unsafe void Init(GLDevice pDevice)
+	{
+		this.m_pDevice = pDevice;
+		this.m_pArray = pDevice.m_pVertexArray;
+	}
+
+	/// <summary>
+	/// Writes line colour without touching depth, so lines drawn in this pass do not hide each
+	/// other.
+	/// </summary>
+	protected static void EnableLineColorPass()
+	{
+		Module1.glDepthMask((byte)0);
+		Module1.glColorMask((byte)1, (byte)1, (byte)1, (byte)1);
+	}
+
+	/// <summary>
+	/// Second pass writes depth only, so the colour already drawn stays as it is.
+	/// </summary>
+	protected static void EnableLineDepthPass()
+	{
+		Module1.glDepthMask((byte)1);
+		Module1.glColorMask((byte)0, (byte)0, (byte)0, (byte)0);
+	}
+
+	protected static void EnableColorAndDepth()
+	{
+		Module1.glDepthMask((byte)1);
+		Module1.glColorMask((byte)1, (byte)1, (byte)1, (byte)1);
+	}
+}

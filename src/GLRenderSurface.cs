@@ -1,0 +1,298 @@
+namespace Xceed.Chart.GLCore;
+
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+[ClassInterface(ClassInterfaceType.AutoDual)]
+public class GLRenderSurface : IDisposable
+{
+	internal tagPIXELFORMATDESCRIPTOR m_PixelFormatDescriptor;
+
+	protected unsafe GLPaletteManager m_pPaletteManager;
+
+	protected unsafe Control m_pOuterControl;
+
+	protected unsafe GLDevice m_pDevice;
+
+	protected unsafe HGLRC__* m_hGLContext;
+
+	protected bool m_bSelectionMode;
+
+	protected int m_nPixelFormat;
+
+	protected int m_nBitsPerPixel;
+
+	protected int m_nActivateCount;
+
+	protected Size m_szSurfaceDimensions;
+
+	protected int m_nViewportOffsetX;
+
+	protected int m_nViewportOffsetY;
+
+	public unsafe GLRenderSurface(GLDevice pDevice)
+	{
+		this.m_pDevice = pDevice;
+		this.m_nActivateCount = 0;
+		this.m_nViewportOffsetX = 0;
+		this.m_nViewportOffsetY = 0;
+		this.m_hGLContext = null;
+		this.m_bSelectionMode = false;
+	}
+
+	/// <summary>
+	/// The colour-depth argument is not used; the bit depth comes from the screen. A zero width or
+	/// height becomes 1 so later viewport and size calculations never see zero.
+	/// </summary>
+	public virtual void Init(Control pOuterControl, Size rcSurfaceDimensions, int nColorDepth)
+	{
+		this.m_nBitsPerPixel = this.GetBitsPerPixel();
+		this.m_pOuterControl = pOuterControl;
+		if (rcSurfaceDimensions.Width == 0)
+		{
+			this.m_szSurfaceDimensions.Width = 1;
+		}
+		else
+		{
+			this.m_szSurfaceDimensions.Width = rcSurfaceDimensions.Width;
+		}
+		if (rcSurfaceDimensions.Height == 0)
+		{
+			this.m_szSurfaceDimensions.Height = 1;
+		}
+		else
+		{
+			this.m_szSurfaceDimensions.Height = rcSurfaceDimensions.Height;
+		}
+	}
+
+	public virtual void Refresh()
+	{
+	}
+
+	public virtual void Dispose()
+	{
+		System.GC.SuppressFinalize(this);
+		this.Clear();
+	}
+
+	public unsafe int GetBitsPerPixel()
+	{
+		HDC__* dC = Module1.GetDC(null);
+		// Index 12 is BITSPIXEL, the screen's colour depth.
+		int deviceCaps = Module1.GetDeviceCaps(dC, 12);
+		Module1.ReleaseDC(null, dC);
+		return deviceCaps;
+	}
+
+	public void SetViewport(int nX, int nY, int nWidth, int nHeight)
+	{
+		// The surface offset is added so callers can use coordinates relative to the surface.
+		Module1.glViewport(this.m_nViewportOffsetX + nX, this.m_nViewportOffsetY + nY, nWidth, nHeight);
+	}
+
+	public virtual void Activate()
+	{
+	}
+
+	public virtual void Deactivate()
+	{
+	}
+
+	public virtual void CaptureMouse()
+	{
+	}
+
+	public virtual void SetCursor(Cursor pCursor)
+	{
+	}
+
+	public virtual void ReleaseMouseCapture()
+	{
+	}
+
+	public bool SelectionMode
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			bool result = default(bool);
+			result = this.m_bSelectionMode;
+			return result;
+		}
+		[param: MarshalAs(UnmanagedType.U1)]
+		set
+		{
+			this.m_bSelectionMode = value;
+		}
+	}
+
+	public unsafe Size SurfaceDimensions
+	{
+		get
+		{
+			Size result = default(Size);
+			result = this.m_szSurfaceDimensions;
+			return result;
+		}
+	}
+
+	public unsafe Size CameraSurfaceDimensions
+	{
+		get
+		{
+			Size result = default(Size);
+			RectangleF cameraViewportMargin = this.m_pDevice.CameraViewportMargin;
+			// Margins are truncated to whole pixels; a result may be negative if the margins
+			// exceed the surface.
+			result = new Size(this.m_szSurfaceDimensions.Width - (int)(cameraViewportMargin.Right + cameraViewportMargin.Left), this.m_szSurfaceDimensions.Height - (int)(cameraViewportMargin.Bottom + cameraViewportMargin.Top));
+			return result;
+		}
+	}
+
+	public int ViewportOffsetX
+	{
+		get
+		{
+			int result = default(int);
+			result = this.m_nViewportOffsetX;
+			return result;
+		}
+		set
+		{
+			checked
+			{
+				this.m_nViewportOffsetX = (int)value;
+			}
+		}
+	}
+
+	public int ViewportOffsetY
+	{
+		get
+		{
+			int result = default(int);
+			result = this.m_nViewportOffsetY;
+			return result;
+		}
+		set
+		{
+			checked
+			{
+				this.m_nViewportOffsetY = (int)value;
+			}
+		}
+	}
+
+	public unsafe GLDevice Device
+	{
+		get
+		{
+			GLDevice result = default(GLDevice);
+			result = this.m_pDevice;
+			return result;
+		}
+	}
+
+	public unsafe Control OuterControl
+	{
+		get
+		{
+			Control result = default(Control);
+			result = this.m_pOuterControl;
+			return result;
+		}
+	}
+
+	internal virtual void GetSurfaceInfo(ref GLRenderSurfaceInfo pRenderSurfaceInfo)
+	{
+	}
+
+	internal virtual unsafe void GetPixelColor(int nX, int nY, byte* arrPoint)
+	{
+	}
+
+	internal virtual Graphics GetCachedGraphicsObject()
+	{
+		Graphics result = default(Graphics);
+		return result;
+	}
+
+	internal int GetActivateCount()
+	{
+		int result = default(int);
+		result = this.m_nActivateCount;
+		return result;
+	}
+
+	internal unsafe HGLRC__* GetGLContext()
+	{
+		HGLRC__* result = default(HGLRC__*);
+		result = this.m_hGLContext;
+		return result;
+	}
+
+	internal virtual int GetViewportOffsetX(int nXValue)
+	{
+		return 0;
+	}
+
+	internal virtual int GetViewportOffsetY(int nYValue)
+	{
+		return 0;
+	}
+
+	/// <summary>
+	/// A surface with a control becomes a window surface; without one it is drawn to a bitmap.
+	/// </summary>
+	internal static GLRenderSurface FromSurfaceInfo(GLDevice pDevice, ref GLRenderSurfaceInfo pRenderSurfaceInfo)
+	{
+		if (pRenderSurfaceInfo.m_pOuterControl != null)
+		{
+			GLWindowRenderSurface gLWindowRenderSurface = new GLWindowRenderSurface(pDevice);
+			gLWindowRenderSurface.Init(pRenderSurfaceInfo.m_pOuterControl, pRenderSurfaceInfo.m_SurfaceDimensions, pRenderSurfaceInfo.m_nBitsPerPixel);
+			return gLWindowRenderSurface;
+		}
+		GLBitmapRenderSurface gLBitmapRenderSurface = new GLBitmapRenderSurface(pDevice);
+		gLBitmapRenderSurface.Init(pRenderSurfaceInfo.m_pOuterControl, pRenderSurfaceInfo.m_SurfaceDimensions, pRenderSurfaceInfo.m_nBitsPerPixel);
+		return gLBitmapRenderSurface;
+	}
+
+	/// <summary>
+	/// Nulling the handle keeps a repeated Clear or Dispose from deleting the context twice.
+	/// </summary>
+	protected unsafe virtual void Clear()
+	{
+		if (this.m_hGLContext != null)
+		{
+			Module1.wglDeleteContext(this.m_hGLContext);
+			this.m_hGLContext = null;
+		}
+	}
+
+	protected void InitPaletteManager()
+	{
+		// A palette is needed only on 8-bit displays.
+		if (this.m_nBitsPerPixel == 8)
+		{
+			this.m_pPaletteManager = new GLPaletteManager();
+			this.m_pPaletteManager.InitPalette(0);
+		}
+	}
+
+	protected unsafe void GetBitmapPixelColorHDC(HDC__* hDC, int nX, int nY, byte* arrColor)
+	{
+		// GL rows count up from the bottom while GDI rows count down, so Y is flipped before the
+		// viewport offsets are removed.
+		nY = this.m_szSurfaceDimensions.Height - nY;
+		nX -= this.GetViewportOffsetX(nX);
+		nY -= this.GetViewportOffsetY(nY);
+		// COLORREF stores red in the low byte, so the output order is R, G, B.
+		uint pixel = Module1.GetPixel(hDC, nX, nY);
+		*arrColor = (byte)pixel;
+		arrColor[1] = (byte)(pixel >> 8);
+		arrColor[2] = (byte)(pixel >> 16);
+	}
+}

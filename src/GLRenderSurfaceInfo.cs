@@ -1,0 +1,46 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+
+namespace Xceed.Chart.GLCore
+{
+  /// <summary>
+  /// Describes the target surface; two values are equal only when all four fields match.
+  /// </summary>
+  internal struct GLRenderSurfaceInfo
+  {
+    #region Fields
+
+    public Size m_SurfaceDimensions;
+    public Control m_pOuterControl;
+    public int m_nBitsPerPixel;
+    public bool m_bRenderToBitmap;
+
+    #endregion
+
+    public GLRenderSurfaceInfo()
+    {
+      m_SurfaceDimensions = new Size();
+      m_pOuterControl = null;
+      m_nBitsPerPixel = 0;
+      m_bRenderToBitmap = true;
+    }
+
+    #region Operators overload
+    public static bool operator==(GLRenderSurfaceInfo RenderSurface1, GLRenderSurfaceInfo RenderSurface2)
+    {
+      // The control is compared by reference, so equal-looking surfaces on different controls are
+      // unequal.
+      return  (RenderSurface1.m_SurfaceDimensions == RenderSurface2.m_SurfaceDimensions &&
+               RenderSurface1.m_pOuterControl == RenderSurface2.m_pOuterControl &&
+               RenderSurface1.m_nBitsPerPixel == RenderSurface2.m_nBitsPerPixel &&
+               RenderSurface1.m_bRenderToBitmap == RenderSurface2.m_bRenderToBitmap);
+    }
+
+    public static bool operator!=(GLRenderSurfaceInfo RenderSurface1, GLRenderSurfaceInfo RenderSurface2)
+    {
+      return !(RenderSurface1 == RenderSurface2);
+    }
+    #endregion
+  }
+}

@@ -1,0 +1,184 @@
+using System;
+
+namespace Xceed.Chart.GLCore
+{
+	//---------------------------------------------------------------------
+	/// <summary>
+	/// This is a 3D pie class with a smooth torus edge
+	/// </summary>
+	//---------------------------------------------------------------------
+	public class GLSmoothEdgePie : GLTorusSegment
+	{
+		//------------------------------------------------------
+		public float m_fRadius;
+		//------------------------------------------------------
+		public float m_fDepth;
+		//------------------------------------------------------
+		protected int m_nEdgePercent;
+		//------------------------------------------------------
+
+		//------------------------------------------------------
+		public GLSmoothEdgePie()
+		{
+			m_fDepth = 1;
+			m_fRadius = 1;
+			// The edge takes 25 percent by default; EdgePercent keeps it within 0 to 50.
+			m_nEdgePercent = 25;
+		}
+		//------------------------------------------------------
+		public int EdgePercent
+		{
+			get
+			{
+				return m_nEdgePercent;
+			}
+			set
+			{
+				// Out-of-range values are clamped rather than rejected, so -5 becomes 0 and 80
+				// becomes 50.
+				if( value < 0 )
+					value = 0;
+				else if( value > 50 )
+					value = 50;
+				m_nEdgePercent = value;
+			}
+		}
+		//------------------------------------------------------
+		protected void DrawSmoothEdge( float fIncrementAngle )
+		{
+			float fBegin;
+			float fEnd;
+
+			// Steps in fixed increments while the next step stays under the end angle; the last
+			// call closes the remaining, possibly shorter, piece so the edge ends exactly at
+			// m_fEndAngle.
+			for( fBegin = m_fBeginAngle, fEnd = fBegin + fIncrementAngle;
+				fEnd < m_fEndAngle ;
+				fBegin = fEnd, fEnd += fIncrementAngle )
+				DrawSegmentQuads( fBegin, fEnd );
+			DrawSegmentQuads( fBegin, m_fEndAngle );
+		}
+		//------------------------------------------------------
+		protected void DrawBeginAngleInnerSides()
+		{
+			float x1, y1, z1, z2, z3, z4, xTap1, yTap1, fSideAngle, yTap2, fDepth, fSide;
+			// Half the depth is used because the slice is centred on Center.z.
+			fDepth = m_fDepth / 2.0f;
+			fSide = ( float )Math.Cos( m_fBeginAngle );
+			yTap2 = ( float )Math.Sin( m_fBeginAngle );
+			z4 = Center.z + fDepth;
+			// z1 and z3 are inset from the faces by m_fRadius2, leaving room for the rounded edge
+			// between them and z4 or z2.
+			z1 = Center.z + ( fDepth - m_fRadius2 );
+			z3 = Center.z - ( fDepth - m_fRadius2 );
+			z2 = Center.z - fDepth;
+			x1 = Center.x + m_fRadius1 * fSide;
+			y1 = Center.y + m_fRadius1 * yTap2;
+			xTap1 = Center.x + m_fRadius * fSide;
+			yTap1 = Center.y + m_fRadius * yTap2;
+			// The begin side faces a quarter turn clockwise from the slice angle, away from the
+			// slice interior.
+			fSideAngle = m_fBeginAngle - ( float )Math.PI / 2;
+			GLCoreDLL.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
+			// Four quads: three stacked bands from the centre out to m_fRadius1, then one strip
+			// from m_fRadius1 out to m_fRadius between z3 and z1.
+			GLCoreDLL.glBegin( GLCoreDLL.GL_QUADS );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z1 );
+			GLCoreDLL.glVertex3f( x1, y1, z1 );
+			GLCoreDLL.glVertex3f( x1, y1, z4 );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z4 );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z3 );
+			GLCoreDLL.glVertex3f( x1, y1, z3 );
+			GLCoreDLL.glVertex3f( x1, y1, z1 );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z1 );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z2 );
+			GLCoreDLL.glVertex3f( x1, y1, z2 );
+			GLCoreDLL.glVertex3f( x1, y1, z3 );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z3 );
+			GLCoreDLL.glVertex3f( x1, y1, z3 );
+			GLCoreDLL.glVertex3f( xTap1, yTap1, z3 );
+			GLCoreDLL.glVertex3f( xTap1, yTap1, z1 );
+			GLCoreDLL.glVertex3f( x1, y1, z1 );
+			GLCoreDLL.glEnd();
+		}
+		//------------------------------------------------------
+		protected void DrawEndAngleInnerSides()
+		{
+			float x1, y1, z1, z2, z3, z4, xTap1, yTap1, fSideAngle, yTap2, fDepth, fSide;
+			fDepth = m_fDepth / 2.0f;
+			fSide = ( float )Math.Cos( m_fEndAngle );
+			yTap2 = ( float )Math.Sin( m_fEndAngle );
+			z4 = Center.z + fDepth;
+			z1 = Center.z + ( fDepth - m_fRadius2 );
+			z3 = Center.z - ( fDepth - m_fRadius2 );
+			z2 = Center.z - fDepth;
+			x1 = Center.x + m_fRadius1 * fSide;
+			y1 = Center.y + m_fRadius1 * yTap2;
+			xTap1 = Center.x + m_fRadius * fSide;
+			yTap1 = Center.y + m_fRadius * yTap2;
+			// The end side faces a quarter turn counter-clockwise, the mirror of the begin side.
+			fSideAngle = m_fEndAngle + ( float )Math.PI / 2;
+			GLCoreDLL.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
+			GLCoreDLL.glBegin( GLCoreDLL.GL_QUADS );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z4 );
+			GLCoreDLL.glVertex3f( x1, y1, z4 );
+			GLCoreDLL.glVertex3f( x1, y1, z1 );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z1 );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z1 );
+			GLCoreDLL.glVertex3f( x1, y1, z1 );
+			GLCoreDLL.glVertex3f( x1, y1, z3 );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z3 );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z3 );
+			GLCoreDLL.glVertex3f( x1, y1, z3 );
+			GLCoreDLL.glVertex3f( x1, y1, z2 );
+			GLCoreDLL.glVertex3f( Center.x, Center.y, z2 );
+			GLCoreDLL.glVertex3f( x1, y1, z1 );
+			GLCoreDLL.glVertex3f( xTap1, yTap1, z1 );
+			GLCoreDLL.glVertex3f( xTap1, yTap1, z3 );
+			GLCoreDLL.glVertex3f( x1, y1, z3 );
+			GLCoreDLL.glEnd();
+		}
+		//------------------------------------------------------
+		unsafe protected void SetOuterSidesTextureFace( GLInternalVector* v1, GLInternalVector* v2, GLInternalVector* v3 )
+		{
+			// v1 and v3 drop by half the depth and v2 rises above v1 by the same amount, so the
+			// texture planes span the full depth of the outer side.
+			float fDepth = m_fDepth / 2.0f;
+			v2->x = v1->x;
+			v2->y = v1->y;
+			v2->z = v1->z + fDepth;
+			v1->z -= fDepth;
+			v3->z -= fDepth;
+			m_pDevice.CurrentTexture.SetTextureGenerationPlanes( v1, v2, v3 );
+		}
+		//------------------------------------------------------
+		unsafe protected void GetFaceVectorFromAngle( GLInternalVector* v, float fAngle )
+		{
+			v->x = Center.x + ( float )Math.Cos( fAngle ) * m_fRadius1;
+			v->y = Center.y + ( float )Math.Sin( fAngle ) * m_fRadius1;
+			v->z = Center.z;
+		}
+		//------------------------------------------------------
+		unsafe protected void GetVectorFromAngle( GLInternalVector* v, float fAngle )
+		{
+			v->x = Center.x + ( float )Math.Cos( fAngle ) * m_fRadius;
+			v->y = Center.y + ( float )Math.Sin( fAngle ) * m_fRadius;
+			v->z = Center.z;
+		}
+		//------------------------------------------------------
+		protected void SetTopEdgeElevations()
+		{
+			// Elevation angles from 3π/2 to 2π give a quarter of the torus cross-section for the
+			// top rounded edge.
+			m_fElevationAngleBegin = 3f * (float)Math.PI / 2f;
+			m_fElevationAngleEnd = 2f * (float)Math.PI;
+		}
+		//------------------------------------------------------
+		protected void SetBottomEdgeElevations()
+		{
+			// The bottom edge uses the quarter from 0 to π/2.
+			m_fElevationAngleBegin = 0f;
+			m_fElevationAngleEnd = (float)Math.PI / 2f;
+		}
+	}
+}

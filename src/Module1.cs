@@ -1,0 +1,1597 @@
+using Xceed.Chart.GLCore;
+
+internal unsafe partial class Module1
+{
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glNormal3f(float _x, float _y, float _z);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glVertex3f(float _x, float _y, float _z);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern uint strlen(sbyte* _Str);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void* memmove(void* _Dst, void* _Src, uint _Size);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glColorMask(byte _red, byte _green, byte _blue, byte _alpha);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glDepthMask(byte _flag);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void delete(void* _Ptr);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void* @new(uint _Size);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glTexParameteri(uint _target, uint _pname, int _param);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glFlush();
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void length_error(std._String_base* _String);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void __CxxUnregisterExceptionObject(void* _ObjectUwninding, int _FrameUnwinding);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void _CxxThrowException(void* _Object, _s__ThrowInfo* _ThrowInfo);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxRegisterExceptionObject(void* _ObjectUnwinding, void* _ExcepRegistration);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxQueryExceptionSize();
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxDetectRethrow(void* _ExPtr);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxExceptionFilter(void* _ImageBase, void* _PExceptionObject, int _CatchingTypes, void* _EstablisherFrame);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void invalid_argument(std._String_base* _String);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void logic_error(exception* _Message);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void delete_array(void* _Ptr);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.CompilerServices.SpecialName]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern exception* exception_construct(exception* _This, exception* _Right);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.CompilerServices.SpecialName]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern exception* exception_construct(exception* _This);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int DeleteObject(void* _Ptr);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int GetTextExtentPoint32W(HDC__* hdc, ushort* lpString, int c, tagSIZE* psizl);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int GetTextMetricsA(HDC__* hdc, tagTEXTMETRICA* lptm);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void* SelectObject(HDC__* hdc, void* h);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int ReleaseDC(HWND__* hWnd, HDC__* hDC);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern HDC__* GetDC(HWND__* hWnd);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glEnd();
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glBegin(uint _mode);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glClearColor(float _red, float _green, float _blue, float _alpha);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glClear(uint _mask);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glColor3f(float _red, float _green, float _blue);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glEnable(uint _cap);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glVertex3d(double _x, double _y, double _z);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glDisable(uint _cap);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void* new_array(uint _Size);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int wglMakeCurrent(HDC__* hDC, HGLRC__* hglrc);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glFinish();
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int GetDeviceCaps(HDC__* hdc, int i);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern HBITMAP__* CreateDIBSection(HDC__* hdc, tagBITMAPINFO* pbmi, uint iUsage, void** ppvBits, void* hSection, uint dwOffset);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern HDC__* CreateCompatibleDC(HDC__* hdc);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int BitBlt(HDC__* hdc, int x, int y, int cx, int cy, HDC__* hdcSrc, int x1, int y1, uint rop);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int SetViewportOrgEx(HDC__* hdc, int x, int y, tagPOINT* lppt);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int SetWindowOrgEx(HDC__* hdc, int x, int y, tagPOINT* lppt);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int RestoreDC(HDC__* hdc, int nSavedDC);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int DeleteDC(HDC__* hdc);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int SaveDC(HDC__* hdc);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern HGLRC__* wglCreateContext(HDC__* hdc);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void gluLookAt(double eyex, double eyey, double eyez, double centerx, double centery, double centerz, double upx, double upy, double upz);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glRotatef(float _angle, float _x, float _y, float _z);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glMultMatrixf(float* m);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glScalef(float _x, float _y, float _z);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glTranslatef(float _x, float _y, float _z);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glLoadIdentity();
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glMatrixMode(uint _mode);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glOrtho(double _left, double _right, double _bottom, double _top, double _zNear, double _zFar);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern uint glGetError();
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glGetIntegerv(uint pname, int* @params);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glGetDoublev(uint pname, double* @params);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int gluProject(double objx, double objy, double obz, double* model, double* proj, int* view, double* winx, double* winy, double* winz);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glPopMatrix();
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glPushMatrix();
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glDrawArrays(uint _mode, int _first, int _count);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glVertexPointer(int _size, uint _type, int _stride, void* _ptr);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern ushort RegisterClassA(tagWNDCLASSA* _Param_1);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern HICON__* LoadCursorA(HINSTANCE__* _Param_1, sbyte* _Param_2);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glEnableClientState(uint _array);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glBlendFunc(uint _sfactor, uint _dfactor);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glHint(uint _target, uint _mode);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glCullFace(uint _mode);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glFrontFace(uint _mode);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glDepthFunc(uint _func);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glClearDepth(double _depth);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glDisableClientState(uint _array);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glAccum(uint _op, float _value);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glLineStipple(int _factor, ushort _pattern);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glLineWidth(float _width);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glMaterialfv(uint _face, uint _pname, float* _params);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glColor4f(float _red, float _green, float _blue, float _alpha);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glColor4fv(float* _param);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glClipPlane(uint _plane, double* _param);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glPolygonOffset(float _factor, float _units);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glLightModeli(uint _pname, int _param);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern byte glIsEnabled(uint _cap);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern uint GetKerningPairsA(HDC__* hdc, uint nPairs, tagKERNINGPAIR* lpKernPair);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glLightModelfv(uint _pname, float* _params);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glLightf(uint _light, uint _pname, float _param);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glLightfv(uint _light, uint _pname, float* _params);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glDepthRange(double _zNear, double _zFar);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern uint GetPaletteEntries(HPALETTE__* hpal, uint iStartIndex, uint nEntries, tagPALETTEENTRY* pPalEntries);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern HPALETTE__* CreatePalette(tagLOGPALETTE* lplgpl);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int GetObjectA(void* h, int c, void* pv);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern uint RealizePalette(HDC__* hdc);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern HPALETTE__* SelectPalette(HDC__* hdc, HPALETTE__* hPal, int bForceBkgd);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern uint SetDIBColorTable(HDC__* hdc, uint uStartIndex, uint cEntries, tagRGBQUAD* pColors);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glPointSize(float _size);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int wglDeleteContext(HGLRC__* hglrc);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glViewport(int _x, int _y, int _width, int _height);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern uint GetPixel(HDC__* hdc, int x, int y);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int SetPixelFormat(HDC__* hdc, int iPixelFormat, tagPIXELFORMATDESCRIPTOR* ppfd);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int DescribePixelFormat(HDC__* hdc, int iPixelFormat, uint nBytes, tagPIXELFORMATDESCRIPTOR* ppfd);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int ChoosePixelFormat(HDC__* hdc, tagPIXELFORMATDESCRIPTOR* ppfd);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glNormalPointer(uint _type, int _stride, void* _ptr);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glDeleteTextures(int n, uint* textures);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glTexImage2D(uint _target, int _level, int _internalFormat, int _width, int _height, int _border, uint _format, uint _type, void* _pixels);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glPixelStorei(uint _pname, int _param);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glBindTexture(uint _target, uint _texture);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glGenTextures(int _number, uint* _textures);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glTexGenfv(uint _coord, uint _pname, float* _params);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glTexGeni(uint _coord, uint _pname, int _param);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glTexCoordPointer(int _size, uint _type, int _stride, void* _pointer);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int InvalidateRect(HWND__* hWnd, tagRECT* lpRect, int bErase);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern HWND__* SetCapture(HWND__* hWnd);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int ReleaseCapture();
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int SwapBuffers(HDC__* hdc);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int MoveWindow(HWND__* hWnd, int X, int Y, int nWidth, int nHeight, int bRepaint);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void glReadPixels(int _x, int _y, int _width, int _height, uint _format, uint _type, void* _pixels);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern HWND__* GetParent(HWND__* hWnd);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int SendMessageA(HWND__* hWnd, uint Msg, uint wParam, int lParam);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int DestroyWindow(HWND__* hWnd);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int IsWindow(HWND__* hWnd);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int SetWindowLongA(HWND__* hWnd, int nIndex, int dwNewLong);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern HWND__* CreateWindowExA(uint dwExStyle, sbyte* lpClassName, sbyte* lpWindowName, uint dwStyle, int X, int Y, int nWidth, int nHeight, HWND__* hWndParent, HMENU__* hMenu, HINSTANCE__* hInstance, void* lpParam);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int array_unwind(void* _Ptr, uint _Size, void* _Destructor);
+
+    public static unsafe std.j.iterator* MapEnd(std.j* map, std.j.iterator* result)
+    {
+        *(int*)result = *(int*)((byte*)map + 4);
+        return result;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.j.iterator* IteratorConstruct(std.j.iterator* iterator)
+    {
+        *(int*)iterator = 0;
+        return iterator;
+    }
+
+    public static unsafe std.m* IteratorDereference(std.j.iterator* iterator)
+    {
+        return (std.m*)(*(byte**)iterator + 12);
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public static unsafe bool ConstIteratorEquals(std.j.const_iterator* iterator, std.j.const_iterator* _Right)
+    {
+        return *(int*)iterator == *(int*)_Right;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public static unsafe bool ConstIteratorNotEquals(std.j.const_iterator* iterator, std.j.const_iterator* _Right)
+    {
+        return *(int*)iterator != *(int*)_Right;
+    }
+
+    public static unsafe uint* NodeKey(std.n._Node* _Pnode)
+    {
+        return (uint*)((byte*)_Pnode + 12);
+    }
+
+    public static unsafe std.j.iterator* MapLowerBound(std.j* map, std.j.iterator* result, uint* _Keyval)
+    {
+        *(std.n._Node**)result = hs(map, _Keyval);
+        return result;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public static unsafe bool KeyLess(std.l* comparer, uint* _Left, uint* _Right)
+    {
+        return *_Left < *_Right;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.j.iterator* IteratorConstruct(std.j.iterator* iterator, std.n._Node* _Pnode)
+    {
+        *(std.n._Node**)iterator = _Pnode;
+        return iterator;
+    }
+
+    public static unsafe std.m* IteratorArrow(std.j.iterator* iterator)
+    {
+        return (std.m*)(*(byte**)iterator + 12);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.j.const_iterator* ConstIteratorConstruct(std.j.const_iterator* iterator)
+    {
+        *(int*)iterator = 0;
+        return iterator;
+    }
+
+    public static unsafe std.n._Node* ConstIteratorNode(std.j.const_iterator* iterator)
+    {
+        return *(std.n._Node**)iterator;
+    }
+
+    /// <summary>
+    /// The pair holds a 4-byte key followed by a 2-byte value at offset 4.
+    /// </summary>
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.m* PairConstruct(std.m* pair, uint* _Val1, ushort* _Val2)
+    {
+        *(uint*)pair = *_Val1;
+        *(ushort*)((byte*)pair + 4) = *_Val2;
+        return pair;
+    }
+
+    public static unsafe sbyte* NodeIsNil(std.n._Node* _Pnode)
+    {
+        return (sbyte*)((byte*)_Pnode + 21);
+    }
+
+    public static unsafe std.n._Node** NodeLeft(std.n._Node* _Pnode)
+    {
+        return (std.n._Node**)_Pnode;
+    }
+
+    public static unsafe std.n._Node** NodeParent(std.n._Node* _Pnode)
+    {
+        return (std.n._Node**)((byte*)_Pnode + 4);
+    }
+
+    public static unsafe std.n._Node** NodeRight(std.n._Node* _Pnode)
+    {
+        return (std.n._Node**)((byte*)_Pnode + 8);
+    }
+
+    public static unsafe std.m* NodeValue(std.n._Node* _Pnode)
+    {
+        return (std.m*)((byte*)_Pnode + 12);
+    }
+
+    public static unsafe uint MapSize(std.j* map)
+    {
+        return *(uint*)((byte*)map + 8);
+    }
+
+    /// <summary>
+    /// The head node's left, parent and right links hold the leftmost node, the root and the
+    /// rightmost node, which is how begin, root and end are reached in constant time.
+    /// </summary>
+    public static unsafe std.n._Node** MapRightmost(std.j* map)
+    {
+        return (std.n._Node**)(*(byte**)((byte*)map + 4) + 8);
+    }
+
+    public static unsafe uint* PairKey(std.m* _Val)
+    {
+        return (uint*)_Val;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.k* AllocatorConstruct(std.k* allocator, std.k* __unnamed000)
+    {
+        return allocator;
+    }
+
+    public static unsafe void NodeDeallocate(std.ab* allocator, std.n._Node* _Ptr, uint __unnamed001)
+    {
+        delete((void*)_Ptr);
+    }
+
+    public static unsafe std.j.iterator* IteratorIncrement(std.j.iterator* iterator)
+    {
+        iy((std.j.const_iterator*)iterator);
+        return iterator;
+    }
+
+    public static unsafe std.j.iterator* IteratorDecrement(std.j.iterator* iterator)
+    {
+        ix((std.j.const_iterator*)iterator);
+        return iterator;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.j.const_iterator* ConstIteratorConstruct(std.j.const_iterator* iterator, std.n._Node* _Pnode)
+    {
+        *(std.n._Node**)iterator = _Pnode;
+        return iterator;
+    }
+
+    public static unsafe std.m* ConstIteratorValue(std.j.const_iterator* iterator)
+    {
+        return (std.m*)(*(byte**)iterator + 12);
+    }
+
+    /// <summary>
+    /// The string is first reset to the empty inline state (capacity 15, size 0, terminator
+    /// written) so that iq sees a valid string before copying. _Ptr must be a non-null,
+    /// NUL-terminated string.
+    /// </summary>
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.q* StringConstruct(std.q* str, sbyte* _Ptr)
+    {
+        *(int*)((byte*)str + 24) = 15;
+        *(int*)((byte*)str + 20) = 0;
+        *(sbyte*)((byte*)str + 4) = 0;
+        uint length = strlen(_Ptr);
+        iq(str, _Ptr, length);
+        return str;
+    }
+
+    public static unsafe sbyte* NodeColor(std.n._Node* _Pnode)
+    {
+        return (sbyte*)((byte*)_Pnode + 20);
+    }
+
+    /// <summary>
+    /// 536870911 is 2^29-1, the largest count whose product with 8 still fits in 32 bits.
+    /// </summary>
+    public static unsafe uint MapMaxSize(std.j* map)
+    {
+        return 536870911u;
+    }
+
+    public static unsafe std.n._Node** MapLeftmost(std.j* map)
+    {
+        return (std.n._Node**)(*(byte**)((byte*)map + 4));
+    }
+
+    public static unsafe std.n._Node** MapRoot(std.j* map)
+    {
+        return (std.n._Node**)(*(byte**)((byte*)map + 4) + 4);
+    }
+
+    public static unsafe std.n._Node** MapRootPointer(std.j* map)
+    {
+        return (std.n._Node**)(*(byte**)((byte*)map + 4) + 4);
+    }
+
+    public static unsafe std.j.const_iterator* ConstIteratorIncrement(std.j.const_iterator* iterator)
+    {
+        iy(iterator);
+        return iterator;
+    }
+
+    public static unsafe std.j.const_iterator* ConstIteratorDecrement(std.j.const_iterator* iterator)
+    {
+        ix(iterator);
+        return iterator;
+    }
+
+    public static unsafe std.q* StringAssign(std.q* str, sbyte* _Ptr)
+    {
+        uint length = strlen(_Ptr);
+        return iq(str, _Ptr, length);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.ad* CharAllocatorConstruct(std.ad* allocator)
+    {
+        return allocator;
+    }
+
+    public static unsafe uint AllocatorMaxSize(std.k* allocator)
+    {
+        return 536870911u;
+    }
+
+    /// <summary>
+    /// Each tree node is 24 bytes: left, parent and right pointers, a 6-byte key/value pair at
+    /// offset 12, a colour byte at 20 and the nil flag at 21.
+    /// </summary>
+    public static unsafe std.n._Node* NodeAllocate(std.ab* allocator, uint _Count)
+    {
+        return (std.n._Node*)@new(_Count * 24u);
+    }
+
+    /// <summary>
+    /// This reports whether _Ptr points into the current characters, over the range [data,
+    /// data+size). Assignment uses it to detect a source that aliases the string itself.
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public static unsafe bool StringInside(std.q* str, sbyte* _Ptr)
+    {
+        sbyte* data;
+        // A capacity of 16 or more means the characters are on the heap and offset 4 holds the
+        // pointer. Below that, the characters sit inline in the 16-byte buffer starting at offset
+        // 4.
+        if (16u <= *(uint*)((byte*)str + 24))
+            data = *(sbyte**)((byte*)str + 4);
+        else
+            data = (sbyte*)((byte*)str + 4);
+        if (_Ptr < data || data + *(uint*)((byte*)str + 20) <= _Ptr)
+            return false;
+        return true;
+    }
+
+    public static unsafe std.n._Node* AllocateNodes(uint _Count, std.n._Node* __unnamed001)
+    {
+        return (std.n._Node*)@new(_Count * 24u);
+    }
+
+    public static unsafe void CharAssign(sbyte* _Left, sbyte* _Right)
+    {
+        *_Left = *_Right;
+    }
+
+    public static unsafe uint StringMaxSize(std.q* str)
+    {
+        return 4294967294u;
+    }
+
+    public static unsafe uint CharAllocatorMaxSize(std.ad* allocator)
+    {
+        return uint.MaxValue;
+    }
+
+    public static unsafe sbyte* CharAllocate(std.ad* allocator, uint _Count)
+    {
+        return (sbyte*)@new(_Count);
+    }
+
+    public static unsafe sbyte* AllocateChars(uint _Count, sbyte* __unnamed001)
+    {
+        return (sbyte*)@new(_Count);
+    }
+
+    public static unsafe sbyte* StringPointer(std.q* str)
+    {
+        if (16u <= *(uint*)((byte*)str + 24))
+            return *(sbyte**)((byte*)str + 4);
+        return (sbyte*)((byte*)str + 4);
+    }
+
+    public static unsafe uint StringSize(std.q* str)
+    {
+        return *(uint*)((byte*)str + 20);
+    }
+
+    public static unsafe sbyte* CharMove(sbyte* _First1, sbyte* _First2, uint _Count)
+    {
+        return (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
+    }
+
+    public static unsafe sbyte* StringConstPointer(std.q* str)
+    {
+        if (16u <= *(uint*)((byte*)str + 24))
+            return *(sbyte**)((byte*)str + 4);
+        return (sbyte*)((byte*)str + 4);
+    }
+
+    public static unsafe uint CharLength(sbyte* _First)
+    {
+        return strlen(_First);
+    }
+
+    public static unsafe sbyte* LogicErrorWhat(std.logic_error* error)
+    {
+        return StringConstPointer((std.q*)((byte*)error + 12));
+    }
+
+    public static unsafe void delete(void* __unnamed000, void* __unnamed001)
+    {
+    }
+
+    /// <summary>
+    /// This is placement new: no memory is allocated and _Where is returned as it is. The matching
+    /// two-argument delete below does nothing.
+    /// </summary>
+    public static unsafe void* @new(uint __unnamed000, void* _Where)
+    {
+        return _Where;
+    }
+
+    public static unsafe void CharDeallocate(std.ad* allocator, sbyte* _Ptr, uint __unnamed001)
+    {
+        delete((void*)_Ptr);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.aj* StringValueConstruct(std.aj* value, std.ad* _Al)
+    {
+        return value;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.ad* CharAllocatorConstruct(std.ad* allocator, std.ad* __unnamed000)
+    {
+        return allocator;
+    }
+
+    /// <summary>
+    /// This copies the whole of _Right: position 0 with count uint.MaxValue means "to the end".
+    /// </summary>
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.q* StringConstruct(std.q* str, std.q* _Right)
+    {
+        *(int*)((byte*)str + 24) = 15;
+        *(int*)((byte*)str + 20) = 0;
+        *(sbyte*)((byte*)str + 4) = 0;
+        iq(str, _Right, 0u, uint.MaxValue);
+        return str;
+    }
+
+    /// <summary>
+    /// The heap buffer is freed only when capacity is 16 or more, and the string is then put back
+    /// into the empty inline state so it can be reused or tidied again.
+    /// </summary>
+    public static unsafe void StringTidy(std.q* str)
+    {
+        if (16u <= *(uint*)((byte*)str + 24))
+            delete(*(void**)((byte*)str + 4));
+        *(int*)((byte*)str + 24) = 15;
+        *(int*)((byte*)str + 20) = 0;
+        *(sbyte*)((byte*)str + 4) = 0;
+    }
+
+    public static unsafe void ColorClear(GLInternalColor* color)
+    {
+        *(float*)color = 0f;
+        *(float*)((byte*)color + 4) = 0f;
+        *(float*)((byte*)color + 8) = 0f;
+        *(float*)((byte*)color + 12) = 0f;
+    }
+
+    public static unsafe void ColorApply(GLInternalColor* color)
+    {
+        glColor3f(*(float*)color, *(float*)((byte*)color + 4), *(float*)((byte*)color + 8));
+    }
+
+    public static unsafe void VectorSetXY(GLInternalVector* vector, float x, float y)
+    {
+        *(float*)vector = x;
+        *(float*)((byte*)vector + 4) = y;
+    }
+
+    public static unsafe GLInternalVector* VectorAssign(GLInternalVector* vector, GLInternalVector* rSource)
+    {
+        *(float*)vector = *(float*)rSource;
+        *(float*)((byte*)vector + 4) = *(float*)((byte*)rSource + 4);
+        *(float*)((byte*)vector + 8) = *(float*)((byte*)rSource + 8);
+        return vector;
+    }
+
+    public static unsafe void VectorVertex(GLInternalVector* vector)
+    {
+        glVertex3f(*(float*)vector, *(float*)((byte*)vector + 4), *(float*)((byte*)vector + 8));
+    }
+
+    public static unsafe void VectorNormal(GLInternalVector* vector)
+    {
+        glNormal3f(*(float*)vector, *(float*)((byte*)vector + 4), *(float*)((byte*)vector + 8));
+    }
+
+    public static unsafe float* MatrixData(GLMatrix* matrix)
+    {
+        return *(float**)((byte*)matrix + 12);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe GLColorConverter* ColorConverterConstruct(GLColorConverter* converter)
+    {
+        return converter;
+    }
+
+    public static unsafe void VectorSet(GLInternalVector* vector, float x, float y, float z)
+    {
+        *(float*)vector = x;
+        *(float*)((byte*)vector + 4) = y;
+        *(float*)((byte*)vector + 8) = z;
+    }
+
+    public static unsafe float VectorLength(GLInternalVector* vector)
+    {
+        float z = *(float*)((byte*)vector + 8);
+        float y = *(float*)((byte*)vector + 4);
+        float x = *(float*)vector;
+        return (float)System.Math.Sqrt((double)(x * x + y * y + z * z));
+    }
+
+    /// <summary>
+    /// This is the cross product A x B written component-wise. For example, X cross Y gives
+    /// (0,0,1). The result is written before all inputs are read, so vector must not alias vA or
+    /// vB.
+    /// </summary>
+    public static unsafe void VectorCross(GLInternalVector* vector, GLInternalVector* vA, GLInternalVector* vB)
+    {
+        *(float*)vector = *(float*)((byte*)vB + 8) * *(float*)((byte*)vA + 4) - *(float*)((byte*)vA + 8) * *(float*)((byte*)vB + 4);
+        *(float*)((byte*)vector + 4) = *(float*)((byte*)vA + 8) * *(float*)vB - *(float*)vA * *(float*)((byte*)vB + 8);
+        *(float*)((byte*)vector + 8) = *(float*)vA * *(float*)((byte*)vB + 4) - *(float*)vB * *(float*)((byte*)vA + 4);
+    }
+
+    /// <summary>
+    /// A zero-length vector is left as it is rather than divided by zero.
+    /// </summary>
+    public static unsafe void VectorNormalize(GLInternalVector* vector)
+    {
+        float z = *(float*)((byte*)vector + 8);
+        float y = *(float*)((byte*)vector + 4);
+        float x = *(float*)vector;
+        float length = (float)System.Math.Sqrt((double)(x * x + y * y + z * z));
+        if (length != 0d)
+        {
+            float inverse = 1f / length;
+            *(float*)vector = inverse * *(float*)vector;
+            *(float*)((byte*)vector + 4) = inverse * *(float*)((byte*)vector + 4);
+            *(float*)((byte*)vector + 8) = inverse * *(float*)((byte*)vector + 8);
+        }
+    }
+
+    /// <summary>
+    /// This is a deleting destructor: the buffers are always released, and bit 0 of flags decides
+    /// whether the object's own memory is freed too.
+    /// </summary>
+    public static unsafe void* VertexArrayDelete(GLVertexArray* array, uint flags)
+    {
+        VertexArrayFree(array);
+        if ((flags & 1u) != 0u)
+            delete((void*)array);
+        return (void*)array;
+    }
+
+    /// <summary>
+    /// This follows the same deleting-destructor rule: bit 0 of flags frees the object after it is
+    /// destroyed.
+    /// </summary>
+    public static unsafe void* KerningPairsDelete(GLKerningPairs* pairs, uint flags)
+    {
+        KerningPairsDestroy(pairs);
+        if ((flags & 1u) != 0u)
+            delete((void*)pairs);
+        return (void*)pairs;
+    }
+
+    public static unsafe void KerningPairsDestroy(GLKerningPairs* pairs)
+    {
+        kt((std.f*)pairs);
+    }
+
+    /// <summary>
+    /// This frees a subtree without rebalancing: it recurses into the right child, then walks left
+    /// iteratively, so the recursion depth follows right links only. It stops at the nil sentinel,
+    /// whose flag is at byte 21.
+    /// </summary>
+    public static unsafe void MapErase(std.j* map, std.n._Node* _Rootnode)
+    {
+        std.n._Node* node = _Rootnode;
+        // If the start node is already the nil sentinel, nothing is freed.
+        if (*(sbyte*)((byte*)_Rootnode + 21) == 0)
+        {
+            do
+            {
+                MapErase(map, *(std.n._Node**)((byte*)node + 8));
+                node = *(std.n._Node**)node;
+                delete((void*)_Rootnode);
+                _Rootnode = node;
+            }
+            while (*(sbyte*)((byte*)node + 21) == 0);
+        }
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.k* AllocatorConstruct(std.k* allocator)
+    {
+        return allocator;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.aa* TreeNodeBaseConstruct(std.aa* tree, std.l* _Parg, std.k* _Al)
+    {
+        return tree;
+    }
+
+    public static unsafe void NodeDestroy(std.ab* allocator, std.n._Node* _Ptr)
+    {
+    }
+
+    public static unsafe void NodePointerDestroy(std.ac* allocator, std.n._Node** _Ptr)
+    {
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.ae* TreePointerBaseConstruct(std.ae* tree, std.l* _Parg, std.k* _Al)
+    {
+        return tree;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.n* TreeValueConstruct(std.n* tree, std.l* _Parg, std.k* _Al)
+    {
+        return tree;
+    }
+
+    public static unsafe void NodePointerConstruct(std.ac* allocator, std.n._Node** _Ptr, std.n._Node** _Val)
+    {
+        if (_Ptr != null)
+            *_Ptr = *_Val;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.af* TreeTraitsConstruct(std.af* traits, std.l _Parg)
+    {
+        return traits;
+    }
+
+    public static unsafe void DestroyNode(std.n._Node* _Ptr)
+    {
+    }
+
+    public static unsafe void DestroyNodePointer(std.n._Node** _Ptr)
+    {
+    }
+
+    public static unsafe void CharSwap(sbyte* _Left, sbyte* _Right)
+    {
+        sbyte temp = *_Left;
+        *_Left = *_Right;
+        *_Right = temp;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.ac* NodePointerAllocatorConstruct(std.ac* allocator, std.k* __unnamed000)
+    {
+        return allocator;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.ab* NodeAllocatorConstruct(std.ab* allocator, std.k* __unnamed000)
+    {
+        return allocator;
+    }
+
+    public static unsafe void ConstructNodePointer(std.n._Node** _Ptr, std.n._Node** _Val)
+    {
+        if (_Ptr != null)
+            *_Ptr = *_Val;
+    }
+
+    /// <summary>
+    /// This clamps to the byte range 0..255 and not to OpenGL's 0..1 range.
+    /// </summary>
+    public static float ClampColorComponent(float fValue)
+    {
+        if (fValue < 0f)
+            fValue = 0f;
+        else if (fValue > 255f)
+            fValue = 255f;
+        return fValue;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe GLInternalColor* ColorConstruct(GLInternalColor* color)
+    {
+        *(float*)color = 0f;
+        *(float*)((byte*)color + 4) = 0f;
+        *(float*)((byte*)color + 8) = 0f;
+        *(float*)((byte*)color + 12) = 0f;
+        return color;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe GLInternalColor* ColorConstruct(GLInternalColor* color, float Red, float Green, float Blue, float Alpha)
+    {
+        *(float*)color = Red;
+        *(float*)((byte*)color + 4) = Green;
+        *(float*)((byte*)color + 8) = Blue;
+        *(float*)((byte*)color + 12) = Alpha;
+        return color;
+    }
+
+    public static unsafe void VectorFromGLVector(GLInternalVector* vector, ref GLVector rFrom)
+    {
+        *(float*)vector = rFrom.x;
+        *(float*)((byte*)vector + 4) = rFrom.y;
+        *(float*)((byte*)vector + 8) = rFrom.z;
+    }
+
+    /// <summary>
+    /// The first intersection counts as present only when both of its floats at offsets 8 and 12
+    /// are non-zero. A genuine value of 0 reads as absent.
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public static unsafe bool PrimitiveInfoFirstValid(GLIntersectedPrimitiveInfo* info)
+    {
+        return *(float*)((byte*)info + 8) != 0f && *(float*)((byte*)info + 12) != 0f;
+    }
+
+    /// <summary>
+    /// The same rule applies to the second intersection, at offsets 16 and 20.
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public static unsafe bool PrimitiveInfoSecondValid(GLIntersectedPrimitiveInfo* info)
+    {
+        return *(float*)((byte*)info + 16) != 0f && *(float*)((byte*)info + 20) != 0f;
+    }
+
+    public static unsafe GLInternalVector* VectorAdd(GLInternalVector* vector, GLInternalVector* rWith)
+    {
+        *(float*)vector = *(float*)rWith + *(float*)vector;
+        *(float*)((byte*)vector + 4) = *(float*)((byte*)rWith + 4) + *(float*)((byte*)vector + 4);
+        *(float*)((byte*)vector + 8) = *(float*)((byte*)rWith + 8) + *(float*)((byte*)vector + 8);
+        return vector;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe GLJitterOffsetManager* JitterOffsetManagerConstruct(GLJitterOffsetManager* manager)
+    {
+        return manager;
+    }
+
+    /// <summary>
+    /// Element count is width (offset 4) times height (offset 8).
+    /// </summary>
+    public static unsafe int MatrixElementCount(GLMatrix* matrix)
+    {
+        return *(int*)((byte*)matrix + 8) * *(int*)((byte*)matrix + 4);
+    }
+
+    /// <summary>
+    /// This sets the data to null and the size to 0x0. The field at offset 16 is set to 1 here.
+    /// </summary>
+    public static unsafe void MatrixInitialize(GLMatrix* matrix)
+    {
+        *(int*)((byte*)matrix + 12) = 0;
+        *(int*)((byte*)matrix + 4) = 0;
+        *(int*)((byte*)matrix + 8) = 0;
+        *(int*)((byte*)matrix + 16) = 1;
+    }
+
+    /// <summary>
+    /// The old buffer is deleted before the pointer is replaced, so the matrix takes ownership of
+    /// pNewData, and the caller must not free pNewData or pass the current buffer back in.
+    /// </summary>
+    public static unsafe void MatrixSetData(GLMatrix* matrix, float* pNewData)
+    {
+        delete(*(void**)((byte*)matrix + 12));
+        *(float**)((byte*)matrix + 12) = pNewData;
+    }
+
+    /// <summary>
+    /// Freeing resets the width and height to zero, so MatrixElementCount reports 0 afterwards.
+    /// </summary>
+    public static unsafe void MatrixFree(GLMatrix* matrix)
+    {
+        void* data = *(void**)((byte*)matrix + 12);
+        if (data != null)
+        {
+            delete(data);
+            *(void**)((byte*)matrix + 12) = null;
+        }
+        *(int*)((byte*)matrix + 4) = 0;
+        *(int*)((byte*)matrix + 8) = 0;
+    }
+
+    public static unsafe void MatrixSetWidth(GLMatrix* matrix, int nNewWidth)
+    {
+        MatrixResize(matrix, nNewWidth, *(int*)((byte*)matrix + 8));
+    }
+
+    public static unsafe void MatrixSetHeight(GLMatrix* matrix, int nNewHeight)
+    {
+        MatrixResize(matrix, *(int*)((byte*)matrix + 4), nNewHeight);
+    }
+
+    /// <summary>
+    /// Storage is reallocated only when a dimension changes. Either way the contents are then reset
+    /// to zero by ml, so a resize never keeps old values. The byte size is width*height*4, so a 4x4
+    /// matrix takes 64 bytes.
+    /// </summary>
+    public static unsafe void MatrixResize(GLMatrix* matrix, int nNewWidth, int nNewHeight)
+    {
+        if (nNewWidth != *(int*)((byte*)matrix + 4) || nNewHeight != *(int*)((byte*)matrix + 8))
+        {
+            void* data = *(void**)((byte*)matrix + 12);
+            if (data != null)
+            {
+                delete(data);
+                *(void**)((byte*)matrix + 12) = null;
+            }
+            *(int*)((byte*)matrix + 8) = nNewHeight;
+            *(int*)((byte*)matrix + 4) = nNewWidth;
+            *(float**)((byte*)matrix + 12) = (float*)new_array((uint)(nNewWidth * nNewHeight << 2));
+        }
+        ml(matrix, 0f);
+    }
+
+    public static unsafe void MatrixClear(GLMatrix* matrix)
+    {
+        ml(matrix, 0f);
+    }
+
+    public static unsafe void ToGrayscale(byte nRed, byte nGreen, byte nBlue, byte* nGSRed, byte* nGSGreen, byte* nGSBlue)
+    {
+        int red = nRed;
+        int green = nGreen;
+        int blue = nBlue;
+        // Grayscale is the RGB vector length scaled to 0..255: 0.0022641197 is about 1/441.67, and
+        // 441.67 is sqrt(3*255*255), the length of pure white. Example: (255,255,255) gives 441.67
+        // * 0.0022641197 * 255 = 255; (255,0,0) gives 255 * 0.00226 * 255, about 147. The final
+        // mask keeps the low byte, so an input that rounds above 255 would wrap around rather than
+        // saturate.
+        byte gray = (byte)((uint)(double)((float)System.Math.Sqrt((double)(blue * blue + green * green + red * red)) * 0.0022641197f * 255f) & 255u);
+        *nGSRed = gray;
+        *nGSGreen = gray;
+        *nGSBlue = *nGSRed;
+    }
+
+    /// <summary>
+    /// This rotates about the Z axis by fAngle in radians. The new x is computed into a local
+    /// before y is overwritten, because y's formula still needs the old x. Z is unchanged.
+    /// </summary>
+    public static unsafe void VectorRotateZ(GLInternalVector* vector, float fAngle)
+    {
+        float cos = (float)System.Math.Cos((double)fAngle);
+        float sin = (float)System.Math.Sin((double)fAngle);
+        float x = *(float*)vector * cos - *(float*)((byte*)vector + 4) * sin;
+        *(float*)((byte*)vector + 4) = *(float*)((byte*)vector + 4) * cos + *(float*)vector * sin;
+        *(float*)vector = x;
+    }
+
+    /// <summary>
+    /// This version writes the rotated result into vector and copies z from v. Source and target
+    /// may be the same, but then x is written before y reads it, which gives a different result
+    /// from the in-place overload.
+    /// </summary>
+    public static unsafe void VectorRotateZ(GLInternalVector* vector, GLInternalVector* v, float fAngle)
+    {
+        float cos = (float)System.Math.Cos((double)fAngle);
+        float sin = (float)System.Math.Sin((double)fAngle);
+        *(float*)vector = *(float*)v * cos - *(float*)((byte*)v + 4) * sin;
+        *(float*)((byte*)vector + 4) = *(float*)((byte*)v + 4) * cos + *(float*)v * sin;
+        *(float*)((byte*)vector + 8) = *(float*)((byte*)v + 8);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe GLPlane* PlaneConstruct(GLPlane* plane)
+    {
+        return plane;
+    }
+
+    /// <summary>
+    /// The plane is stored as (a, b, c, d), with the normal in a, b, c and d = -(n . p), so every
+    /// point x on the plane satisfies n . x + d = 0. Example: normal (0,0,1) through point (0,0,5)
+    /// gives d = -5.
+    /// </summary>
+    public static unsafe void PlaneSet(GLPlane* plane, GLInternalVector* vecNormal, GLInternalVector* vecPoint)
+    {
+        *(float*)plane = *(float*)vecNormal;
+        *(float*)((byte*)plane + 4) = *(float*)((byte*)vecNormal + 4);
+        float normalZ = *(float*)((byte*)vecNormal + 8);
+        *(float*)((byte*)plane + 8) = normalZ;
+        *(float*)((byte*)plane + 12) = -(*(float*)((byte*)vecPoint + 8) * normalZ + *(float*)((byte*)vecPoint + 4) * *(float*)((byte*)plane + 4) + *(float*)vecPoint * *(float*)plane);
+    }
+
+    public static unsafe GLInternalVector* VectorScale(GLInternalVector* vector, float fMul)
+    {
+        *(float*)vector = *(float*)vector * fMul;
+        *(float*)((byte*)vector + 4) = *(float*)((byte*)vector + 4) * fMul;
+        *(float*)((byte*)vector + 8) = *(float*)((byte*)vector + 8) * fMul;
+        return vector;
+    }
+
+    public static unsafe void SphereSegmentSetSliceRange(GLSphereSegment* segment, float fStart, float fEnd)
+    {
+        *(float*)((byte*)segment + 24) = fStart;
+        *(float*)((byte*)segment + 28) = fEnd;
+    }
+
+    public static unsafe void SphereSegmentSetStackRange(GLSphereSegment* segment, float fStart, float fEnd)
+    {
+        *(float*)((byte*)segment + 32) = fStart;
+        *(float*)((byte*)segment + 36) = fEnd;
+    }
+
+    /// <summary>
+    /// Full increments are rendered while they fit strictly below the end angle, and a final call
+    /// then covers the remaining partial piece. That last call always runs, even when the start is
+    /// already at or beyond the end.
+    /// </summary>
+    public static unsafe void SphereSegmentRenderSlices(GLSphereSegment* segment, float fIncrementAngle)
+    {
+        float start = *(float*)((byte*)segment + 24);
+        float end = start + fIncrementAngle;
+        if (end < *(float*)((byte*)segment + 28))
+        {
+            do
+            {
+                nf(segment, fIncrementAngle, start, end);
+                start = end;
+                end = end + fIncrementAngle;
+            }
+            while (end < *(float*)((byte*)segment + 28));
+        }
+        nf(segment, fIncrementAngle, start, *(float*)((byte*)segment + 28));
+    }
+
+    public static unsafe void VectorClear(GLInternalVector* vector)
+    {
+        *(float*)vector = 0f;
+        *(float*)((byte*)vector + 4) = 0f;
+        *(float*)((byte*)vector + 8) = 0f;
+    }
+
+    /// <summary>
+    /// This scales the vector to length fUnitLength. For example, (3,4,0) with unit length 10
+    /// becomes (6,8,0). A zero vector stays zero.
+    /// </summary>
+    public static unsafe void VectorNormalize(GLInternalVector* vector, float fUnitLength)
+    {
+        float z = *(float*)((byte*)vector + 8);
+        float y = *(float*)((byte*)vector + 4);
+        float x = *(float*)vector;
+        float length = (float)System.Math.Sqrt((double)(x * x + y * y + z * z));
+        if (length != 0d)
+        {
+            float inverse = 1f / length;
+            *(float*)vector = *(float*)vector * fUnitLength * inverse;
+            *(float*)((byte*)vector + 4) = fUnitLength * *(float*)((byte*)vector + 4) * inverse;
+            *(float*)((byte*)vector + 8) = fUnitLength * *(float*)((byte*)vector + 8) * inverse;
+        }
+    }
+
+    public static unsafe void PlaneGetValues(GLPlane* plane, float* arrValues)
+    {
+        *arrValues = *(float*)plane;
+        *(arrValues + 1) = *(float*)((byte*)plane + 4);
+        *(arrValues + 2) = *(float*)((byte*)plane + 8);
+        *(arrValues + 3) = *(float*)((byte*)plane + 12);
+    }
+
+    /// <summary>
+    /// The array starts out empty, with no buffers, a count and capacity of zero, and mode 4
+    /// (GL_TRIANGLES). The buffers at offsets 4, 8 and 12 are allocated elsewhere before any
+    /// append.
+    /// </summary>
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe GLVertexArray* VertexArrayConstruct(GLVertexArray* array)
+    {
+        *(int*)((byte*)array + 4) = 0;
+        *(int*)((byte*)array + 8) = 0;
+        *(int*)((byte*)array + 12) = 0;
+        *(int*)array = 4;
+        *(int*)((byte*)array + 16) = 0;
+        *(int*)((byte*)array + 20) = 0;
+        return array;
+    }
+
+    /// <summary>
+    /// Each buffer pointer is nulled after delete_array, so calling Free twice, or calling it on a
+    /// freshly constructed array, does nothing more.
+    /// </summary>
+    public static unsafe void VertexArrayFree(GLVertexArray* array)
+    {
+        void* vertices = *(void**)((byte*)array + 4);
+        if (vertices != null)
+        {
+            delete_array(vertices);
+            *(void**)((byte*)array + 4) = null;
+        }
+        void* normals = *(void**)((byte*)array + 8);
+        if (normals != null)
+        {
+            delete_array(normals);
+            *(void**)((byte*)array + 8) = null;
+        }
+        void* texCoords = *(void**)((byte*)array + 12);
+        if (texCoords != null)
+        {
+            delete_array(texCoords);
+            *(void**)((byte*)array + 12) = null;
+        }
+    }
+
+    /// <summary>
+    /// Lock sets the mode and count directly and returns the buffer starts without drawing anything
+    /// pending. Any vertices queued before the call are overwritten from index zero.
+    /// </summary>
+    public static unsafe void VertexArrayLock(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV, GLInternalVector** pN)
+    {
+        *(int*)array = (int)mode;
+        *(int*)((byte*)array + 16) = nVertices;
+        *pV = *(GLInternalVector**)((byte*)array + 4);
+        *pN = *(GLInternalVector**)((byte*)array + 8);
+    }
+
+    public static unsafe void VertexArrayLock(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV)
+    {
+        *(int*)array = (int)mode;
+        *(int*)((byte*)array + 16) = nVertices;
+        *pV = *(GLInternalVector**)((byte*)array + 4);
+    }
+
+    public static unsafe void VertexArrayAppend(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV, GLInternalVector** pN)
+    {
+        int* count = (int*)((byte*)array + 16);
+        // A change of primitive mode flushes whatever is pending under the old mode first, because
+        // one glDrawArrays call can draw only one mode. The count is then not checked against
+        // capacity on this path, so the caller must keep nVertices within the buffer size.
+        if ((int)mode != *(int*)array)
+        {
+            if (*count > 0)
+                VertexArrayRender(array);
+            *(int*)array = (int)mode;
+        }
+        else if (*count + nVertices > *(int*)((byte*)array + 20))
+        {
+            VertexArrayRender(array);
+        }
+        *pV = (GLInternalVector*)(*(byte**)((byte*)array + 4) + *count * 12);
+        *pN = (GLInternalVector*)(*(byte**)((byte*)array + 8) + *count * 12);
+        *count = *count + nVertices;
+    }
+
+    public static unsafe void VertexArrayAppend(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV, GLInternal2DVector** pT)
+    {
+        int* count = (int*)((byte*)array + 16);
+        // A change of mode flushes the pending vertices under the old mode, then switches. The
+        // texture-coordinate stride is 8 bytes (two floats), so with a count of 5 the pointer is
+        // at byte 40.
+        if ((int)mode != *(int*)array)
+        {
+            if (*count > 0)
+                VertexArrayRender(array);
+            *(int*)array = (int)mode;
+        }
+        else if (*count + nVertices > *(int*)((byte*)array + 20))
+        {
+            VertexArrayRender(array);
+        }
+        *pV = (GLInternalVector*)(*(byte**)((byte*)array + 4) + *count * 12);
+        *pT = (GLInternal2DVector*)(*(byte**)((byte*)array + 12) + *count * 8);
+        *count = *count + nVertices;
+    }
+
+    public static unsafe void VertexArrayAppend(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV, GLInternalVector** pN, GLInternal2DVector** pT)
+    {
+        int* count = (int*)((byte*)array + 16);
+        // The same batching rule applies as in the other overloads. The position, normal and
+        // texture slots share the same vertex index, so all three arrays stay aligned per vertex.
+        if ((int)mode != *(int*)array)
+        {
+            if (*count > 0)
+                VertexArrayRender(array);
+            *(int*)array = (int)mode;
+        }
+        else if (*count + nVertices > *(int*)((byte*)array + 20))
+        {
+            VertexArrayRender(array);
+        }
+        *pV = (GLInternalVector*)(*(byte**)((byte*)array + 4) + *count * 12);
+        *pN = (GLInternalVector*)(*(byte**)((byte*)array + 8) + *count * 12);
+        *pT = (GLInternal2DVector*)(*(byte**)((byte*)array + 12) + *count * 8);
+        *count = *count + nVertices;
+    }
+
+    public static unsafe void VertexArrayAppend(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV)
+    {
+        int* count = (int*)((byte*)array + 16);
+        // This variant hands out only position slots. Normal and texture-coordinate entries for
+        // these vertices are left as they were in the buffers.
+        if ((int)mode != *(int*)array)
+        {
+            if (*count > 0)
+                VertexArrayRender(array);
+            *(int*)array = (int)mode;
+        }
+        else if (*count + nVertices > *(int*)((byte*)array + 20))
+        {
+            VertexArrayRender(array);
+        }
+        *pV = (GLInternalVector*)(*(byte**)((byte*)array + 4) + *count * 12);
+        *count = *count + nVertices;
+    }
+
+    public static unsafe void VertexArrayFlush(GLVertexArray* array)
+    {
+        // Drawing only happens when vertices are pending, so an empty batch issues no GL calls.
+        // 5126 is GL_FLOAT. All three pointers are set, so the client arrays that are enabled read
+        // from these buffers.
+        if (*(int*)((byte*)array + 16) > 0)
+        {
+            glVertexPointer(3, 5126u, 0, *(void**)((byte*)array + 4));
+            glNormalPointer(5126u, 0, *(void**)((byte*)array + 8));
+            glTexCoordPointer(2, 5126u, 0, *(void**)((byte*)array + 12));
+            glDrawArrays(*(uint*)array, 0, *(int*)((byte*)array + 16));
+            *(int*)((byte*)array + 16) = 0;
+        }
+    }
+
+    /// <summary>
+    /// Unlike Flush, this issues the draw even when the count is zero, and then resets the count.
+    /// The append overloads rely on that reset so that new vertices are written at offset zero.
+    /// </summary>
+    public static unsafe void VertexArrayRender(GLVertexArray* array)
+    {
+        glVertexPointer(3, 5126u, 0, *(void**)((byte*)array + 4));
+        glNormalPointer(5126u, 0, *(void**)((byte*)array + 8));
+        glTexCoordPointer(2, 5126u, 0, *(void**)((byte*)array + 12));
+        glDrawArrays(*(uint*)array, 0, *(int*)((byte*)array + 16));
+        *(int*)((byte*)array + 16) = 0;
+    }
+
+    /// <summary>
+    /// This binds positions only and leaves the count unchanged, so the same batch can be drawn
+    /// again. The Flush variant below resets the count instead.
+    /// </summary>
+    public static unsafe void VertexArrayRenderVertices(GLVertexArray* array)
+    {
+        glVertexPointer(3, 5126u, 0, *(void**)((byte*)array + 4));
+        glDrawArrays(*(uint*)array, 0, *(int*)((byte*)array + 16));
+    }
+
+    public static unsafe void VertexArrayFlushVertices(GLVertexArray* array)
+    {
+        glVertexPointer(3, 5126u, 0, *(void**)((byte*)array + 4));
+        glDrawArrays(*(uint*)array, 0, *(int*)((byte*)array + 16));
+        *(int*)((byte*)array + 16) = 0;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public static unsafe std.co* ObjectCopyConstruct(std.co* target, std.co* __unnamed000)
+    {
+        return target;
+    }
+}

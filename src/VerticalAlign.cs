@@ -1,0 +1,12 @@
+namespace Xceed.Chart.GLCore
+{
+	/// <summary>
+	/// Center is first, so it is the default value of this enum.
+	/// </summary>
+	public enum VerticalAlign
+	{
+		Center,
+		Top,
+		Bottom
+	}
+}
