@@ -10,6 +10,8 @@ using System.Drawing;
 /// </summary>
 internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 {
+	protected unsafe void MeasureCharactersDistance(Font pFont, HDC__* hDC) { throw new NotImplementedException(); }
+
 
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public unsafe GLTexture m_pTexture;
@@ -125,10 +127,11 @@ internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 		this.MeasureCharactersDistance(pCurrentFont, hDC);
 		pCurrentFont.ToLogFont(logFont);
 		int nIterations = 0;
+		float fTotalHeight;
 		while (true)
 		{
 			float fRowWidth = c_sCharacterSpacing;
-			float fTotalHeight = this.m_fMaxCharacterHeight + c_sCharacterSpacing;
+			fTotalHeight = this.m_fMaxCharacterHeight + c_sCharacterSpacing;
 			int nChar = this.m_nStartCharacter;
 			if (nChar < this.m_nEndCharacter)
 			{

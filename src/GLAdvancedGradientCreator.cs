@@ -8,6 +8,8 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public partial class GLAdvancedGradientCreator
 	{
+		protected void DrawGradient( Bitmap bmp, int nIterSize, GLAdvancedGradientDescription desc ) { throw new System.NotImplementedException(); }
+
 		//*********************************************************************
 		// Create
 		// pDescription     -> Contains the background color, and Gradient points

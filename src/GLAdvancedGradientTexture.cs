@@ -13,6 +13,8 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public class GLAdvancedGradientTexture : GLTexture
 	{
+		public GLAdvancedGradientTexture( GLDevice pDevice ) : base( pDevice ) { throw new NotImplementedException(); }
+
 		[EditorBrowsableAttribute(EditorBrowsableState.Never)]
 		public void Create(GLAdvancedGradientDescription rDescription,Boolean bHasBorder, Color BorderColor)
 		{

@@ -23,18 +23,18 @@ namespace Xceed.Chart.GLCore
 		{
 			// In selection mode the buffers are cleared without setting a colour, so the last
 			// clear colour set on the context is used.
-			if( m_pDevice.RenderMode == RenderModeEnum.Selection )
+			if( m_pDevice.RenderMode == GLRenderMode.rmSelection )
 			{
 				// Clear
-				GLDllImport.glClear( (int)Constants.GL_COLOR_BUFFER_BIT | (int) Constants.GL_DEPTH_BUFFER_BIT);
+				Module1.glClear( (int)Module1.GL_COLOR_BUFFER_BIT | (int) Module1.GL_DEPTH_BUFFER_BIT);
 			}
 			else
 			{
 				// Set the clear color
-				GLDllImport.glClearColor( m_fRed, m_fGreen, m_fBlue, m_fAlpha);
+				Module1.glClearColor( m_fRed, m_fGreen, m_fBlue, m_fAlpha);
 
 				// Clear
-				GLDllImport.glClear( (int)Constants.GL_COLOR_BUFFER_BIT | (int) Constants.GL_DEPTH_BUFFER_BIT);
+				Module1.glClear( (int)Module1.GL_COLOR_BUFFER_BIT | (int) Module1.GL_DEPTH_BUFFER_BIT);
 			}
 		}
 

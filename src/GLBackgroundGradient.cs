@@ -11,6 +11,8 @@ namespace Xceed.Chart.GLCore
 	]
 	public class GLBackgroundGradient : GLBackground
 	{
+		public GLBackgroundGradient( GLDevice pDevice ) : base( pDevice ) { throw new NotImplementedException(); }
+
 		protected GLGradientDescription m_GradientDescription;
 		protected PointF[] m_arrPoints;
 		protected unsafe GLInternalColor* m_arrColors;

@@ -58,20 +58,20 @@ namespace Xceed.Chart.GLCore
 		
 			// Only immediate mode draws the quad; other render modes just clear the color and
 			// depth buffers.
-			if( m_pDevice.RenderMode != GLRenderMode.Immediate )
+			if( m_pDevice.RenderMode != GLRenderMode.rmImage )
 		    {
-			    gl.glClear( gl.GL_COLOR_BUFFER_BIT_|gl.GL_DEPTH_BUFFER_BIT_ );
+			    Module1.glClear( Module1.GL_COLOR_BUFFER_BIT|Module1.GL_DEPTH_BUFFER_BIT );
 		    }
 		    else
 		    {
-			    gl.glDisable( gl.GL_DEPTH_TEST );
-			    gl.glDisable( gl.GL_LIGHTING_ );
-			    gl.glClear( gl.GL_DEPTH_BUFFER_BIT_ );
+			    Module1.glDisable( Module1.GL_DEPTH_TEST );
+			    Module1.glDisable( Module1.GL_LIGHTING );
+			    Module1.glClear( Module1.GL_DEPTH_BUFFER_BIT );
 			    // Depth writes and depth testing are turned off so the background never hides the
 			    // geometry drawn after it. Both are turned back on at the end.
-			    gl.glDepthMask( 0 );		
+			    Module1.glDepthMask( 0 );		
 			    m_pDevice.SetTexture( m_pTexture, m_pTextureMapper );
-			    gl.glColor3f( 1.0F, 1.0F, 1.0F );
+			    Module1.glColor3f( 1.0F, 1.0F, 1.0F );
 			    q = m_pDevice.Quad;
 			    // The quad reaches one pixel past every edge of the surface, so rounding leaves no
 			    // uncovered border.
@@ -95,8 +95,8 @@ namespace Xceed.Chart.GLCore
                     m_pDevice.CurrentTexture.SetTextureGenerationPlanes(ref q.v2, ref q.v1, ref q.v3);
                 }
 			    q.Render();
-			    gl.glDepthMask( 1 );
-			    gl.glEnable( gl.GL_DEPTH_TEST );			
+			    Module1.glDepthMask( 1 );
+			    Module1.glEnable( Module1.GL_DEPTH_TEST );			
 		    }
         }
     }

@@ -23,11 +23,11 @@ namespace Xceed.Chart.GLCore
         DrawConeAndBase();
       else
       {
-        NativeMethods.SetupConeArray(m_pArray);
+        Module1.SetupConeArray(m_pArray);
         SetConeTextureFace ();
         DrawCone ();
 
-        NativeMethods.SetupBaseArray(m_pArray);
+        Module1.SetupBaseArray(m_pArray);
         SetBaseTextureFace ();
         DrawBase ();
       }

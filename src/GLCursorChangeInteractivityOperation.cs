@@ -23,7 +23,7 @@ namespace Xceed.Chart.GLCore
     /// <summary>
     /// These two take an extra sink argument, so they overload, not override, the base handlers.
     /// </summary>
-    unsafe virtual internal bool OnMouseLeave(EventArgs e, GLEventSinkDescription pEventSinkDescription, bool* pRelayToParent)
+    unsafe virtual internal bool OnMouseLeave(EventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent)
     {
       // The flag keeps capture and release paired so neither is repeated.
       if (m_bMouseCaptured == true)
@@ -35,7 +35,7 @@ namespace Xceed.Chart.GLCore
       return false;
     }
 
-    unsafe virtual internal bool OnMouseEnter(EventArgs e, GLEventSinkDescription pEventSinkDescription, bool* pRelayToParent)
+    unsafe virtual internal bool OnMouseEnter(EventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent)
     {
       if (m_bMouseCaptured == false)
       {
@@ -45,7 +45,7 @@ namespace Xceed.Chart.GLCore
       return false;
     }
 
-    unsafe override internal bool OnMouseMove(MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, bool* pRelayToParent)
+    unsafe override internal bool OnMouseMove(MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent)
     {
       if (pEventSinkDescription != null)
       {

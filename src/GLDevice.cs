@@ -331,21 +331,21 @@ namespace Xceed.Chart.GLCore
     /// </summary>
     unsafe public void ActivatePolygonRendering()
     {
-      glwrap.glEnable(glwrap.GL_CULL_FACE);
+      Module1.glEnable(Module1.GL_CULL_FACE);
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
-        glwrap.glDisable(glwrap.GL_BLEND);
+        Module1.glDisable(Module1.GL_BLEND);
 
         if (this.m_bLightsEnabled)
         {
-          glwrap.glEnableClientState(glwrap.GL_NORMAL_ARRAY);
-          glwrap.glEnable(glwrap.GL_LIGHTING);
+          Module1.glEnableClientState(Module1.GL_NORMAL_ARRAY);
+          Module1.glEnable(Module1.GL_LIGHTING);
           this.m_bRenderNormals = true;
         }
         else
         {
-          glwrap.glDisableClientState(glwrap.GL_NORMAL_ARRAY);
-          glwrap.glDisable(glwrap.GL_LIGHTING);
+          Module1.glDisableClientState(Module1.GL_NORMAL_ARRAY);
+          Module1.glDisable(Module1.GL_LIGHTING);
           this.m_bRenderNormals = false;
         }
       }
@@ -365,22 +365,22 @@ namespace Xceed.Chart.GLCore
       {
       case GLRenderMode.rmImage:
         {
-          glwrap.glEnable(glwrap.GL_BLEND);
-          glwrap.glEnable(glwrap.GL_CULL_FACE);
+          Module1.glEnable(Module1.GL_BLEND);
+          Module1.glEnable(Module1.GL_CULL_FACE);
           // Transparent surfaces are drawn without writing depth, so surfaces behind them that are
           // drawn later are still blended in and not discarded.
-          glwrap.glDepthMask((int)glwrap.GL_FALSE);
+          Module1.glDepthMask((int)Module1.GL_FALSE);
 
           if (this.m_bLightsEnabled)
           {
-            glwrap.glEnableClientState(glwrap.GL_NORMAL_ARRAY);
-            glwrap.glEnable(glwrap.GL_LIGHTING);
+            Module1.glEnableClientState(Module1.GL_NORMAL_ARRAY);
+            Module1.glEnable(Module1.GL_LIGHTING);
             this.m_bRenderNormals = true;
           }
           else
           {
-            glwrap.glDisableClientState(glwrap.GL_NORMAL_ARRAY);
-            glwrap.glDisable(glwrap.GL_LIGHTING);
+            Module1.glDisableClientState(Module1.GL_NORMAL_ARRAY);
+            Module1.glDisable(Module1.GL_LIGHTING);
             this.m_bRenderNormals = false;
           }
           break;
@@ -388,7 +388,7 @@ namespace Xceed.Chart.GLCore
       case GLRenderMode.rmSelection:
       case GLRenderMode.rmMask:
         {
-          glwrap.glEnable(glwrap.GL_CULL_FACE);
+          Module1.glEnable(Module1.GL_CULL_FACE);
           break;
         }
       }
@@ -398,7 +398,7 @@ namespace Xceed.Chart.GLCore
     {
       m_pVertexArray->Flush();
       // Depth writes are turned back on whatever the render mode was.
-      glwrap.glDepthMask((int)glwrap.GL_TRUE);
+      Module1.glDepthMask((int)Module1.GL_TRUE);
     }
 
     unsafe public void ActivateLineRendering()
@@ -407,27 +407,27 @@ namespace Xceed.Chart.GLCore
       {
       case GLRenderMode.rmImage:
         {
-         glwrap.glDisable(glwrap.GL_TEXTURE_2D);
+         Module1.glDisable(Module1.GL_TEXTURE_2D);
           m_pCurrentTexture = null;
           m_pTextureMapper = null;
-          glwrap.glDisable(glwrap.GL_LIGHTING);
-          glwrap.glDisableClientState(glwrap.GL_NORMAL_ARRAY);
+          Module1.glDisable(Module1.GL_LIGHTING);
+          Module1.glDisableClientState(Module1.GL_NORMAL_ARRAY);
           m_bRenderNormals = false;
 
           if (m_bEnableAntialiasing)
           {
-            glwrap.glEnable(glwrap.GL_LINE_SMOOTH);
-            glwrap.glEnable(glwrap.GL_POINT_SMOOTH);
-            glwrap.glEnable(glwrap.GL_BLEND);
+            Module1.glEnable(Module1.GL_LINE_SMOOTH);
+            Module1.glEnable(Module1.GL_POINT_SMOOTH);
+            Module1.glEnable(Module1.GL_BLEND);
             // The two-stage flag is on only when antialiasing is on and in image mode; the flag is
             // read elsewhere.
             m_bRenderLinesOnTwoStages = true;
           }
           else
           {
-            glwrap.glDisable(glwrap.GL_LINE_SMOOTH);
-            glwrap.glDisable(glwrap.GL_POINT_SMOOTH);
-            glwrap.glDisable(glwrap.GL_BLEND);
+            Module1.glDisable(Module1.GL_LINE_SMOOTH);
+            Module1.glDisable(Module1.GL_POINT_SMOOTH);
+            Module1.glDisable(Module1.GL_BLEND);
             m_bRenderLinesOnTwoStages = false;
           }
           break;
@@ -436,9 +436,9 @@ namespace Xceed.Chart.GLCore
       case GLRenderMode.rmMask:
         {
           if (m_bEnableAntialiasing)
-            glwrap.glEnable(glwrap.GL_LINE_SMOOTH);
+            Module1.glEnable(Module1.GL_LINE_SMOOTH);
           else
-            glwrap.glDisable(glwrap.GL_LINE_SMOOTH);
+            Module1.glDisable(Module1.GL_LINE_SMOOTH);
           break;
         }
       }
@@ -448,10 +448,10 @@ namespace Xceed.Chart.GLCore
     {
       m_pVertexArray->Flush();
 
-      glwrap.glDisable(glwrap.GL_POINT_SMOOTH);
-      glwrap.glDepthMask((int)glwrap.GL_TRUE);
+      Module1.glDisable(Module1.GL_POINT_SMOOTH);
+      Module1.glDepthMask((int)Module1.GL_TRUE);
       // The colour mask is restored because a line pass may have changed it.
-      glwrap.glColorMask((int)glwrap.GL_TRUE, (int)glwrap.GL_TRUE, (int)glwrap.GL_TRUE, (int)glwrap.GL_TRUE);
+      Module1.glColorMask((int)Module1.GL_TRUE, (int)Module1.GL_TRUE, (int)Module1.GL_TRUE, (int)Module1.GL_TRUE);
     }
 
     /// <summary>
@@ -460,14 +460,14 @@ namespace Xceed.Chart.GLCore
     /// </summary>
     unsafe public void Activate2DRendering()
     {
-      glwrap.glDepthMask((int)glwrap.GL_FALSE);
-      glwrap.glDisable(glwrap.GL_DEPTH_TEST);
-      glwrap.glDisable(glwrap.GL_CULL_FACE);
-      glwrap.glDisable(glwrap.GL_POLYGON_OFFSET_FILL);
+      Module1.glDepthMask((int)Module1.GL_FALSE);
+      Module1.glDisable(Module1.GL_DEPTH_TEST);
+      Module1.glDisable(Module1.GL_CULL_FACE);
+      Module1.glDisable(Module1.GL_POLYGON_OFFSET_FILL);
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
-        glwrap.glDisableClientState(glwrap.GL_NORMAL_ARRAY);
-        glwrap.glDisable(glwrap.GL_LIGHTING);
+        Module1.glDisableClientState(Module1.GL_NORMAL_ARRAY);
+        Module1.glDisable(Module1.GL_LIGHTING);
         this.m_bRenderNormals = false;
         this.m_bRenderLinesOnTwoStages = false;
       }
@@ -477,25 +477,25 @@ namespace Xceed.Chart.GLCore
     {
       m_pVertexArray->Flush();
 
-      glwrap.glDepthMask((int)glwrap.GL_TRUE);
-      glwrap.glEnable(glwrap.GL_DEPTH_TEST);
-      glwrap.glEnable(glwrap.GL_POLYGON_OFFSET_FILL);
-      glwrap.glDisable(glwrap.GL_BLEND);
+      Module1.glDepthMask((int)Module1.GL_TRUE);
+      Module1.glEnable(Module1.GL_DEPTH_TEST);
+      Module1.glEnable(Module1.GL_POLYGON_OFFSET_FILL);
+      Module1.glDisable(Module1.GL_BLEND);
     }
 
     unsafe public void Activate2DTexts()
     {
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
-        glwrap.glEnable(glwrap.GL_BLEND);
-        glwrap.glEnableClientState(glwrap.GL_TEXTURE_COORD_ARRAY);
+        Module1.glEnable(Module1.GL_BLEND);
+        Module1.glEnableClientState(Module1.GL_TEXTURE_COORD_ARRAY);
       }
     }
 
     unsafe public void Deactivate2DTexts()
     {
       m_pVertexArray->Flush();
-      glwrap.glDisableClientState(glwrap.GL_TEXTURE_COORD_ARRAY);
+      Module1.glDisableClientState(Module1.GL_TEXTURE_COORD_ARRAY);
     }
 
     unsafe public void Activate2DPolygons([MarshalAs(UnmanagedType.U1)]bool bEnableBlending)
@@ -503,9 +503,9 @@ namespace Xceed.Chart.GLCore
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
         if (bEnableBlending)
-          glwrap.glEnable(glwrap.GL_BLEND);
+          Module1.glEnable(Module1.GL_BLEND);
         else
-          glwrap.glDisable(glwrap.GL_BLEND);
+          Module1.glDisable(Module1.GL_BLEND);
       }
     }
 
@@ -518,19 +518,19 @@ namespace Xceed.Chart.GLCore
     {
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
-        glwrap.glDisable(glwrap.GL_TEXTURE_2D);
+        Module1.glDisable(Module1.GL_TEXTURE_2D);
         m_pCurrentTexture = null;
         m_pTextureMapper = null;
 
         if (bEnableBlending && m_bEnableAntialiasing)
         {
-          glwrap.glEnable(glwrap.GL_BLEND);
-          glwrap.glEnable(glwrap.GL_LINE_SMOOTH);
+          Module1.glEnable(Module1.GL_BLEND);
+          Module1.glEnable(Module1.GL_LINE_SMOOTH);
         }
         else
         {
-          glwrap.glDisable(glwrap.GL_BLEND);
-          glwrap.glDisable(glwrap.GL_LINE_SMOOTH);
+          Module1.glDisable(Module1.GL_BLEND);
+          Module1.glDisable(Module1.GL_LINE_SMOOTH);
         }
       }
     }
@@ -538,12 +538,12 @@ namespace Xceed.Chart.GLCore
     {
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
-        glwrap.glDisable(glwrap.GL_TEXTURE_2D);
+        Module1.glDisable(Module1.GL_TEXTURE_2D);
         m_pCurrentTexture = null;
         m_pTextureMapper = null;
 
-        glwrap.glDisable(glwrap.GL_LINE_SMOOTH);
-        glwrap.glDisable(glwrap.GL_BLEND);
+        Module1.glDisable(Module1.GL_LINE_SMOOTH);
+        Module1.glDisable(Module1.GL_BLEND);
       }
     }
 
@@ -567,16 +567,16 @@ namespace Xceed.Chart.GLCore
         // 0-7 go to red, 8-15 to green, 16-23 to blue, each scaled by 1/255. Key 0x010203 gives
         // red 3/255, green 2/255, blue 1/255. Bits above 23 are dropped, so keys past 0xFFFFFF
         // would share colours with lower keys.
-        glwrap.glColor3f((nKey & 255) * 0.003921569f, ((ushort)(nKey >> 8) & 255) * 0.003921569f, ((ushort)(nKey >> 16) & 255) * 0.003921569f);
+        Module1.glColor3f((nKey & 255) * 0.003921569f, ((ushort)(nKey >> 8) & 255) * 0.003921569f, ((ushort)(nKey >> 16) & 255) * 0.003921569f);
         break;
 
       case GLRenderMode.rmMask:
         // Mask mode only tells the first object from all later ones: the first gets black, every
         // later one white.
         if (m_pImageMapState.ObjectCounter != 0)
-          glwrap.glColor3f(1f, 1f, 1f);
+          Module1.glColor3f(1f, 1f, 1f);
         else
-          glwrap.glColor3f(0f, 0f, 0f);
+          Module1.glColor3f(0f, 0f, 0f);
 
         m_pImageMapState.IncreaseObjectCounter();
         break;
@@ -594,16 +594,16 @@ namespace Xceed.Chart.GLCore
           nKey = m_pImageMapState.AddEventSink(pObjectEventSink, 0);
           // The background key becomes the clear colour, so any pixel no object covers maps back
           // to this sink. Alpha is left at zero.
-          glwrap.glClearColor((nKey & 255) * 0.003921569f, ((ushort)(nKey >> 8) & 255) * 0.003921569f, ((ushort)(nKey >> 16) & 255) * 0.003921569f, 0f);
+          Module1.glClearColor((nKey & 255) * 0.003921569f, ((ushort)(nKey >> 8) & 255) * 0.003921569f, ((ushort)(nKey >> 16) & 255) * 0.003921569f, 0f);
           break;
 
         case GLRenderMode.rmMask:
           // The counter is shared with SetEventSink, so the background is black only if it is set
           // before any object.
           if (m_pImageMapState.ObjectCounter != 0)
-            glwrap.glClearColor(1f, 1f, 1f, 0f);
+            Module1.glClearColor(1f, 1f, 1f, 0f);
           else
-            glwrap.glClearColor(0f, 0f, 0f, 0f);
+            Module1.glClearColor(0f, 0f, 0f, 0f);
 
           m_pImageMapState.IncreaseObjectCounter();
           break;
@@ -630,17 +630,17 @@ namespace Xceed.Chart.GLCore
             {
               // A mapper means texture coordinates are generated by GL, so automatic S/T
               // generation follows whether a mapper is present.
-              glwrap.glEnable(glwrap.GL_TEXTURE_GEN_S);
-              glwrap.glEnable(glwrap.GL_TEXTURE_GEN_T);
+              Module1.glEnable(Module1.GL_TEXTURE_GEN_S);
+              Module1.glEnable(Module1.GL_TEXTURE_GEN_T);
             }
             else
             {
-              glwrap.glDisable(glwrap.GL_TEXTURE_GEN_S);
-              glwrap.glDisable(glwrap.GL_TEXTURE_GEN_T);
+              Module1.glDisable(Module1.GL_TEXTURE_GEN_S);
+              Module1.glDisable(Module1.GL_TEXTURE_GEN_T);
             }
           }
           else
-            glwrap.glDisable(glwrap.GL_TEXTURE_2D);
+            Module1.glDisable(Module1.GL_TEXTURE_2D);
         }
       }
       else
@@ -656,23 +656,23 @@ namespace Xceed.Chart.GLCore
         return;
 
       m_pVertexArray->Flush();
-      glwrap.glColor4f(r, g, b, a);
+      Module1.glColor4f(r, g, b, a);
     }
 
     unsafe public void SetLineProperties(float fWidth, short nPattern, short nFactor)
     {
       m_pVertexArray->Flush();
-      glwrap.glLineWidth(fWidth);
+      Module1.glLineWidth(fWidth);
 
       // 0xffff is a solid pattern, so stippling is turned off and glLineStipple is not called.
       // Since nPattern is a short, a caller has to pass an int cast to short, such as -1, to reach
       // this branch.
       if (nPattern == 0xffff)
-        glwrap.glDisable(glwrap.GL_LINE_STIPPLE);
+        Module1.glDisable(Module1.GL_LINE_STIPPLE);
       else
       {
-        glwrap.glEnable(glwrap.GL_LINE_STIPPLE);
-        glwrap.glLineStipple((int)nFactor, (ushort)nPattern);
+        Module1.glEnable(Module1.GL_LINE_STIPPLE);
+        Module1.glLineStipple((int)nFactor, (ushort)nPattern);
       }
     }
 
@@ -692,17 +692,17 @@ namespace Xceed.Chart.GLCore
             pTexture.Activate();
             if (pTextureMapper != null)
             {
-              glwrap.glEnable(glwrap.GL_TEXTURE_GEN_S);
-              glwrap.glEnable(glwrap.GL_TEXTURE_GEN_T);
+              Module1.glEnable(Module1.GL_TEXTURE_GEN_S);
+              Module1.glEnable(Module1.GL_TEXTURE_GEN_T);
             }
             else
             {
-              glwrap.glDisable(glwrap.GL_TEXTURE_GEN_S);
-              glwrap.glDisable(glwrap.GL_TEXTURE_GEN_T);
+              Module1.glDisable(Module1.GL_TEXTURE_GEN_S);
+              Module1.glDisable(Module1.GL_TEXTURE_GEN_T);
             }
           }
           else
-            glwrap.glDisable(glwrap.GL_TEXTURE_2D);
+            Module1.glDisable(Module1.GL_TEXTURE_2D);
         }
       }
       else
@@ -717,7 +717,7 @@ namespace Xceed.Chart.GLCore
       if (m_nRenderMode != GLRenderMode.rmImage)
         return;
 
-      glwrap.glColor4f(rgbColor.R * 0.003921569f, rgbColor.G * 0.003921569f, rgbColor.B * 0.003921569f, rgbColor.A * 0.003921569f);
+      Module1.glColor4f(rgbColor.R * 0.003921569f, rgbColor.G * 0.003921569f, rgbColor.B * 0.003921569f, rgbColor.A * 0.003921569f);
     }
 
     public void SetColorNF(float r, float g, float b, float a)
@@ -725,55 +725,55 @@ namespace Xceed.Chart.GLCore
       if (m_nRenderMode != GLRenderMode.rmImage)
         return;
       
-      glwrap.glColor4f(r, g, b, a);
+      Module1.glColor4f(r, g, b, a);
     }
 
     public void SetLinePropertiesNF(float fWidth, short nPattern, short nFactor)
     {
-      glwrap.glLineWidth(fWidth);
+      Module1.glLineWidth(fWidth);
 
       // This checks nFactor, not nPattern, so it does not always match SetLineProperties for the
       // same arguments.
       if (nFactor == 0xffff)
-        glwrap.glDisable(glwrap.GL_LINE_STIPPLE);
+        Module1.glDisable(Module1.GL_LINE_STIPPLE);
       else
       {
-        glwrap.glEnable(glwrap.GL_LINE_STIPPLE);
-        glwrap.glLineStipple((int)nFactor, (ushort)nPattern);
+        Module1.glEnable(Module1.GL_LINE_STIPPLE);
+        Module1.glLineStipple((int)nFactor, (ushort)nPattern);
       }
     }
 
     public void EnablePolygonOffset()
     {
-      glwrap.glEnable(glwrap.GL_POLYGON_OFFSET_FILL);
+      Module1.glEnable(Module1.GL_POLYGON_OFFSET_FILL);
     }
 
     public void PolygonOffset(float fFactor, float fUnits)
     {
-      glwrap.glPolygonOffset(fFactor, fUnits);
+      Module1.glPolygonOffset(fFactor, fUnits);
     }
 
     public void DisablePolygonOffset()
     {
-      glwrap.glDisable(glwrap.GL_POLYGON_OFFSET_FILL);
+      Module1.glDisable(Module1.GL_POLYGON_OFFSET_FILL);
     }
 
     public void EnableCulling()
     {
-      glwrap.glEnable(glwrap.GL_CULL_FACE);
+      Module1.glEnable(Module1.GL_CULL_FACE);
     }
     public void DisableCulling()
     {
-      glwrap.glDisable(glwrap.GL_CULL_FACE);
+      Module1.glDisable(Module1.GL_CULL_FACE);
     }
 
     public void EnableDepthTest()
     {
-      glwrap.glEnable(glwrap.GL_DEPTH_TEST);
+      Module1.glEnable(Module1.GL_DEPTH_TEST);
     }
     public void DisableDepthTest()
     {
-      glwrap.glDisable(glwrap.GL_DEPTH_TEST);
+      Module1.glDisable(Module1.GL_DEPTH_TEST);
     }
 
     /// <summary>
@@ -783,34 +783,34 @@ namespace Xceed.Chart.GLCore
     [return: MarshalAs(UnmanagedType.U1)]
     public bool EnableTwoSidedRendering()
     {
-      bool bResult = (glwrap.glIsEnabled(glwrap.GL_CULL_FACE) == glwrap.GL_TRUE);
-      glwrap.glDisable(glwrap.GL_CULL_FACE);
-      glwrap.glLightModeli(glwrap.GL_LIGHT_MODEL_TWO_SIDE, (int)glwrap.GL_TRUE);
+      bool bResult = (Module1.glIsEnabled(Module1.GL_CULL_FACE) == Module1.GL_TRUE);
+      Module1.glDisable(Module1.GL_CULL_FACE);
+      Module1.glLightModeli(Module1.GL_LIGHT_MODEL_TWO_SIDE, (int)Module1.GL_TRUE);
 
       return bResult;
     }
 
     public void DisableTwoSidedRendering([MarshalAs(UnmanagedType.U1)]bool bEnableCulling)
     {
-      glwrap.glLightModeli(glwrap.GL_LIGHT_MODEL_TWO_SIDE, (int)glwrap.GL_FALSE);
+      Module1.glLightModeli(Module1.GL_LIGHT_MODEL_TWO_SIDE, (int)Module1.GL_FALSE);
 
       if (bEnableCulling)
-        glwrap.glEnable(glwrap.GL_CULL_FACE);
+        Module1.glEnable(Module1.GL_CULL_FACE);
     }
 
     public void EnableColorMaterial()
     {
-      glwrap.glEnable(glwrap.GL_COLOR_MATERIAL);
+      Module1.glEnable(Module1.GL_COLOR_MATERIAL);
     }
 
     public void DisableColorMaterial()
     {
-      glwrap.glDisable(glwrap.GL_COLOR_MATERIAL);
+      Module1.glDisable(Module1.GL_COLOR_MATERIAL);
     }
 
     public void DisableClipPlane(int nClipPlane)
     {
-      glwrap.glDisable((uint)(glwrap.GL_CLIP_PLANE0 + nClipPlane));
+      Module1.glDisable((uint)(Module1.GL_CLIP_PLANE0 + nClipPlane));
     }
 
     public Graphics CachedGraphicsObject
@@ -842,33 +842,33 @@ namespace Xceed.Chart.GLCore
 
     public void BeginTransformNF()
     {
-      glwrap.glPushMatrix();
+      Module1.glPushMatrix();
     }
     unsafe public void BeginTransform()
     {
       m_pVertexArray->Flush();
-      glwrap.glPushMatrix();
+      Module1.glPushMatrix();
     }
     public void EndTransformNF()
     {
-      glwrap.glPopMatrix();
+      Module1.glPopMatrix();
     }
     unsafe public void EndTransform()
     {
       m_pVertexArray->Flush();
-      glwrap.glPopMatrix();
+      Module1.glPopMatrix();
     }
     public void SetRotation(float angle, float x, float y, float z)
     {
-      glwrap.glRotatef(angle, x, y, z);
+      Module1.glRotatef(angle, x, y, z);
     }
     public void SetTranslation(float x, float y, float z)
     {
-      glwrap.glTranslatef(x, y, z);
+      Module1.glTranslatef(x, y, z);
     }
     public void SetScale(float x, float y, float z)
     {
-      glwrap.glScalef(x, y, z);
+      Module1.glScalef(x, y, z);
     }
 
     unsafe public void FlushArrays()
@@ -1235,17 +1235,17 @@ namespace Xceed.Chart.GLCore
     /// </summary>
     unsafe private void SetDefaultGLStates()
     {
-      glwrap.glClearDepth(1.0f);
-      glwrap.glEnable(glwrap.GL_DEPTH_TEST);
-      glwrap.glDepthFunc(glwrap.GL_LEQUAL);
-      glwrap.glFrontFace(glwrap.GL_CCW);
-      glwrap.glCullFace(glwrap.GL_BACK);
-      glwrap.glHint(glwrap.GL_PERSPECTIVE_CORRECTION_HINT, glwrap.GL_NICEST);
-      glwrap.glHint(glwrap.GL_LINE_SMOOTH_HINT, glwrap.GL_NICEST);
-      glwrap.glBlendFunc(glwrap.GL_SRC_ALPHA, glwrap.GL_ONE_MINUS_SRC_ALPHA);
-      glwrap.glEnableClientState(glwrap.GL_VERTEX_ARRAY);
-      glwrap.glEnable(glwrap.GL_POLYGON_OFFSET_LINE);
-      glwrap.glEnable(glwrap.GL_POLYGON_OFFSET_FILL);
+      Module1.glClearDepth(1.0f);
+      Module1.glEnable(Module1.GL_DEPTH_TEST);
+      Module1.glDepthFunc(Module1.GL_LEQUAL);
+      Module1.glFrontFace(Module1.GL_CCW);
+      Module1.glCullFace(Module1.GL_BACK);
+      Module1.glHint(Module1.GL_PERSPECTIVE_CORRECTION_HINT, Module1.GL_NICEST);
+      Module1.glHint(Module1.GL_LINE_SMOOTH_HINT, Module1.GL_NICEST);
+      Module1.glBlendFunc(Module1.GL_SRC_ALPHA, Module1.GL_ONE_MINUS_SRC_ALPHA);
+      Module1.glEnableClientState(Module1.GL_VERTEX_ARRAY);
+      Module1.glEnable(Module1.GL_POLYGON_OFFSET_LINE);
+      Module1.glEnable(Module1.GL_POLYGON_OFFSET_FILL);
     }
 
     /// <summary>
@@ -1258,14 +1258,14 @@ namespace Xceed.Chart.GLCore
       {
       case GLRenderMode.rmSelection:
       case GLRenderMode.rmMask:
-        glwrap.glDisable(glwrap.GL_TEXTURE_2D);
+        Module1.glDisable(Module1.GL_TEXTURE_2D);
         m_pCurrentTexture = null;
         m_pTextureMapper = null;
-        glwrap.glDisable(glwrap.GL_LIGHTING);
-        glwrap.glDisableClientState(glwrap.GL_NORMAL_ARRAY);
+        Module1.glDisable(Module1.GL_LIGHTING);
+        Module1.glDisableClientState(Module1.GL_NORMAL_ARRAY);
         m_bRenderNormals = false;
 
-        glwrap.glDisable(glwrap.GL_BLEND);
+        Module1.glDisable(Module1.GL_BLEND);
         m_bRenderLinesOnTwoStages = false;
         break;
       }
@@ -1446,7 +1446,7 @@ namespace Xceed.Chart.GLCore
       PrepareRender();
       this.m_bLightsEnabled = false;
       OnRender();
-      glwrap.glFinish();
+      Module1.glFinish();
     }
 
     unsafe internal void CreateGLResources()

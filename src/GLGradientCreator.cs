@@ -9,6 +9,10 @@ namespace Xceed.Chart.GLCore
 	]
 	public partial class GLGradientCreator
 	{
+		protected void InitObjectShift() { throw new NotImplementedException(); }
+
+		protected void InitCenterPoints() { throw new NotImplementedException(); }
+
 		// Methods
 		public GLGradientCreator()
 		{

@@ -13,6 +13,10 @@ namespace Xceed.Chart.GLCore
   [ClassInterface(ClassInterfaceType.AutoDual)]
   public class GLImageMapState : IDisposable
 	{
+		public uint AddEventSink( IObjectEventSink pSink, int nID ) { throw new NotImplementedException(); }
+
+		public bool GetEventSinkForPoint( int nX, int nY, GLEventSinkDescription pDescription ) { throw new NotImplementedException(); }
+
 		#region constructors
 		public GLImageMapState()
 		{

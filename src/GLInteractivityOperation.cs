@@ -116,37 +116,37 @@ namespace Xceed.Chart.GLCore
     {
     }
 
-    unsafe virtual internal bool OnMouseDown(MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, bool* pRelayToParent)
+    unsafe virtual internal bool OnMouseDown(MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent)
     {
       return false;
     }
 
-    unsafe virtual internal bool OnMouseUp(MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, bool* pRelayToParent)
+    unsafe virtual internal bool OnMouseUp(MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent)
     {
       return false;
     }
 
-    unsafe virtual internal bool OnMouseMove(MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, bool* pRelayToParent)
+    unsafe virtual internal bool OnMouseMove(MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent)
     {
       return false;
     }
 
-    unsafe virtual internal bool OnMouseWheel(MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, bool* pRelayToParent)
+    unsafe virtual internal bool OnMouseWheel(MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent)
     {
       return false;
     }
 
-    unsafe virtual internal bool OnMouseLeave(EventArgs e, bool* pRelayToParent)
+    unsafe virtual internal bool OnMouseLeave(EventArgs e, ref bool pRelayToParent)
     {
       return false;
     }
 
-    unsafe virtual internal bool OnMouseEnter(EventArgs e, bool* pRelayToParent)
+    unsafe virtual internal bool OnMouseEnter(EventArgs e, ref bool pRelayToParent)
     {
       return false;
     }
 
-    unsafe virtual internal bool OnMouseHover(EventArgs e, bool* pRelayToParent)
+    unsafe virtual internal bool OnMouseHover(EventArgs e, ref bool pRelayToParent)
     {
       return false;
     }

@@ -20,6 +20,27 @@ namespace Xceed.Chart.GLCore {
 		protected bd m_GlobalAmbientLightColor;
 
 
+		public GLLightModel()
+		{
+		}
+
+		/// <summary>
+		/// The device is not serialized; SetDevice gives it again after loading.
+		/// </summary>
+		protected GLLightModel( SerializationInfo info, StreamingContext context )
+		{
+			m_bEnableLighting = info.GetBoolean( "EnableLighting" );
+			m_bLocalViewpointLighting = info.GetBoolean( "LocalViewpointLighting" );
+			m_GlobalAmbientLightColor = (bd)info.GetValue( "GlobalAmbientLightColor", typeof( bd ) );
+		}
+
+		public virtual void GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			info.AddValue( "EnableLighting", m_bEnableLighting );
+			info.AddValue( "LocalViewpointLighting", m_bLocalViewpointLighting );
+			info.AddValue( "GlobalAmbientLightColor", m_GlobalAmbientLightColor );
+		}
+
 		/// <summary>
 		/// The device is only stored here; nothing else is set until other members read it.
 		/// </summary>

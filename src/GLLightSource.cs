@@ -34,6 +34,38 @@ namespace Xceed.Chart.GLCore {
 		protected bd m_DiffuseColor;
 
 
+		public GLLightSource()
+		{
+		}
+
+		protected GLLightSource( SerializationInfo info, StreamingContext context )
+		{
+			m_fSpotCutoff = info.GetSingle( "SpotCutoff" );
+			m_fConstantAttenuation = info.GetSingle( "ConstantAttenuation" );
+			m_fLinearAttenuation = info.GetSingle( "LinearAttenuation" );
+			m_fQuadraticAttenuation = info.GetSingle( "QuadraticAttenuation" );
+			m_fSpotExponent = info.GetSingle( "SpotExponent" );
+			m_Position = (bd)info.GetValue( "Position", typeof( bd ) );
+			m_Direction = (bd)info.GetValue( "Direction", typeof( bd ) );
+			m_SpecularColor = (bd)info.GetValue( "SpecularColor", typeof( bd ) );
+			m_AmbientColor = (bd)info.GetValue( "AmbientColor", typeof( bd ) );
+			m_DiffuseColor = (bd)info.GetValue( "DiffuseColor", typeof( bd ) );
+		}
+
+		public virtual void GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			info.AddValue( "SpotCutoff", m_fSpotCutoff );
+			info.AddValue( "ConstantAttenuation", m_fConstantAttenuation );
+			info.AddValue( "LinearAttenuation", m_fLinearAttenuation );
+			info.AddValue( "QuadraticAttenuation", m_fQuadraticAttenuation );
+			info.AddValue( "SpotExponent", m_fSpotExponent );
+			info.AddValue( "Position", m_Position );
+			info.AddValue( "Direction", m_Direction );
+			info.AddValue( "SpecularColor", m_SpecularColor );
+			info.AddValue( "AmbientColor", m_AmbientColor );
+			info.AddValue( "DiffuseColor", m_DiffuseColor );
+		}
+
 		/// <summary>
 		/// These Internal getters expose raw field values without validation, so any value assigned
 		/// elsewhere reaches the caller as is.

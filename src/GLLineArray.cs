@@ -8,6 +8,8 @@ namespace Xceed.Chart.GLCore
 	/// </summary>
 	public class GLLineArray : GLPrimitive, System.IDisposable
 	{
+		public void Init( GLDevice pDevice, int nMaxLines ) { throw new NotImplementedException(); }
+
 		unsafe protected GLInternalVector* m_pArrVertex;
 		protected int m_nLinesCount;
 		protected int m_nMaxLines;
@@ -31,13 +33,13 @@ namespace Xceed.Chart.GLCore
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 			{
 				EnableLineColorPass();
-				GLCoreDLL.glVertexPointer( 3, GLCoreDLL.GL_FLOAT, 0, m_pArrVertex );
-				GLCoreDLL.glDrawArrays( GLCoreDLL.GL_LINES, 0, nElements );
+				Module1.glVertexPointer( 3, Module1.GL_FLOAT, 0, m_pArrVertex );
+				Module1.glDrawArrays( Module1.GL_LINES, 0, nElements );
 				EnableLineDepthPass();
 			}
 
-			GLCoreDLL.glVertexPointer( 3, GLCoreDLL.GL_FLOAT, 0, m_pArrVertex );
-			GLCoreDLL.glDrawArrays( GLCoreDLL.GL_LINES, 0, nElements );
+			Module1.glVertexPointer( 3, Module1.GL_FLOAT, 0, m_pArrVertex );
+			Module1.glDrawArrays( Module1.GL_LINES, 0, nElements );
 			// Resetting the count lets AddLine start filling the buffer from the front again.
 			m_nLinesCount = 0;
 		}
@@ -78,7 +80,7 @@ namespace Xceed.Chart.GLCore
 		{
 			if( m_pArrVertex != null )
 			{
-				GLCoreDLL.FreeMemory( m_pArrVertex );
+				Module1.delete_array( m_pArrVertex );
 				m_pArrVertex = null;
 			}
 		}

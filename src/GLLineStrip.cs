@@ -7,6 +7,8 @@ namespace Xceed.Chart.GLCore
 	/// </summary>
 	public class GLLineStrip : GLPrimitive, System.IDisposable
 	{
+		public void Init( GLDevice pDevice, int nMaxVertices ) { throw new NotImplementedException(); }
+
 		unsafe protected GLInternalVector* m_pArrVertex;
 		protected int m_nVertexCount;
 		protected int m_nMaxVertices;
@@ -27,12 +29,12 @@ namespace Xceed.Chart.GLCore
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 			{
 				EnableLineColorPass();
-				GLCoreDLL.glVertexPointer( 3, GLCoreDLL.GL_FLOAT, 0, m_pArrVertex );
-				GLCoreDLL.glDrawArrays( GLCoreDLL.GL_LINE_STRIP, 0, m_nVertexCount );
+				Module1.glVertexPointer( 3, Module1.GL_FLOAT, 0, m_pArrVertex );
+				Module1.glDrawArrays( Module1.GL_LINE_STRIP, 0, m_nVertexCount );
 				EnableLineDepthPass();
 			}
-			GLCoreDLL.glVertexPointer( 3, GLCoreDLL.GL_FLOAT, 0, m_pArrVertex );
-			GLCoreDLL.glDrawArrays( GLCoreDLL.GL_LINE_STRIP, 0, m_nVertexCount );
+			Module1.glVertexPointer( 3, Module1.GL_FLOAT, 0, m_pArrVertex );
+			Module1.glDrawArrays( Module1.GL_LINE_STRIP, 0, m_nVertexCount );
 			m_nVertexCount = 0;
 		}
 		
@@ -40,7 +42,7 @@ namespace Xceed.Chart.GLCore
 		{
 			if( m_pArrVertex != null )
 			{
-				GLCoreDLL.FreeMemory( m_pArrVertex );
+				Module1.delete_array( m_pArrVertex );
 				m_pArrVertex = null;
 			}
 		}

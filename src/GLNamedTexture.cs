@@ -8,6 +8,8 @@ namespace Xceed.Chart.GLCore {
 	/// </summary>
 	[ClassInterface( ClassInterfaceType.AutoDual )]
 	public class GLNamedTexture : GLTexture {
+		public GLNamedTexture( GLDevice pDevice ) : base( pDevice ) { }
+
 
 		protected string m_pName;
 

@@ -11,6 +11,8 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public partial class GLPatternCreator
 	{
+		protected void DrawPatternBitmap( Graphics g, Size szBitmap ) { throw new NotImplementedException(); }
+
 		protected  PatternType m_nType;
 		
 		protected  Color m_Color1;
@@ -55,6 +57,8 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public partial class GLTextureCollection : GLSharedObjectCollection
 	{
+		protected string GetUniqueName() { throw new NotImplementedException(); }
+
 		protected int m_nUniqueNameCounter;
 		
 		public GLTextureCollection(GLDevice pDevice) : base(pDevice)
@@ -96,7 +100,7 @@ namespace Xceed.Chart.GLCore
 			{
 				GLGradientTexture pGradientTexture = this[nIndex] as GLGradientTexture;
 				
-				if (pGradientTexture != null && pGradientTexture.GradientDescription == rGradientDescription && pGradientTexture.BorderColor == BorderColor && pGradientTexture.HasBorder == bHasBorder)
+				if (pGradientTexture != null && pGradientTexture.GradientDescription is var gradientDescription && GLGradientDescription.op_Equality(ref gradientDescription, ref rGradientDescription) && pGradientTexture.BorderColor == BorderColor && pGradientTexture.HasBorder == bHasBorder)
 				{
 					return pGradientTexture;
 				}
@@ -314,6 +318,8 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public class GLInteractivityOperationsCollection : Xceed.Chart.Utilities.RebindableArrayList
 	{
+		unsafe internal void ProcessMouseAction( MouseAction nAction, EventArgs e, bool* pRelayToParent ) { throw new NotImplementedException(); }
+
 		[NonSerialized]
 		protected GLDevice m_pDevice;
 		
@@ -618,6 +624,8 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public partial class GLTrackballDragOperation : GLDragOperation
 	{
+		protected PointF GetPolarCoordinates( PointF pt, PointF ptCenter ) { throw new NotImplementedException(); }
+
 		[NonSerialized]
 		protected System.Drawing.PointF m_ptStart;
 		
@@ -869,6 +877,8 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public partial class GLImageTexture : GLTexture
 	{
+		public GLImageTexture( GLDevice pDevice ) : base( pDevice ) { }
+
 		
 		
 		protected  string m_pFileName;

@@ -10,6 +10,8 @@ namespace Xceed.Chart.GLCore {
 	/// </summary>
 	[ClassInterface( ClassInterfaceType.AutoDual )]
 	public class GLPatternTexture : GLTexture {
+		public GLPatternTexture( GLDevice pDevice ) : base( pDevice ) { }
+
 
 		protected PatternType m_nType;
 		protected Color m_Color1;

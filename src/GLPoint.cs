@@ -21,12 +21,12 @@ namespace Xceed.Chart.GLCore
 		{
 			// The point size is set before glBegin because glPointSize cannot be called between
 			// glBegin and glEnd.
-			GLCoreDLL.glPointSize( m_fPointSize );
+			Module1.glPointSize( m_fPointSize );
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 				EnableColorAndDepth();
-			GLCoreDLL.glBegin( GLCoreDLL.GL_POINTS );
+			Module1.glBegin( Module1.GL_POINTS );
 			v.RenderVertex();
-			GLCoreDLL.glEnd();
+			Module1.glEnd();
 		}
 		//------------------------------------------------------
 		public float PointSize
@@ -43,16 +43,16 @@ namespace Xceed.Chart.GLCore
 		//------------------------------------------------------
 		public void BeginPoints( float fPointSize )
 		{
-			GLCoreDLL.glPointSize( fPointSize );
+			Module1.glPointSize( fPointSize );
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 				EnableColorAndDepth();
-			GLCoreDLL.glBegin( GLCoreDLL.GL_POINTS );
+			Module1.glBegin( Module1.GL_POINTS );
 		}
 		//------------------------------------------------------
 		public void EndPoints()
 		{
 			// Closes the glBegin opened by BeginPoints.
-			GLCoreDLL.glEnd();
+			Module1.glEnd();
 		}
 	}
 }

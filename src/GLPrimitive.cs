@@ -4,6 +4,10 @@ using System.ComponentModel;
 
 public class GLPrimitive
 {
+	protected static unsafe void DisableTextureCoordinates(GLVertexArray* pArray) { throw new System.NotImplementedException(); }
+
+	protected static unsafe void DiffuseMaterial(GLVertexArray* pArray) { throw new System.NotImplementedException(); }
+
 	protected unsafe GLDevice m_pDevice;
 
 	protected unsafe GLVertexArray* m_pArray;

@@ -113,6 +113,10 @@ public class GLRenderSurface : IDisposable
 	{
 	}
 
+	internal virtual void Resize(Size size)
+	{
+	}
+
 	public bool SelectionMode
 	{
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -79,27 +79,27 @@ namespace Xceed.Chart.GLCore
 			// The begin side faces a quarter turn clockwise from the slice angle, away from the
 			// slice interior.
 			fSideAngle = m_fBeginAngle - ( float )Math.PI / 2;
-			GLCoreDLL.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
+			Module1.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
 			// Four quads: three stacked bands from the centre out to m_fRadius1, then one strip
 			// from m_fRadius1 out to m_fRadius between z3 and z1.
-			GLCoreDLL.glBegin( GLCoreDLL.GL_QUADS );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z1 );
-			GLCoreDLL.glVertex3f( x1, y1, z1 );
-			GLCoreDLL.glVertex3f( x1, y1, z4 );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z4 );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z3 );
-			GLCoreDLL.glVertex3f( x1, y1, z3 );
-			GLCoreDLL.glVertex3f( x1, y1, z1 );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z1 );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z2 );
-			GLCoreDLL.glVertex3f( x1, y1, z2 );
-			GLCoreDLL.glVertex3f( x1, y1, z3 );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z3 );
-			GLCoreDLL.glVertex3f( x1, y1, z3 );
-			GLCoreDLL.glVertex3f( xTap1, yTap1, z3 );
-			GLCoreDLL.glVertex3f( xTap1, yTap1, z1 );
-			GLCoreDLL.glVertex3f( x1, y1, z1 );
-			GLCoreDLL.glEnd();
+			Module1.glBegin( Module1.GL_QUADS );
+			Module1.glVertex3f( Center.x, Center.y, z1 );
+			Module1.glVertex3f( x1, y1, z1 );
+			Module1.glVertex3f( x1, y1, z4 );
+			Module1.glVertex3f( Center.x, Center.y, z4 );
+			Module1.glVertex3f( Center.x, Center.y, z3 );
+			Module1.glVertex3f( x1, y1, z3 );
+			Module1.glVertex3f( x1, y1, z1 );
+			Module1.glVertex3f( Center.x, Center.y, z1 );
+			Module1.glVertex3f( Center.x, Center.y, z2 );
+			Module1.glVertex3f( x1, y1, z2 );
+			Module1.glVertex3f( x1, y1, z3 );
+			Module1.glVertex3f( Center.x, Center.y, z3 );
+			Module1.glVertex3f( x1, y1, z3 );
+			Module1.glVertex3f( xTap1, yTap1, z3 );
+			Module1.glVertex3f( xTap1, yTap1, z1 );
+			Module1.glVertex3f( x1, y1, z1 );
+			Module1.glEnd();
 		}
 		//------------------------------------------------------
 		protected void DrawEndAngleInnerSides()
@@ -118,25 +118,25 @@ namespace Xceed.Chart.GLCore
 			yTap1 = Center.y + m_fRadius * yTap2;
 			// The end side faces a quarter turn counter-clockwise, the mirror of the begin side.
 			fSideAngle = m_fEndAngle + ( float )Math.PI / 2;
-			GLCoreDLL.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
-			GLCoreDLL.glBegin( GLCoreDLL.GL_QUADS );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z4 );
-			GLCoreDLL.glVertex3f( x1, y1, z4 );
-			GLCoreDLL.glVertex3f( x1, y1, z1 );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z1 );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z1 );
-			GLCoreDLL.glVertex3f( x1, y1, z1 );
-			GLCoreDLL.glVertex3f( x1, y1, z3 );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z3 );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z3 );
-			GLCoreDLL.glVertex3f( x1, y1, z3 );
-			GLCoreDLL.glVertex3f( x1, y1, z2 );
-			GLCoreDLL.glVertex3f( Center.x, Center.y, z2 );
-			GLCoreDLL.glVertex3f( x1, y1, z1 );
-			GLCoreDLL.glVertex3f( xTap1, yTap1, z1 );
-			GLCoreDLL.glVertex3f( xTap1, yTap1, z3 );
-			GLCoreDLL.glVertex3f( x1, y1, z3 );
-			GLCoreDLL.glEnd();
+			Module1.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
+			Module1.glBegin( Module1.GL_QUADS );
+			Module1.glVertex3f( Center.x, Center.y, z4 );
+			Module1.glVertex3f( x1, y1, z4 );
+			Module1.glVertex3f( x1, y1, z1 );
+			Module1.glVertex3f( Center.x, Center.y, z1 );
+			Module1.glVertex3f( Center.x, Center.y, z1 );
+			Module1.glVertex3f( x1, y1, z1 );
+			Module1.glVertex3f( x1, y1, z3 );
+			Module1.glVertex3f( Center.x, Center.y, z3 );
+			Module1.glVertex3f( Center.x, Center.y, z3 );
+			Module1.glVertex3f( x1, y1, z3 );
+			Module1.glVertex3f( x1, y1, z2 );
+			Module1.glVertex3f( Center.x, Center.y, z2 );
+			Module1.glVertex3f( x1, y1, z1 );
+			Module1.glVertex3f( xTap1, yTap1, z1 );
+			Module1.glVertex3f( xTap1, yTap1, z3 );
+			Module1.glVertex3f( x1, y1, z3 );
+			Module1.glEnd();
 		}
 		//------------------------------------------------------
 		unsafe protected void SetOuterSidesTextureFace( GLInternalVector* v1, GLInternalVector* v2, GLInternalVector* v3 )

@@ -5,6 +5,8 @@ namespace Xceed.Chart.GLCore
 {
 	public class GLSphere : GLAxisParallelPrimitive, IDisposable
 	{
+		public void Init( GLDevice pDevice, int nLevelOfDetail ) { throw new NotImplementedException(); }
+
 		unsafe protected GLInternalVector* m_pArrVertex;
 		protected int         m_nVertexCount;
 		protected int         m_nLevelOfDetail;
@@ -29,7 +31,7 @@ namespace Xceed.Chart.GLCore
 			// array twice.
 			if(this.m_pArrVertex != null)
 			{
-				GLPrimitive.glarrdestroy((void*) m_pArrVertex);
+				Module1.delete_array((void*) m_pArrVertex);
 				m_pArrVertex = null; 
 			}
 		}

@@ -16,30 +16,30 @@ namespace Xceed.Chart.GLCore
 		{
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 				EnableColorAndDepth();
-			GLCoreDLL.glBegin( GLCoreDLL.GL_LINES );
+			Module1.glBegin( Module1.GL_LINES );
 		}
 		public static void BeginTriangles()
 		{
-			GLCoreDLL.glBegin( GLCoreDLL.GL_TRIANGLES );
+			Module1.glBegin( Module1.GL_TRIANGLES );
 		}
 		public static void BeginFan()
 		{
-			GLCoreDLL.glBegin( GLCoreDLL.GL_TRIANGLE_FAN );
+			Module1.glBegin( Module1.GL_TRIANGLE_FAN );
 		}
 		public static void End()
 		{
-			GLCoreDLL.glEnd();
+			Module1.glEnd();
 		}
 		/// <summary>
 		/// Color channels are scaled from 0 to 255 down to 0 to 1, so 128 becomes about 0.502.
 		/// </summary>
 		public static void Color( System.Drawing.Color c, float fAlpha )
 		{
-			GLCoreDLL.glColor4f( (float)c.R / 255.0f, (float)c.G / 255.0f, (float)c.B / 255.0f, fAlpha );
+			Module1.glColor4f( (float)c.R / 255.0f, (float)c.G / 255.0f, (float)c.B / 255.0f, fAlpha );
 		}
 		public static void Color( System.Drawing.Color c )
 		{
-			GLCoreDLL.glColor4f( (float)c.R / 255.0f, (float)c.G / 255.0f, (float)c.B / 255.0f, (float)c.A / 255.0f );
+			Module1.glColor4f( (float)c.R / 255.0f, (float)c.G / 255.0f, (float)c.B / 255.0f, (float)c.A / 255.0f );
 		}
 	}
 }

@@ -10,6 +10,11 @@ namespace Xceed.Chart.GLCore
 	/// </summary>
 	public class GLWindowRenderSurface : GLRenderSurface
 	{
+		public GLWindowRenderSurface( GLDevice pDevice ) : base( pDevice )
+		{
+			throw new System.NotImplementedException();
+		}
+
 		/// <summary>
 		/// Static, so every window surface in the process shares one handle map.
 		/// </summary>
@@ -47,7 +52,7 @@ namespace Xceed.Chart.GLCore
 					m_pPaletteManager.ApplyPalette( m_hInnerWndDC, nMode );
 				}
 
-				GLCoreDLL.wglMakeCurrent( m_hInnerWndDC, m_hGLContext );
+				Module1.wglMakeCurrent( m_hInnerWndDC, m_hGLContext );
 			}
 		}
 		//------------------------------------------------------
@@ -59,10 +64,10 @@ namespace Xceed.Chart.GLCore
 			if( m_nActivateCount == 0 )
 			{
 				// Finish rendering
-				GLCoreDLL.wglMakeCurrent( null, null );
+				Module1.wglMakeCurrent( null, null );
 				// The buffers are swapped after the context is released; Activate and Deactivate
 				// must stay paired or this never runs.
-				GLCoreDLL.SwapBuffers( m_hInnerWndDC );
+				Module1.SwapBuffers( m_hInnerWndDC );
 			}
 		}
 
@@ -79,7 +84,7 @@ namespace Xceed.Chart.GLCore
 			System.Drawing.Rectangle rectClient = m_pOuterControl.ClientRectangle;
 			m_szSurfaceDimensions = new Size( rectClient.Width, rectClient.Height );
 			// The inner window is kept the size of the outer control's client area.
-			GLCoreDLL.MoveWindow( m_hInnerWnd, 0, 0, rectClient.Width, rectClient.Height, 1 );
+			Module1.MoveWindow( m_hInnerWnd, 0, 0, rectClient.Width, rectClient.Height, 1 );
 
 			// Clear the cached mouse states
 			m_pDevice.ClearSelectionState();
@@ -99,7 +104,7 @@ namespace Xceed.Chart.GLCore
 		unsafe internal override void Resize( Size size )
 		{
 			if( m_hInnerWnd != null )
-				GLCoreDLL.MoveWindow( m_hInnerWnd, 0, 0, size.Width, size.Height, 1 );
+				Module1.MoveWindow( m_hInnerWnd, 0, 0, size.Width, size.Height, 1 );
 			// Clear the cached mouse states
 			m_pDevice.ClearSelectionState();
 		}
@@ -107,13 +112,13 @@ namespace Xceed.Chart.GLCore
 		unsafe public override void Refresh()
 		{
 			if( m_hInnerWnd != null )
-				GLCoreDLL.InvalidateRect( m_hInnerWnd, null, 1 );
+				Module1.InvalidateRect( m_hInnerWnd, null, 1 );
 		}
 		//------------------------------------------------------
 		unsafe public override void CaptureMouse()
 		{
 			if( m_hInnerWnd != null )
-				GLCoreDLL.SetCapture( m_hInnerWnd );
+				Module1.SetCapture( m_hInnerWnd );
 		}
 		//------------------------------------------------------
 		public override void SetCursor( Cursor pCursor )
@@ -124,17 +129,17 @@ namespace Xceed.Chart.GLCore
 		unsafe public override void ReleaseMouseCapture()
 		{
 			if( m_hInnerWnd != null )
-				GLCoreDLL.ReleaseCapture();
+				Module1.ReleaseCapture();
 		}
 		//------------------------------------------------------
 		unsafe internal override void GetPixelColor( int nX, int nY, byte* arrPoint )
 		{
 			// Pack pixels byte by byte so that data will be aligned
-			GLCoreDLL.glPixelStorei( GLCoreDLL.GL_PACK_ALIGNMENT, 1 );
+			Module1.glPixelStorei( Module1.GL_PACK_ALIGNMENT, 1 );
 			// Dithering is turned back on afterwards whatever its state was before.
-			GLCoreDLL.glDisable( GLCoreDLL.GL_DITHER );							// no dithering
-			GLCoreDLL.glReadPixels( nX, nY, 1, 1, GLCoreDLL.GL_RGB, GLCoreDLL.GL_UNSIGNED_BYTE, arrPoint );
-			GLCoreDLL.glEnable( GLCoreDLL.GL_DITHER );							// dithering now enabled
+			Module1.glDisable( Module1.GL_DITHER );							// no dithering
+			Module1.glReadPixels( nX, nY, 1, 1, Module1.GL_RGB, Module1.GL_UNSIGNED_BYTE, arrPoint );
+			Module1.glEnable( Module1.GL_DITHER );							// dithering now enabled
 		}
 		//------------------------------------------------------
 		internal override void GetSurfaceInfo( ref GLRenderSurfaceInfo pRenderSurfaceInfo )

@@ -1,0 +1,145 @@
+using Xceed.Chart.GLCore;
+
+/// <summary>
+/// The tree and string helpers that Module1's map and string code calls, on the same byte
+/// offsets: a node has left, parent and right at 0, 4 and 8, the value at 12 and the nil flag at
+/// 21; a map keeps its head node at 4; a string keeps its characters (inline below a capacity of
+/// 16, else a pointer) at 4, its size at 20 and its capacity at 24.
+/// </summary>
+internal unsafe partial class Module1
+{
+    static bool IsNil(std.n._Node* node)
+    {
+        return *NodeIsNil(node) != 0;
+    }
+
+    /// <summary>
+    /// The first node whose key is not less than the key, or the head when there is none.
+    /// </summary>
+    public static std.n._Node* hs(std.j* map, uint* keyval)
+    {
+        std.n._Node* head = *(std.n._Node**)((byte*)map + 4);
+        std.n._Node* where = head;
+        std.n._Node* node = *NodeParent(head);
+        while (!IsNil(node))
+        {
+            if (*NodeKey(node) < *keyval)
+                node = *NodeRight(node);
+            else
+            {
+                where = node;
+                node = *NodeLeft(node);
+            }
+        }
+        return where;
+    }
+
+    /// <summary>
+    /// Steps the iterator to the next node in key order; the end (the head) stays where it is.
+    /// </summary>
+    public static std.j.const_iterator* iy(std.j.const_iterator* iterator)
+    {
+        std.n._Node* node = *(std.n._Node**)iterator;
+        if (IsNil(node))
+            return iterator;
+        if (!IsNil(*NodeRight(node)))
+        {
+            node = *NodeRight(node);
+            while (!IsNil(*NodeLeft(node)))
+                node = *NodeLeft(node);
+        }
+        else
+        {
+            std.n._Node* parent;
+            while (!IsNil(parent = *NodeParent(node)) && node == *NodeRight(parent))
+                node = parent;
+            node = parent;
+        }
+        *(std.n._Node**)iterator = node;
+        return iterator;
+    }
+
+    /// <summary>
+    /// Steps the iterator to the previous node in key order; from the end it goes to the last node.
+    /// </summary>
+    public static std.j.const_iterator* ix(std.j.const_iterator* iterator)
+    {
+        std.n._Node* node = *(std.n._Node**)iterator;
+        if (IsNil(node))
+            node = *NodeRight(node);
+        else if (!IsNil(*NodeLeft(node)))
+        {
+            node = *NodeLeft(node);
+            while (!IsNil(*NodeRight(node)))
+                node = *NodeRight(node);
+        }
+        else
+        {
+            std.n._Node* parent;
+            while (!IsNil(parent = *NodeParent(node)) && node == *NodeLeft(parent))
+                node = parent;
+            if (!IsNil(node))
+                node = parent;
+        }
+        *(std.n._Node**)iterator = node;
+        return iterator;
+    }
+
+    /// <summary>
+    /// Makes the string hold count characters from ptr, which may lie inside the string itself.
+    /// </summary>
+    public static std.q* iq(std.q* str, sbyte* ptr, uint count)
+    {
+        uint* capacity = (uint*)((byte*)str + 24);
+        if (count > *capacity)
+        {
+            sbyte* data = (sbyte*)@new(count + 1);
+            memmove(data, ptr, count);
+            if (16u <= *capacity)
+                delete(*(void**)((byte*)str + 4));
+            *(sbyte**)((byte*)str + 4) = data;
+            *capacity = count;
+        }
+        else
+            memmove(StringPointer(str), ptr, count);
+        *(uint*)((byte*)str + 20) = count;
+        StringPointer(str)[count] = 0;
+        return str;
+    }
+
+    /// <summary>
+    /// Makes the string hold at most count characters of right, from position pos.
+    /// </summary>
+    public static std.q* iq(std.q* str, std.q* right, uint pos, uint count)
+    {
+        uint size = StringSize(right);
+        if (pos > size)
+            throw new System.ArgumentOutOfRangeException("pos");
+        if (count > size - pos)
+            count = size - pos;
+        return iq(str, StringConstPointer(right) + pos, count);
+    }
+
+    /// <summary>
+    /// Frees every node of the kerning pairs' map and its head.
+    /// </summary>
+    public static void kt(std.f* pairs)
+    {
+        std.j* map = (std.j*)pairs;
+        std.n._Node* head = *(std.n._Node**)((byte*)map + 4);
+        if (head == null)
+            return;
+        MapErase(map, *NodeParent(head));
+        delete(head);
+        *(std.n._Node**)((byte*)map + 4) = null;
+        *(uint*)((byte*)map + 8) = 0;
+    }
+
+    public static void ml(GLMatrix* matrix, float value) { throw new System.NotImplementedException(); }
+
+    public static void nf(GLSphereSegment* segment, float fIncrementAngle, float fStart, float fEnd) { throw new System.NotImplementedException(); }
+
+    public static void SetupConeArray(GLVertexArray* array) { throw new System.NotImplementedException(); }
+
+    public static void SetupBaseArray(GLVertexArray* array) { throw new System.NotImplementedException(); }
+}
