@@ -128,8 +128,7 @@ static void *add(int type, size_t size)
     if (!o) return NULL;
     o->type = type;
     pthread_mutex_lock(&lock);
-    o->next = objs;
-    objs = o;
+    o->next = objs, objs = o;
     pthread_mutex_unlock(&lock);
     return o;
 }
@@ -183,7 +182,7 @@ static wclass *find_class(const char *name)
 static Display *dpy;
 static int scr;
 static dc *screen_dc;
-static bmp *stock_bmp;
+static bmp *stock_bmp; /* the 1x1 bitmap a new memory DC holds */
 static pthread_once_t once = PTHREAD_ONCE_INIT;
 static volatile int xerr;
 static XErrorHandler prev_handler;
@@ -238,7 +237,7 @@ static void init_once(void)
     if (all) XFree(all);
     screen_dc = add(T_DC, sizeof(dc));
     screen_dc->kind = K_SCREEN;
-    stock_bmp = add(T_BMP, sizeof(bmp)); /* the 1x1 bitmap a new memory DC holds */
+    stock_bmp = add(T_BMP, sizeof(bmp));
     stock_bmp->w = stock_bmp->h = stock_bmp->bpp = stock_bmp->stock = 1;
 }
 
@@ -251,11 +250,9 @@ static void describe(const fmt *f, PIXELFORMATDESCRIPTOR *p)
 {
     const int *v = f->v;
     memset(p, 0, sizeof *p);
-    p->nSize = sizeof *p;
-    p->nVersion = 1;
+    p->nSize = sizeof *p, p->nVersion = 1, p->iPixelType = 0 /* PFD_TYPE_RGBA */;
     p->dwFlags = PFD_SUPPORT_OPENGL | (v[DB] ? PFD_DOUBLEBUFFER : 0) |
                  (can_window(f) ? PFD_DRAW_TO_WINDOW : 0) | (can_bitmap(f) ? PFD_DRAW_TO_BITMAP : 0);
-    p->iPixelType = 0; /* PFD_TYPE_RGBA */
     p->cColorBits = v[RS] + v[GS] + v[BS];
     p->cRedBits = v[RS];   p->cRedShift = v[GS] + v[BS];
     p->cGreenBits = v[GS]; p->cGreenShift = v[BS];
@@ -264,8 +261,7 @@ static void describe(const fmt *f, PIXELFORMATDESCRIPTOR *p)
     p->cAccumRedBits = v[ARS]; p->cAccumGreenBits = v[AGS];
     p->cAccumBlueBits = v[ABS]; p->cAccumAlphaBits = v[AAS];
     p->cAccumBits = v[ARS] + v[AGS] + v[ABS] + v[AAS];
-    p->cDepthBits = v[ZS];
-    p->cStencilBits = v[SS];
+    p->cDepthBits = v[ZS], p->cStencilBits = v[SS];
 }
 
 /* How far config f is from descriptor p on DC d (lower is better); -1 when it cannot serve. */
@@ -359,10 +355,8 @@ API void *CreateDIBSection(void *hdc, const void *pbmi, UINT usage, void **ppvBi
     if (!up() || !h || hSection || h->biWidth <= 0 || h->biHeight == 0 || h->biCompression != 0 /* BI_RGB */
         || (h->biBitCount != 24 && h->biBitCount != 32) || !(b = add(T_BMP, sizeof(bmp))))
         return NULL;
-    b->w = h->biWidth;
-    b->h = h->biHeight < 0 ? -h->biHeight : h->biHeight;
-    b->topdown = h->biHeight < 0;
-    b->bpp = h->biBitCount;
+    b->w = h->biWidth, b->h = h->biHeight < 0 ? -h->biHeight : h->biHeight;
+    b->topdown = h->biHeight < 0, b->bpp = h->biBitCount;
     b->stride = (b->w * b->bpp + 31) / 32 * 4;
     if (!(b->bits = calloc((size_t)b->stride, (size_t)b->h))) { del(b); return NULL; }
     if (ppvBits) *ppvBits = b->bits;
@@ -507,8 +501,7 @@ static void release_current(void)
 {
     if (cur_rc && cur_dc && cur_dc->kind == K_MEMORY) read_back(cur_dc);
     glXMakeContextCurrent(dpy, None, None, NULL);
-    cur_rc = NULL;
-    cur_dc = NULL;
+    cur_rc = NULL, cur_dc = NULL;
 }
 
 /* The GLX drawable of a DC with a pixel format: a pbuffer of the selected DIB's size (remade
@@ -525,8 +518,7 @@ static GLXDrawable drawable(dc *d)
             trap();
             d->pbuf = glXCreatePbuffer(dpy, f->c, at);
             if (!untrap()) d->pbuf = None;
-            d->pbw = b->w;
-            d->pbh = b->h;
+            d->pbw = b->w, d->pbh = b->h;
         }
         return d->pbuf;
     }
@@ -547,8 +539,7 @@ API void *wglCreateContext(void *hdc)
     if (!untrap() || !ctx) return NULL;
     rc *r = add(T_RC, sizeof(rc));
     if (!r) { glXDestroyContext(dpy, ctx); return NULL; }
-    r->ctx = ctx;
-    r->fmt = d->fmt;
+    r->ctx = ctx, r->fmt = d->fmt;
     return r;
 }
 
@@ -568,9 +559,7 @@ API BOOL wglMakeCurrent(void *hdc, void *hglrc)
     trap();
     Bool ok = glXMakeContextCurrent(dpy, dr, dr, r->ctx);
     if (!untrap() || !ok) { glXMakeContextCurrent(dpy, None, None, NULL); return 0; }
-    cur_rc = r;
-    cur_dc = d;
-    d->last = r;
+    cur_rc = r, cur_dc = d, d->last = r;
     return 1;
 }
 
@@ -622,8 +611,7 @@ API WORD RegisterClassA(const WNDCLASSA *wc)
     static WORD next_atom = 0xC000;
     if (!wc || (uintptr_t)wc->lpszClassName < 0x10000 || find_class(wc->lpszClassName)) return 0;
     wclass *k = add(T_CLASS, sizeof(wclass));
-    if (!k) return 0;
-    k->name = strdup(wc->lpszClassName);
+    if (!k || !(k->name = strdup(wc->lpszClassName))) { if (k) del(k); return 0; }
     k->proc = wc->lpfnWndProc;
     k->atom = __atomic_fetch_add(&next_atom, 1, __ATOMIC_RELAXED);
     return k->atom;
@@ -661,13 +649,8 @@ API void *CreateWindowExA(DWORD exStyle, const char *className, const char *wind
         XFreeColormap(dpy, a.colormap);
         return NULL;
     }
-    w->xid = xid;
-    w->proc = k->proc;
-    w->vid = fmts[i - 1].v[VID];
-    w->cmap = a.colormap;
-    w->dc = d;
-    d->kind = K_WINDOW;
-    d->w = w;
+    w->xid = xid, w->proc = k->proc, w->vid = fmts[i - 1].v[VID], w->cmap = a.colormap, w->dc = d;
+    d->kind = K_WINDOW, d->w = w;
     return (void *)(uintptr_t)xid;
 }
 
@@ -731,12 +714,7 @@ API void *GetParent(void *hwnd)
     return ok && parent != root ? (void *)(uintptr_t)parent : NULL;
 }
 
-API void *SetCapture(void *hwnd)
-{
-    void *old = capture;
-    capture = hwnd;
-    return old;
-}
+API void *SetCapture(void *hwnd) { void *old = capture; capture = hwnd; return old; }
 
 API BOOL ReleaseCapture(void) { capture = NULL; return 1; }
 
@@ -750,19 +728,16 @@ API LONG SetWindowLongA(void *hwnd, int index, LONG value)
     return 0;
 }
 
+/* An X font cursor for the IDC_ id (IDC_ARROW for those not listed). */
 API void *LoadCursorA(void *hInstance, const char *name)
 {
     (void)hInstance;
+    static const unsigned ids[][2] = { { 32513, XC_xterm }, { 32514, XC_watch }, { 32515, XC_crosshair },
+                                       { 32646, XC_fleur }, { 32649, XC_hand2 } };
     static Cursor cache[XC_num_glyphs];
-    unsigned shape;
-    switch ((uintptr_t)name) {
-    case 32513: shape = XC_xterm; break;      /* IDC_IBEAM */
-    case 32514: shape = XC_watch; break;      /* IDC_WAIT */
-    case 32515: shape = XC_crosshair; break;  /* IDC_CROSS */
-    case 32646: shape = XC_fleur; break;      /* IDC_SIZEALL */
-    case 32649: shape = XC_hand2; break;      /* IDC_HAND */
-    default:    shape = XC_left_ptr; break;   /* IDC_ARROW and the rest */
-    }
+    unsigned shape = XC_left_ptr;
+    for (size_t i = 0; i < sizeof ids / sizeof ids[0]; i++)
+        if (ids[i][0] == (uintptr_t)name) shape = ids[i][1];
     if (!up()) return NULL;
     if (!cache[shape]) cache[shape] = XCreateFontCursor(dpy, shape);
     return (void *)(uintptr_t)cache[shape];
