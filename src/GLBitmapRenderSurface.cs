@@ -1,4 +1,7 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
 
 namespace Xceed.Chart.GLCore
 {
@@ -9,12 +12,182 @@ namespace Xceed.Chart.GLCore
 	{
 		public GLBitmapRenderSurface( GLDevice pDevice ) : base( pDevice )
 		{
-			throw new NotImplementedException();
+		}
+
+		// Memory DC and the DIB section selected into it
+		unsafe protected HDC__* m_hMemDC;
+		unsafe protected HBITMAP__* m_hBitmap;
+		unsafe protected void* m_hOldBitmap;
+		unsafe protected byte* m_pBits;
+		// Size of the DIB: the surface, or one portion of it when large bitmaps go on portions
+		protected Size m_szBitmapDimensions;
+		protected Bitmap m_pCachedBitmap;
+		protected Graphics m_pCachedGraphics;
+
+		/// <summary>
+		/// The DIB is 24 bits, bottom-up; the pixel format asks for depth and accumulation buffers.
+		/// </summary>
+		unsafe public override void Init( Control pOuterControl, Size rcSurfaceDimensions, int nColorDepth )
+		{
+			base.Init( pOuterControl, rcSurfaceDimensions, nColorDepth );
+
+			m_szBitmapDimensions = m_szSurfaceDimensions;
+			if( m_pDevice.RenderLargeBitmapsOnPortions )
+			{
+				Size szMax = m_pDevice.GetMaxBitmapSize();
+				m_szBitmapDimensions = new Size( Math.Min( m_szBitmapDimensions.Width, szMax.Width ), Math.Min( m_szBitmapDimensions.Height, szMax.Height ) );
+			}
+
+			HDC__* hScreenDC = Module1.GetDC( null );
+			m_hMemDC = Module1.CreateCompatibleDC( hScreenDC );
+			Module1.ReleaseDC( null, hScreenDC );
+
+			tagBITMAPINFO bmi = new tagBITMAPINFO();
+			bmi.bmiHeader.biSize = (uint)sizeof( tagBITMAPINFOHEADER );
+			bmi.bmiHeader.biWidth = m_szBitmapDimensions.Width;
+			bmi.bmiHeader.biHeight = m_szBitmapDimensions.Height;
+			bmi.bmiHeader.biPlanes = 1;
+			bmi.bmiHeader.biBitCount = 24;
+			bmi.bmiHeader.biCompression = 0;		// BI_RGB
+
+			void* pBits;
+			m_hBitmap = Module1.CreateDIBSection( m_hMemDC, &bmi, 0, &pBits, null, 0 );
+			m_pBits = (byte*)pBits;
+			m_hOldBitmap = Module1.SelectObject( m_hMemDC, m_hBitmap );
+
+			tagPIXELFORMATDESCRIPTOR pfd = new tagPIXELFORMATDESCRIPTOR();
+			pfd.nSize = (ushort)sizeof( tagPIXELFORMATDESCRIPTOR );
+			pfd.nVersion = 1;
+			pfd.dwFlags = 0x08 | 0x20;				// PFD_DRAW_TO_BITMAP | PFD_SUPPORT_OPENGL
+			pfd.iPixelType = 0;						// PFD_TYPE_RGBA
+			pfd.cColorBits = 24;
+			pfd.cAccumBits = 64;
+			pfd.cDepthBits = 24;
+
+			m_nPixelFormat = Module1.ChoosePixelFormat( m_hMemDC, &pfd );
+			Module1.SetPixelFormat( m_hMemDC, m_nPixelFormat, &pfd );
+			fixed( tagPIXELFORMATDESCRIPTOR* pDescriptor = &m_PixelFormatDescriptor )
+				Module1.DescribePixelFormat( m_hMemDC, m_nPixelFormat, (uint)sizeof( tagPIXELFORMATDESCRIPTOR ), pDescriptor );
+
+			m_hGLContext = Module1.wglCreateContext( m_hMemDC );
+
+			InitPaletteManager();
+		}
+
+		unsafe public override void Activate()
+		{
+			// Activations nest: only the outermost one makes the context current.
+			if( m_nActivateCount++ == 0 )
+			{
+				if( m_pPaletteManager != null )
+					m_pPaletteManager.ApplyPalette( m_hMemDC, m_bSelectionMode ? 0 : 1 );
+
+				Module1.wglMakeCurrent( m_hMemDC, m_hGLContext );
+			}
+		}
+
+		unsafe public override void Deactivate()
+		{
+			m_nActivateCount--;
+
+			// Releasing the context finishes the frame into the DIB's bits.
+			if( m_nActivateCount == 0 )
+				Module1.wglMakeCurrent( null, null );
+		}
+
+		public Size BitmapDimensions
+		{
+			get
+			{
+				return m_szBitmapDimensions;
+			}
+		}
+
+		/// <summary>
+		/// Copies the DIB into the locked 24-bit bitmap data with its top-left at (nLeft, nTop),
+		/// clipped to the bitmap.
+		/// </summary>
+		unsafe internal void CopyPixels( BitmapData pBitmapData, int nLeft, int nTop )
+		{
+			int nStride = ( m_szBitmapDimensions.Width * 3 + 3 ) & ~3;
+			int nBytes = Math.Min( m_szBitmapDimensions.Width, pBitmapData.Width - nLeft ) * 3;
+			int nBottom = Math.Min( nTop + m_szBitmapDimensions.Height, pBitmapData.Height );
+
+			for( int nRow = nTop; nRow < nBottom; nRow++ )
+			{
+				// The DIB is bottom-up and its lowest row is the portion's lowest row.
+				byte* pSource = m_pBits + ( nTop + m_szBitmapDimensions.Height - 1 - nRow ) * nStride;
+				byte* pTarget = (byte*)pBitmapData.Scan0 + nRow * pBitmapData.Stride + nLeft * 3;
+				Buffer.MemoryCopy( pSource, pTarget, nBytes, nBytes );
+			}
+		}
+
+		internal override void GetSurfaceInfo( ref GLRenderSurfaceInfo pRenderSurfaceInfo )
+		{
+			pRenderSurfaceInfo.m_bRenderToBitmap = true;
+			pRenderSurfaceInfo.m_pOuterControl = m_pOuterControl;
+			pRenderSurfaceInfo.m_SurfaceDimensions = this.SurfaceDimensions;
+			pRenderSurfaceInfo.m_nBitsPerPixel = m_nBitsPerPixel;
+		}
+
+		unsafe internal override void GetPixelColor( int nX, int nY, byte* arrPoint )
+		{
+			GetBitmapPixelColorHDC( m_hMemDC, nX, nY, arrPoint );
+		}
+
+		// The position of the DIB's top-left corner in the surface, when it holds a portion.
+		internal override int GetViewportOffsetX( int nXValue )
+		{
+			return -m_nViewportOffsetX;
+		}
+
+		internal override int GetViewportOffsetY( int nYValue )
+		{
+			return m_szSurfaceDimensions.Height - m_szBitmapDimensions.Height + m_nViewportOffsetY;
+		}
+
+		/// <summary>
+		/// A Graphics over the DIB's bits (a bottom-up bitmap, so the stride is negative).
+		/// </summary>
+		unsafe internal override Graphics GetCachedGraphicsObject()
+		{
+			if( m_pCachedGraphics == null )
+			{
+				int nStride = ( m_szBitmapDimensions.Width * 3 + 3 ) & ~3;
+				m_pCachedBitmap = new Bitmap( m_szBitmapDimensions.Width, m_szBitmapDimensions.Height, -nStride, PixelFormat.Format24bppRgb, (IntPtr)( m_pBits + ( m_szBitmapDimensions.Height - 1 ) * nStride ) );
+				m_pCachedGraphics = Graphics.FromImage( m_pCachedBitmap );
+			}
+			return m_pCachedGraphics;
+		}
+
+		unsafe protected override void Clear()
+		{
+			base.Clear();
+
+			if( m_pCachedGraphics != null )
+			{
+				m_pCachedGraphics.Dispose();
+				m_pCachedGraphics = null;
+				m_pCachedBitmap.Dispose();
+				m_pCachedBitmap = null;
+			}
+
+			if( m_hMemDC != null )
+			{
+				Module1.SelectObject( m_hMemDC, m_hOldBitmap );
+				Module1.DeleteObject( m_hBitmap );
+				Module1.DeleteDC( m_hMemDC );
+				m_hMemDC = null;
+				m_hBitmap = null;
+			}
 		}
 	}
 
 	public class GLUtils
 	{
-		public static float Degree2Rad( float fDegrees ) { throw new NotImplementedException(); }
+		public static float Degree2Rad( float fDegrees )
+		{
+			return fDegrees * (float)Math.PI / 180.0F;
+		}
 	}
 }

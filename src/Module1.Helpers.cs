@@ -135,7 +135,15 @@ internal unsafe partial class Module1
         *(uint*)((byte*)map + 8) = 0;
     }
 
-    public static void ml(GLMatrix* matrix, float value) { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// Sets every element of the matrix to the value.
+    /// </summary>
+    public static void ml(GLMatrix* matrix, float value)
+    {
+        int count = MatrixElementCount(matrix);
+        for (int i = 0; i < count; i++)
+            matrix->data[i] = value;
+    }
 
     public static void nf(GLSphereSegment* segment, float fIncrementAngle, float fStart, float fEnd) { throw new System.NotImplementedException(); }
 

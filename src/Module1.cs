@@ -1051,7 +1051,7 @@ internal unsafe partial class Module1
 
     public static unsafe float* MatrixData(GLMatrix* matrix)
     {
-        return *(float**)((byte*)matrix + 12);
+        return matrix->data;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -1306,22 +1306,22 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Element count is width (offset 4) times height (offset 8).
+    /// Element count is width times height.
     /// </summary>
     public static unsafe int MatrixElementCount(GLMatrix* matrix)
     {
-        return *(int*)((byte*)matrix + 8) * *(int*)((byte*)matrix + 4);
+        return matrix->height * matrix->width;
     }
 
     /// <summary>
-    /// This sets the data to null and the size to 0x0. The field at offset 16 is set to 1 here.
+    /// This sets the data to null and the size to 0x0. The owner field is set to 1 here.
     /// </summary>
     public static unsafe void MatrixInitialize(GLMatrix* matrix)
     {
-        *(int*)((byte*)matrix + 12) = 0;
-        *(int*)((byte*)matrix + 4) = 0;
-        *(int*)((byte*)matrix + 8) = 0;
-        *(int*)((byte*)matrix + 16) = 1;
+        matrix->data = null;
+        matrix->width = 0;
+        matrix->height = 0;
+        matrix->owner = 1;
     }
 
     /// <summary>
@@ -1330,8 +1330,8 @@ internal unsafe partial class Module1
     /// </summary>
     public static unsafe void MatrixSetData(GLMatrix* matrix, float* pNewData)
     {
-        delete(*(void**)((byte*)matrix + 12));
-        *(float**)((byte*)matrix + 12) = pNewData;
+        delete(matrix->data);
+        matrix->data = pNewData;
     }
 
     /// <summary>
@@ -1339,24 +1339,24 @@ internal unsafe partial class Module1
     /// </summary>
     public static unsafe void MatrixFree(GLMatrix* matrix)
     {
-        void* data = *(void**)((byte*)matrix + 12);
+        void* data = matrix->data;
         if (data != null)
         {
             delete(data);
-            *(void**)((byte*)matrix + 12) = null;
+            matrix->data = null;
         }
-        *(int*)((byte*)matrix + 4) = 0;
-        *(int*)((byte*)matrix + 8) = 0;
+        matrix->width = 0;
+        matrix->height = 0;
     }
 
     public static unsafe void MatrixSetWidth(GLMatrix* matrix, int nNewWidth)
     {
-        MatrixResize(matrix, nNewWidth, *(int*)((byte*)matrix + 8));
+        MatrixResize(matrix, nNewWidth, matrix->height);
     }
 
     public static unsafe void MatrixSetHeight(GLMatrix* matrix, int nNewHeight)
     {
-        MatrixResize(matrix, *(int*)((byte*)matrix + 4), nNewHeight);
+        MatrixResize(matrix, matrix->width, nNewHeight);
     }
 
     /// <summary>
@@ -1366,17 +1366,17 @@ internal unsafe partial class Module1
     /// </summary>
     public static unsafe void MatrixResize(GLMatrix* matrix, int nNewWidth, int nNewHeight)
     {
-        if (nNewWidth != *(int*)((byte*)matrix + 4) || nNewHeight != *(int*)((byte*)matrix + 8))
+        if (nNewWidth != matrix->width || nNewHeight != matrix->height)
         {
-            void* data = *(void**)((byte*)matrix + 12);
+            void* data = matrix->data;
             if (data != null)
             {
                 delete(data);
-                *(void**)((byte*)matrix + 12) = null;
+                matrix->data = null;
             }
-            *(int*)((byte*)matrix + 8) = nNewHeight;
-            *(int*)((byte*)matrix + 4) = nNewWidth;
-            *(float**)((byte*)matrix + 12) = (float*)new_array((uint)(nNewWidth * nNewHeight << 2));
+            matrix->height = nNewHeight;
+            matrix->width = nNewWidth;
+            matrix->data = (float*)new_array((uint)(nNewWidth * nNewHeight << 2));
         }
         ml(matrix, 0f);
     }
@@ -1527,18 +1527,18 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// The array starts out empty, with no buffers, a count and capacity of zero, and mode 4
-    /// (GL_TRIANGLES). The buffers at offsets 4, 8 and 12 are allocated elsewhere before any
-    /// append.
+    /// (GL_TRIANGLES). The vertex, normal and texture-coordinate buffers are allocated elsewhere
+    /// before any append.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe GLVertexArray* VertexArrayConstruct(GLVertexArray* array)
     {
-        *(int*)((byte*)array + 4) = 0;
-        *(int*)((byte*)array + 8) = 0;
-        *(int*)((byte*)array + 12) = 0;
-        *(int*)array = 4;
-        *(int*)((byte*)array + 16) = 0;
-        *(int*)((byte*)array + 20) = 0;
+        array->vertices = null;
+        array->normals = null;
+        array->texcoords = null;
+        array->mode = 4;
+        array->count = 0;
+        array->capacity = 0;
         return array;
     }
 
@@ -1548,23 +1548,23 @@ internal unsafe partial class Module1
     /// </summary>
     public static unsafe void VertexArrayFree(GLVertexArray* array)
     {
-        void* vertices = *(void**)((byte*)array + 4);
+        void* vertices = array->vertices;
         if (vertices != null)
         {
             delete_array(vertices);
-            *(void**)((byte*)array + 4) = null;
+            array->vertices = null;
         }
-        void* normals = *(void**)((byte*)array + 8);
+        void* normals = array->normals;
         if (normals != null)
         {
             delete_array(normals);
-            *(void**)((byte*)array + 8) = null;
+            array->normals = null;
         }
-        void* texCoords = *(void**)((byte*)array + 12);
+        void* texCoords = array->texcoords;
         if (texCoords != null)
         {
             delete_array(texCoords);
-            *(void**)((byte*)array + 12) = null;
+            array->texcoords = null;
         }
     }
 
@@ -1574,98 +1574,98 @@ internal unsafe partial class Module1
     /// </summary>
     public static unsafe void VertexArrayLock(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV, GLInternalVector** pN)
     {
-        *(int*)array = (int)mode;
-        *(int*)((byte*)array + 16) = nVertices;
-        *pV = *(GLInternalVector**)((byte*)array + 4);
-        *pN = *(GLInternalVector**)((byte*)array + 8);
+        array->mode = mode;
+        array->count = nVertices;
+        *pV = array->vertices;
+        *pN = array->normals;
     }
 
     public static unsafe void VertexArrayLock(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV)
     {
-        *(int*)array = (int)mode;
-        *(int*)((byte*)array + 16) = nVertices;
-        *pV = *(GLInternalVector**)((byte*)array + 4);
+        array->mode = mode;
+        array->count = nVertices;
+        *pV = array->vertices;
     }
 
     public static unsafe void VertexArrayAppend(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV, GLInternalVector** pN)
     {
-        int* count = (int*)((byte*)array + 16);
+        int* count = &array->count;
         // A change of primitive mode flushes whatever is pending under the old mode first, because
         // one glDrawArrays call can draw only one mode. The count is then not checked against
         // capacity on this path, so the caller must keep nVertices within the buffer size.
-        if ((int)mode != *(int*)array)
+        if (mode != array->mode)
         {
             if (*count > 0)
                 VertexArrayRender(array);
-            *(int*)array = (int)mode;
+            array->mode = mode;
         }
-        else if (*count + nVertices > *(int*)((byte*)array + 20))
+        else if (*count + nVertices > array->capacity)
         {
             VertexArrayRender(array);
         }
-        *pV = (GLInternalVector*)(*(byte**)((byte*)array + 4) + *count * 12);
-        *pN = (GLInternalVector*)(*(byte**)((byte*)array + 8) + *count * 12);
+        *pV = array->vertices + *count;
+        *pN = array->normals + *count;
         *count = *count + nVertices;
     }
 
     public static unsafe void VertexArrayAppend(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV, GLInternal2DVector** pT)
     {
-        int* count = (int*)((byte*)array + 16);
+        int* count = &array->count;
         // A change of mode flushes the pending vertices under the old mode, then switches. The
         // texture-coordinate stride is 8 bytes (two floats), so with a count of 5 the pointer is
         // at byte 40.
-        if ((int)mode != *(int*)array)
+        if (mode != array->mode)
         {
             if (*count > 0)
                 VertexArrayRender(array);
-            *(int*)array = (int)mode;
+            array->mode = mode;
         }
-        else if (*count + nVertices > *(int*)((byte*)array + 20))
+        else if (*count + nVertices > array->capacity)
         {
             VertexArrayRender(array);
         }
-        *pV = (GLInternalVector*)(*(byte**)((byte*)array + 4) + *count * 12);
-        *pT = (GLInternal2DVector*)(*(byte**)((byte*)array + 12) + *count * 8);
+        *pV = array->vertices + *count;
+        *pT = array->texcoords + *count;
         *count = *count + nVertices;
     }
 
     public static unsafe void VertexArrayAppend(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV, GLInternalVector** pN, GLInternal2DVector** pT)
     {
-        int* count = (int*)((byte*)array + 16);
+        int* count = &array->count;
         // The same batching rule applies as in the other overloads. The position, normal and
         // texture slots share the same vertex index, so all three arrays stay aligned per vertex.
-        if ((int)mode != *(int*)array)
+        if (mode != array->mode)
         {
             if (*count > 0)
                 VertexArrayRender(array);
-            *(int*)array = (int)mode;
+            array->mode = mode;
         }
-        else if (*count + nVertices > *(int*)((byte*)array + 20))
+        else if (*count + nVertices > array->capacity)
         {
             VertexArrayRender(array);
         }
-        *pV = (GLInternalVector*)(*(byte**)((byte*)array + 4) + *count * 12);
-        *pN = (GLInternalVector*)(*(byte**)((byte*)array + 8) + *count * 12);
-        *pT = (GLInternal2DVector*)(*(byte**)((byte*)array + 12) + *count * 8);
+        *pV = array->vertices + *count;
+        *pN = array->normals + *count;
+        *pT = array->texcoords + *count;
         *count = *count + nVertices;
     }
 
     public static unsafe void VertexArrayAppend(GLVertexArray* array, uint mode, int nVertices, GLInternalVector** pV)
     {
-        int* count = (int*)((byte*)array + 16);
+        int* count = &array->count;
         // This variant hands out only position slots. Normal and texture-coordinate entries for
         // these vertices are left as they were in the buffers.
-        if ((int)mode != *(int*)array)
+        if (mode != array->mode)
         {
             if (*count > 0)
                 VertexArrayRender(array);
-            *(int*)array = (int)mode;
+            array->mode = mode;
         }
-        else if (*count + nVertices > *(int*)((byte*)array + 20))
+        else if (*count + nVertices > array->capacity)
         {
             VertexArrayRender(array);
         }
-        *pV = (GLInternalVector*)(*(byte**)((byte*)array + 4) + *count * 12);
+        *pV = array->vertices + *count;
         *count = *count + nVertices;
     }
 
@@ -1674,13 +1674,13 @@ internal unsafe partial class Module1
         // Drawing only happens when vertices are pending, so an empty batch issues no GL calls.
         // 5126 is GL_FLOAT. All three pointers are set, so the client arrays that are enabled read
         // from these buffers.
-        if (*(int*)((byte*)array + 16) > 0)
+        if (array->count > 0)
         {
-            glVertexPointer(3, 5126u, 0, *(void**)((byte*)array + 4));
-            glNormalPointer(5126u, 0, *(void**)((byte*)array + 8));
-            glTexCoordPointer(2, 5126u, 0, *(void**)((byte*)array + 12));
-            glDrawArrays(*(uint*)array, 0, *(int*)((byte*)array + 16));
-            *(int*)((byte*)array + 16) = 0;
+            glVertexPointer(3, 5126u, 0, array->vertices);
+            glNormalPointer(5126u, 0, array->normals);
+            glTexCoordPointer(2, 5126u, 0, array->texcoords);
+            glDrawArrays(array->mode, 0, array->count);
+            array->count = 0;
         }
     }
 
@@ -1690,11 +1690,11 @@ internal unsafe partial class Module1
     /// </summary>
     public static unsafe void VertexArrayRender(GLVertexArray* array)
     {
-        glVertexPointer(3, 5126u, 0, *(void**)((byte*)array + 4));
-        glNormalPointer(5126u, 0, *(void**)((byte*)array + 8));
-        glTexCoordPointer(2, 5126u, 0, *(void**)((byte*)array + 12));
-        glDrawArrays(*(uint*)array, 0, *(int*)((byte*)array + 16));
-        *(int*)((byte*)array + 16) = 0;
+        glVertexPointer(3, 5126u, 0, array->vertices);
+        glNormalPointer(5126u, 0, array->normals);
+        glTexCoordPointer(2, 5126u, 0, array->texcoords);
+        glDrawArrays(array->mode, 0, array->count);
+        array->count = 0;
     }
 
     /// <summary>
@@ -1703,15 +1703,15 @@ internal unsafe partial class Module1
     /// </summary>
     public static unsafe void VertexArrayRenderVertices(GLVertexArray* array)
     {
-        glVertexPointer(3, 5126u, 0, *(void**)((byte*)array + 4));
-        glDrawArrays(*(uint*)array, 0, *(int*)((byte*)array + 16));
+        glVertexPointer(3, 5126u, 0, array->vertices);
+        glDrawArrays(array->mode, 0, array->count);
     }
 
     public static unsafe void VertexArrayFlushVertices(GLVertexArray* array)
     {
-        glVertexPointer(3, 5126u, 0, *(void**)((byte*)array + 4));
-        glDrawArrays(*(uint*)array, 0, *(int*)((byte*)array + 16));
-        *(int*)((byte*)array + 16) = 0;
+        glVertexPointer(3, 5126u, 0, array->vertices);
+        glDrawArrays(array->mode, 0, array->count);
+        array->count = 0;
     }
 
     [System.Runtime.CompilerServices.SpecialName]

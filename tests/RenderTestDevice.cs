@@ -1,0 +1,110 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Reflection;
+using Xceed.Chart.GLCore;
+
+/// <summary>
+/// A device for rendering tests, as a caller uses GLCore: it draws the scene given as a delegate
+/// in OnRender after activating its camera, and is its camera's scene dimensions callback (a
+/// 100-unit cube centred on the origin unless changed). The camera maps 100 units to the shorter
+/// side of the picture in both projections.
+/// </summary>
+public class RenderTestDevice : GLDevice, ISceneDimensionsCallback
+{
+	public readonly GLCamera Camera = new GLCamera();
+	public Action<RenderTestDevice> Scene;
+	public GLVector SceneDimensions = new GLVector( 100, 100, 100 );
+	public GLVector SceneOffset;
+
+	public RenderTestDevice( Size size, Action<RenderTestDevice> setup = null )
+	{
+		Camera.Device = this;
+		Camera.CreateNonSerializedObjects();
+		Camera.SetSceneDimensionsCallback( this );
+		Camera.Zoom = 100;
+		Camera.PerspectiveAngle = 45;
+		Camera.ViewingVolume = 200;
+		Camera.RightMargin = 100;
+		Camera.BottomMargin = 100;
+		if( setup != null )
+			setup( this );
+
+		try
+		{
+			Init( true, null, size, 24 );
+		}
+		catch( NotImplementedException )
+		{
+			// Until GLSphere, GLLineArray and GLLineStrip have their Init (the primitives' issue),
+			// InitPrimitives stops after building the quad; a placeholder surface makes Init skip it.
+			typeof( GLDevice ).GetField( "m_pRenderSurface", BindingFlags.NonPublic | BindingFlags.Instance ).SetValue( this, new GLRenderSurface( this ) );
+			Init( true, null, size, 24 );
+		}
+	}
+
+	public override void OnRender()
+	{
+		Camera.Activate();
+		Scene( this );
+	}
+
+	/// <summary>
+	/// Renders the scene into a new 24-bit bitmap of the given size and disposes the device.
+	/// </summary>
+	public static Bitmap Render( Size size, Action<RenderTestDevice> scene, Action<RenderTestDevice> setup = null )
+	{
+		Bitmap bitmap = new Bitmap( size.Width, size.Height, PixelFormat.Format24bppRgb );
+		using( RenderTestDevice device = new RenderTestDevice( size, setup ) )
+		{
+			device.Scene = scene;
+			device.RenderToBitmap( bitmap );
+		}
+		return bitmap;
+	}
+
+	/// <summary>
+	/// Clears to the background colour.
+	/// </summary>
+	public void Background( Color color )
+	{
+		new GLBackgroundColor( this, color ).Render();
+	}
+
+	/// <summary>
+	/// An unlit square facing the camera, from (x0, y0) to (x1, y1) at depth z.
+	/// </summary>
+	public void FillQuad( Color color, float x0, float y0, float x1, float y1, float z = 0 )
+	{
+		ActivatePolygonRendering();
+		SetColor( color.R / 255f, color.G / 255f, color.B / 255f, 1f );
+		Quad.v1 = new GLVector( x0, y0, z );
+		Quad.v2 = new GLVector( x1, y0, z );
+		Quad.v3 = new GLVector( x1, y1, z );
+		Quad.v4 = new GLVector( x0, y1, z );
+		Quad.Render();
+		DeactivatePolygonRendering();
+	}
+
+	GLVector ISceneDimensionsCallback.GetSceneDimensions() { return SceneDimensions; }
+	GLVector ISceneDimensionsCallback.GetSceneOffset() { return SceneOffset; }
+	Size ISceneDimensionsCallback.GetScene2DXMargin() { return Size.Empty; }
+	Size ISceneDimensionsCallback.GetScene2DYMargin() { return Size.Empty; }
+
+	/// <summary>
+	/// The bounds of the pixels that differ from the colour at (0, 0).
+	/// </summary>
+	public static System.Drawing.Rectangle Extent( Bitmap bitmap )
+	{
+		Color background = bitmap.GetPixel( 0, 0 );
+		int left = bitmap.Width, top = bitmap.Height, right = -1, bottom = -1;
+		for( int y = 0; y < bitmap.Height; y++ )
+			for( int x = 0; x < bitmap.Width; x++ )
+				if( bitmap.GetPixel( x, y ) != background )
+				{
+					left = Math.Min( left, x ); right = Math.Max( right, x );
+					top = Math.Min( top, y ); bottom = Math.Max( bottom, y );
+				}
+		return System.Drawing.Rectangle.FromLTRB( left, top, right + 1, bottom + 1 );
+	}
+}
