@@ -34,14 +34,14 @@ namespace Xceed.Chart.GLCore
 
       rRect = new Rectangle(0, 0, m_pBitmap.Width, m_pBitmap.Height);
       BitmapData pBitmapData = m_pBitmap.LockBits(rRect, ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
-      // The pointer advances three bytes per pixel, so any row padding in the locked stride is not
-      // skipped.
-      byte* pTextureData = (byte*)pBitmapData.Scan0.ToInt32();
+      byte* pTextureData;
 
       byte byGray;
       int nColIndex, nRowIndex = 0;
       while (nRowIndex < m_pBitmap.Height)
       {
+        // Each row starts a stride after the last, past any padding.
+        pTextureData = (byte*)pBitmapData.Scan0 + nRowIndex * pBitmapData.Stride;
         nColIndex = 0;
         while (nColIndex < m_pBitmap.Width)
         {
@@ -85,7 +85,7 @@ namespace Xceed.Chart.GLCore
       {
         int nSize = m_pBitmap.Height * m_pBitmap.Width * 4;
         bmpdata = m_pBitmap.LockBits(re, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-        byte* pData = (byte*)bmpdata.Scan0.ToInt32();
+        byte* pData = (byte*)bmpdata.Scan0;
 
         // A zero-sized bitmap skips the do/while, which would otherwise run once.
         if (nSize > 0)
@@ -107,7 +107,7 @@ namespace Xceed.Chart.GLCore
       {
         int nSize = m_pBitmap.Height * m_pBitmap.Width * 3;
         bmpdata = m_pBitmap.LockBits(re, ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
-        byte* pData = (byte*)bmpdata.Scan0.ToInt32();
+        byte* pData = (byte*)bmpdata.Scan0;
         if (nSize > 0)
         {
           // Same rounding for 3-byte pixels: 2x3 gives nSize 18 and i = 17/3 + 1 = 6.
@@ -135,7 +135,7 @@ namespace Xceed.Chart.GLCore
       Rectangle re = new Rectangle(0, 0, m_pBitmap.Width, m_pBitmap.Height);
       int nSize = m_pBitmap.Height * m_pBitmap.Width * 4;
       BitmapData bmpdata = m_pBitmap.LockBits(re, ImageLockMode.ReadOnly, PixelFormat.Format32bppRgb);
-      byte* pData = (byte*)bmpdata.Scan0.ToInt32();
+      byte* pData = (byte*)bmpdata.Scan0;
 
       int nRed = rgbColor.R;
       int nGreen = rgbColor.G;

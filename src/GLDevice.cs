@@ -665,9 +665,7 @@ namespace Xceed.Chart.GLCore
       Module1.glLineWidth(fWidth);
 
       // 0xffff is a solid pattern, so stippling is turned off and glLineStipple is not called.
-      // Since nPattern is a short, a caller has to pass an int cast to short, such as -1, to reach
-      // this branch.
-      if (nPattern == 0xffff)
+      if ((ushort)nPattern == 0xffff)
         Module1.glDisable(Module1.GL_LINE_STIPPLE);
       else
       {
@@ -732,9 +730,7 @@ namespace Xceed.Chart.GLCore
     {
       Module1.glLineWidth(fWidth);
 
-      // This checks nFactor, not nPattern, so it does not always match SetLineProperties for the
-      // same arguments.
-      if (nFactor == 0xffff)
+      if ((ushort)nPattern == 0xffff)
         Module1.glDisable(Module1.GL_LINE_STIPPLE);
       else
       {
