@@ -25,7 +25,8 @@ namespace Xceed.Chart.GLCore
 		protected Graphics m_pCachedGraphics;
 
 		/// <summary>
-		/// The DIB is 24 bits, bottom-up; the pixel format asks for depth and accumulation buffers.
+		/// The DIB is 32 bits (GDI+ draws into 32-bit pixels only, see GetCachedGraphicsObject),
+		/// bottom-up; the pixel format asks for depth and accumulation buffers.
 		/// </summary>
 		unsafe public override void Init( Control pOuterControl, Size rcSurfaceDimensions, int nColorDepth )
 		{
@@ -47,7 +48,7 @@ namespace Xceed.Chart.GLCore
 			bmi.bmiHeader.biWidth = m_szBitmapDimensions.Width;
 			bmi.bmiHeader.biHeight = m_szBitmapDimensions.Height;
 			bmi.bmiHeader.biPlanes = 1;
-			bmi.bmiHeader.biBitCount = 24;
+			bmi.bmiHeader.biBitCount = 32;
 			bmi.bmiHeader.biCompression = 0;		// BI_RGB
 
 			void* pBits;
@@ -60,7 +61,7 @@ namespace Xceed.Chart.GLCore
 			pfd.nVersion = 1;
 			pfd.dwFlags = 0x08 | 0x20;				// PFD_DRAW_TO_BITMAP | PFD_SUPPORT_OPENGL
 			pfd.iPixelType = 0;						// PFD_TYPE_RGBA
-			pfd.cColorBits = 24;
+			pfd.cColorBits = 32;
 			pfd.cAccumBits = 64;
 			pfd.cDepthBits = 24;
 
@@ -109,16 +110,21 @@ namespace Xceed.Chart.GLCore
 		/// </summary>
 		unsafe internal void CopyPixels( BitmapData pBitmapData, int nLeft, int nTop )
 		{
-			int nStride = ( m_szBitmapDimensions.Width * 3 + 3 ) & ~3;
-			int nBytes = Math.Min( m_szBitmapDimensions.Width, pBitmapData.Width - nLeft ) * 3;
+			int nWidth = Math.Min( m_szBitmapDimensions.Width, pBitmapData.Width - nLeft );
 			int nBottom = Math.Min( nTop + m_szBitmapDimensions.Height, pBitmapData.Height );
 
 			for( int nRow = nTop; nRow < nBottom; nRow++ )
 			{
 				// The DIB is bottom-up and its lowest row is the portion's lowest row.
-				byte* pSource = m_pBits + ( nTop + m_szBitmapDimensions.Height - 1 - nRow ) * nStride;
+				byte* pSource = m_pBits + ( nTop + m_szBitmapDimensions.Height - 1 - nRow ) * m_szBitmapDimensions.Width * 4;
 				byte* pTarget = (byte*)pBitmapData.Scan0 + nRow * pBitmapData.Stride + nLeft * 3;
-				Buffer.MemoryCopy( pSource, pTarget, nBytes, nBytes );
+
+				for( int nColumn = 0; nColumn < nWidth; nColumn++, pSource += 4, pTarget += 3 )
+				{
+					pTarget[0] = pSource[0];
+					pTarget[1] = pSource[1];
+					pTarget[2] = pSource[2];
+				}
 			}
 		}
 
@@ -153,8 +159,8 @@ namespace Xceed.Chart.GLCore
 		{
 			if( m_pCachedGraphics == null )
 			{
-				int nStride = ( m_szBitmapDimensions.Width * 3 + 3 ) & ~3;
-				m_pCachedBitmap = new Bitmap( m_szBitmapDimensions.Width, m_szBitmapDimensions.Height, -nStride, PixelFormat.Format24bppRgb, (IntPtr)( m_pBits + ( m_szBitmapDimensions.Height - 1 ) * nStride ) );
+				int nStride = m_szBitmapDimensions.Width * 4;
+				m_pCachedBitmap = new Bitmap( m_szBitmapDimensions.Width, m_szBitmapDimensions.Height, -nStride, PixelFormat.Format32bppRgb, (IntPtr)( m_pBits + ( m_szBitmapDimensions.Height - 1 ) * nStride ) );
 				m_pCachedGraphics = Graphics.FromImage( m_pCachedBitmap );
 			}
 			return m_pCachedGraphics;

@@ -290,7 +290,7 @@ public class GLRenderSurface : IDisposable
 	{
 		// GL rows count up from the bottom while GDI rows count down, so Y is flipped before the
 		// viewport offsets are removed.
-		nY = this.m_szSurfaceDimensions.Height - nY;
+		nY = this.m_szSurfaceDimensions.Height - 1 - nY;
 		nX -= this.GetViewportOffsetX(nX);
 		nY -= this.GetViewportOffsetY(nY);
 		// COLORREF stores red in the low byte, so the output order is R, G, B.
