@@ -13,9 +13,47 @@ namespace Xceed.Chart.GLCore
   [ClassInterface(ClassInterfaceType.AutoDual)]
   public class GLImageMapState : IDisposable
 	{
-		public uint AddEventSink( IObjectEventSink pSink, int nID ) { throw new NotImplementedException(); }
+		/// <summary>
+		/// The key is the sink and ID pair's index in the colour map; a pair already added keeps
+		/// its key.
+		/// </summary>
+		public uint AddEventSink( IObjectEventSink pSink, int nID )
+		{
+			int nUniqueNumber = pSink.GetUniqueNumber();
+			long nUNAndID = GetKeyFromUniqueNumberAndID( nUniqueNumber, nID );
 
-		public bool GetEventSinkForPoint( int nX, int nY, GLEventSinkDescription pDescription ) { throw new NotImplementedException(); }
+			if( m_pmapUNAndID2Color.ContainsKey( nUNAndID ) )
+				return (uint)m_pmapUNAndID2Color[nUNAndID];
+
+			uint nKey = (uint)m_pmapColor2UNAndID.Add( nUNAndID );
+			m_pmapUNAndID2Color[nUNAndID] = nKey;
+			m_pmapUN2Object[nUniqueNumber] = pSink;
+			return nKey;
+		}
+
+		/// <summary>
+		/// Turns the pixel's colour back into the key (red bits 0-7, green 8-15, blue 16-23, as
+		/// GLDevice.SetEventSink paints it). False when the point is off the bitmap or the colour
+		/// is no key.
+		/// </summary>
+		public unsafe bool GetEventSinkForPoint( int nX, int nY, GLEventSinkDescription pDescription )
+		{
+			if( nX < 0 || nY < 0 || nX >= m_pBitmap.Width || nY >= m_pBitmap.Height )
+				return false;
+
+			Color color = m_pBitmap.GetPixel( nX, nY );
+			int nKey = color.R | (color.G << 8) | (color.B << 16);
+
+			if( nKey >= m_pmapColor2UNAndID.Count )
+				return false;
+
+			int nUniqueNumber, nID;
+			GetUniqueNumberAndIDFromKey( (long)m_pmapColor2UNAndID[nKey], &nUniqueNumber, &nID );
+
+			pDescription.ObjectEventSink = (IObjectEventSink)m_pmapUN2Object[nUniqueNumber];
+			pDescription.ID = nID;
+			return true;
+		}
 
 		#region constructors
 		public GLImageMapState()

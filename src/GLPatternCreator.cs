@@ -318,7 +318,67 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public class GLInteractivityOperationsCollection : Xceed.Chart.Utilities.RebindableArrayList
 	{
-		unsafe internal void ProcessMouseAction( MouseAction nAction, EventArgs e, bool* pRelayToParent ) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Active operations get the event in turn until one handles it (returns true). The object
+		/// under the mouse is looked up once, when the first operation asks for it, and is null
+		/// where there is no object.
+		/// </summary>
+		unsafe internal void ProcessMouseAction( MouseAction nAction, EventArgs e, bool* pRelayToParent )
+		{
+			System.Windows.Forms.MouseEventArgs pMouseEventArgs = e as System.Windows.Forms.MouseEventArgs;
+			GLEventSinkDescription pEventSinkDescription = null;
+			bool bSinkLookedUp = false;
+
+			for (int nIndex = 0; nIndex < Count; nIndex++)
+			{
+				GLInteractivityOperation pInteractivityOperation = this[nIndex] as GLInteractivityOperation;
+
+				if (!pInteractivityOperation.Active)
+					continue;
+
+				bool bRequiresSink = pMouseEventArgs != null && pInteractivityOperation.GetRequiresObjectSink(nAction);
+
+				if (bRequiresSink && !bSinkLookedUp)
+				{
+					bSinkLookedUp = true;
+					pEventSinkDescription = new GLEventSinkDescription();
+
+					if (!m_pDevice.GetSelectedObject(pMouseEventArgs.X, pMouseEventArgs.Y, pEventSinkDescription))
+						pEventSinkDescription = null;
+				}
+
+				GLEventSinkDescription pDescription = bRequiresSink ? pEventSinkDescription : null;
+				bool bHandled = false;
+
+				switch (nAction)
+				{
+					case MouseAction.maMouseDown:
+						bHandled = pInteractivityOperation.OnMouseDown(pMouseEventArgs, pDescription, ref *pRelayToParent);
+						break;
+					case MouseAction.maMouseUp:
+						bHandled = pInteractivityOperation.OnMouseUp(pMouseEventArgs, pDescription, ref *pRelayToParent);
+						break;
+					case MouseAction.maMouseMove:
+						bHandled = pInteractivityOperation.OnMouseMove(pMouseEventArgs, pDescription, ref *pRelayToParent);
+						break;
+					case MouseAction.maMouseWheel:
+						bHandled = pInteractivityOperation.OnMouseWheel(pMouseEventArgs, pDescription, ref *pRelayToParent);
+						break;
+					case MouseAction.maMouseLeave:
+						bHandled = pInteractivityOperation.OnMouseLeave(e, ref *pRelayToParent);
+						break;
+					case MouseAction.maMouseEnter:
+						bHandled = pInteractivityOperation.OnMouseEnter(e, ref *pRelayToParent);
+						break;
+					case MouseAction.maMouseHover:
+						bHandled = pInteractivityOperation.OnMouseHover(e, ref *pRelayToParent);
+						break;
+				}
+
+				if (bHandled)
+					break;
+			}
+		}
 
 		[NonSerialized]
 		protected GLDevice m_pDevice;
@@ -624,7 +684,20 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public partial class GLTrackballDragOperation : GLDragOperation
 	{
-		protected PointF GetPolarCoordinates( PointF pt, PointF ptCenter ) { throw new NotImplementedException(); }
+		/// <summary>
+		/// X is the angle about the vertical axis and Y the angle about the horizontal axis, in
+		/// degrees, of the point's place on the sphere of radius m_fSquareSize (ProcessOperation
+		/// clamps the point into it; the ratio is held in [-1, 1] against rounding). Both grow
+		/// towards the centre's left and top. Example: radius 100, a point 50 px right of the
+		/// centre gives X = -30.
+		/// </summary>
+		protected PointF GetPolarCoordinates( PointF pt, PointF ptCenter )
+		{
+			System.Drawing.PointF ptPolar = new System.Drawing.PointF();
+			ptPolar.X = (float)(Math.Asin(Math.Max(-1f, Math.Min(1f, (ptCenter.X - pt.X) / m_fSquareSize))) * 180 / Math.PI);
+			ptPolar.Y = (float)(Math.Asin(Math.Max(-1f, Math.Min(1f, (ptCenter.Y - pt.Y) / m_fSquareSize))) * 180 / Math.PI);
+			return ptPolar;
+		}
 
 		[NonSerialized]
 		protected System.Drawing.PointF m_ptStart;

@@ -65,6 +65,29 @@ namespace Xceed.Chart.GLCore {
 		}
 
 		/// <summary>
+		/// Shows the tooltip text of the object under the mouse (none where there is no object) on
+		/// the outer control; the ToolTip is set only when the text changes.
+		/// </summary>
+		internal override bool OnMouseMove( MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent )
+		{
+			InitTooltip();
+
+			if( m_pTooltip != null )
+			{
+				m_pTooltipText = (pEventSinkDescription != null) ? pEventSinkDescription.ObjectEventSink.GetTooltipText( pEventSinkDescription.ID ) : null;
+
+				if( m_pTooltipText != m_pOldTooltipText )
+				{
+					m_pTooltip.SetToolTip( m_pDevice.RenderSurface.OuterControl, m_pTooltipText );
+					m_pOldTooltipText = m_pTooltipText;
+				}
+			}
+
+			return false;
+		}
+
+
+		/// <summary>
 		/// Does nothing while the device has no render surface; otherwise reuses one ToolTip and
 		/// reapplies the current delays each call.
 		/// </summary>
