@@ -2,13 +2,65 @@ using System;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Drawing.Drawing2D;
 
 namespace Xceed.Chart.GLCore
 {
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public partial class GLAdvancedGradientCreator
 	{
-		protected void DrawGradient( Bitmap bmp, int nIterSize, GLAdvancedGradientDescription desc ) { throw new System.NotImplementedException(); }
+		/// <summary>
+		/// Fills the bitmap with the background colour, then draws each point in turn over it: its
+		/// shape, of half-width Size percent of the side, centred on its position and turned by its
+		/// angle, fading from the point's colour at the centre to transparent at the edge. A line
+		/// (vertical at angle 0) crosses the whole bitmap and fades across its width only.
+		/// </summary>
+		protected void DrawGradient( Bitmap bmp, int nIterSize, GLAdvancedGradientDescription desc )
+		{
+			Graphics pGraphics = Graphics.FromImage( bmp );
+			pGraphics.Clear( desc.BackgroundColor );
+
+			for( int i = 0; i < desc.Points.Count; i++ )
+			{
+				GLAdvancedGradientPoint pPoint = desc.Points[ i ] as GLAdvancedGradientPoint;
+				float fSize = pPoint.Size * nIterSize / 100f;
+				Color rgbEdge = Color.FromArgb( 0, pPoint.Color );
+				GraphicsPath pPath = new GraphicsPath();
+				Brush pBrush;
+
+				if( pPoint.Shape == PointShape.Line )
+				{
+					pPath.AddRectangle( new RectangleF( -fSize, -2 * nIterSize, 2 * fSize, 4 * nIterSize ) );
+					LinearGradientBrush pLineBrush = new LinearGradientBrush( new PointF( -fSize, 0 ), new PointF( fSize, 0 ), rgbEdge, rgbEdge );
+					ColorBlend blend = new ColorBlend( 3 );
+					blend.Colors = new Color[] { rgbEdge, pPoint.Color, rgbEdge };
+					blend.Positions = new float[] { 0f, 0.5f, 1f };
+					pLineBrush.InterpolationColors = blend;
+					pBrush = pLineBrush;
+				}
+				else
+				{
+					if( pPoint.Shape == PointShape.Circle )
+						pPath.AddEllipse( -fSize, -fSize, 2 * fSize, 2 * fSize );
+					else
+						pPath.AddRectangle( new RectangleF( -fSize, -fSize, 2 * fSize, 2 * fSize ) );
+					PathGradientBrush pPathBrush = new PathGradientBrush( pPath );
+					pPathBrush.CenterPoint = PointF.Empty;
+					pPathBrush.CenterColor = pPoint.Color;
+					pPathBrush.SurroundColors = new Color[] { rgbEdge };
+					pBrush = pPathBrush;
+				}
+
+				pGraphics.ResetTransform();
+				pGraphics.TranslateTransform( pPoint.X * nIterSize / 100f, pPoint.Y * nIterSize / 100f );
+				pGraphics.RotateTransform( pPoint.Angle );
+				pGraphics.FillPath( pBrush, pPath );
+				pBrush.Dispose();
+				pPath.Dispose();
+			}
+
+			pGraphics.Dispose();
+		}
 
 		//*********************************************************************
 		// Create

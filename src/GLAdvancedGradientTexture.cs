@@ -13,7 +13,11 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public class GLAdvancedGradientTexture : GLTexture
 	{
-		public GLAdvancedGradientTexture( GLDevice pDevice ) : base( pDevice ) { throw new NotImplementedException(); }
+		public GLAdvancedGradientTexture( GLDevice pDevice ) : base( pDevice )
+		{
+			// Without a callback, filling the copy in Create releases no texture.
+			m_pDescription = new GLAdvancedGradientDescription( null );
+		}
 
 		[EditorBrowsableAttribute(EditorBrowsableState.Never)]
 		public void Create(GLAdvancedGradientDescription rDescription,Boolean bHasBorder, Color BorderColor)

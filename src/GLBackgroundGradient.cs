@@ -11,7 +11,14 @@ namespace Xceed.Chart.GLCore
 	]
 	public class GLBackgroundGradient : GLBackground
 	{
-		public GLBackgroundGradient( GLDevice pDevice ) : base( pDevice ) { throw new NotImplementedException(); }
+		unsafe public GLBackgroundGradient( GLDevice pDevice ) : base( pDevice )
+		{
+			// The 3x3 grid of points and colours, and the colours at the centres of its four
+			// quarters; Clear frees the native ones.
+			m_arrPoints = new PointF[ 9 ];
+			m_arrColors = (GLInternalColor*)Marshal.AllocHGlobal( 9 * sizeof( GLInternalColor ) );
+			m_arrCenterColors = (GLInternalColor*)Marshal.AllocHGlobal( 4 * sizeof( GLInternalColor ) );
+		}
 
 		protected GLGradientDescription m_GradientDescription;
 		protected PointF[] m_arrPoints;

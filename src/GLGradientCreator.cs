@@ -9,9 +9,44 @@ namespace Xceed.Chart.GLCore
 	]
 	public partial class GLGradientCreator
 	{
-		protected void InitObjectShift() { throw new NotImplementedException(); }
+		/// <summary>
+		/// One entry per quarter of the 3x3 colour grid, [row, column]: 1 splits the quarter along
+		/// its top-left to bottom-right diagonal, 0 along the other one, so that the diagonal runs
+		/// where the colour is constant. The rules are those of GLBackgroundGradient.InitObjectShift.
+		/// </summary>
+		protected void InitObjectShift()
+		{
+			m_arrObjectShift = new int[ 2, 2 ];
+			switch ( m_GradientDescription.m_nStyle )
+			{
+				case GradientStyle.DiagonalDown:
+					m_arrObjectShift[ 0, 0 ] = m_arrObjectShift[ 0, 1 ] = m_arrObjectShift[ 1, 0 ] = m_arrObjectShift[ 1, 1 ] = 1;
+					break;
+				case GradientStyle.FromCorner:
+					if ( m_GradientDescription.m_nVariant == GradientVariant.Variant1 || m_GradientDescription.m_nVariant == GradientVariant.Variant4 )
+						m_arrObjectShift[ 0, 0 ] = m_arrObjectShift[ 0, 1 ] = m_arrObjectShift[ 1, 0 ] = m_arrObjectShift[ 1, 1 ] = 1;
+					break;
+				case GradientStyle.FromCenter:
+					m_arrObjectShift[ 0, 0 ] = m_arrObjectShift[ 1, 1 ] = 1;
+					break;
+			}
+		}
 
-		protected void InitCenterPoints() { throw new NotImplementedException(); }
+		/// <summary>
+		/// The centre of each quarter of the grid takes the middle colour of the two corners on the
+		/// diagonal that InitObjectShift chose for it.
+		/// </summary>
+		protected void InitCenterPoints()
+		{
+			for ( int nRow = 0; nRow < 2; nRow++ )
+				for ( int nColumn = 0; nColumn < 2; nColumn++ )
+				{
+					int nTopLeft = nRow * 3 + nColumn;
+					Color rgbColor1 = m_arrColors[ ( m_arrObjectShift[ nRow, nColumn ] == 1 ) ? nTopLeft : nTopLeft + 1 ];
+					Color rgbColor2 = m_arrColors[ ( m_arrObjectShift[ nRow, nColumn ] == 1 ) ? nTopLeft + 4 : nTopLeft + 3 ];
+					m_arrCenterColors[ nRow * 2 + nColumn ] = GetMiddleColor( ref rgbColor1, ref rgbColor2 );
+				}
+		}
 
 		// Methods
 		public GLGradientCreator()

@@ -11,7 +11,17 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public partial class GLPatternCreator
 	{
-		protected void DrawPatternBitmap( Graphics g, Size szBitmap ) { throw new NotImplementedException(); }
+		/// <summary>
+		/// PatternType's names are those of HatchStyle, except Percent5 (Percent05). Color1 draws
+		/// the hatch and Color2 its background.
+		/// </summary>
+		protected void DrawPatternBitmap( Graphics g, Size szBitmap )
+		{
+			HatchStyle nStyle = ( m_nType == PatternType.Percent5 ) ? HatchStyle.Percent05 : (HatchStyle)Enum.Parse( typeof( HatchStyle ), m_nType.ToString() );
+			HatchBrush pBrush = new HatchBrush( nStyle, m_Color1, m_Color2 );
+			g.FillRectangle( pBrush, 0, 0, szBitmap.Width, szBitmap.Height );
+			pBrush.Dispose();
+		}
 
 		protected  PatternType m_nType;
 		
@@ -57,7 +67,10 @@ namespace Xceed.Chart.GLCore
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	public partial class GLTextureCollection : GLSharedObjectCollection
 	{
-		protected string GetUniqueName() { throw new NotImplementedException(); }
+		protected string GetUniqueName()
+		{
+			return "GLAnonymousTexture" + ( m_nUniqueNameCounter++ ).ToString();
+		}
 
 		protected int m_nUniqueNameCounter;
 		
@@ -142,7 +155,7 @@ namespace Xceed.Chart.GLCore
 			{
 				GLAdvancedGradientTexture pGradientTexture = this[nIndex] as GLAdvancedGradientTexture;
 				
-				if (pGradientTexture != null && pGradientTexture.AdvancedGradientDescription == rAdvancedGradientDescription && pGradientTexture.BorderColor == BorderColor && pGradientTexture.HasBorder == bHasBorder)
+				if (pGradientTexture != null && GLAdvancedGradientDescription.op_Equality(pGradientTexture.AdvancedGradientDescription, rAdvancedGradientDescription) && pGradientTexture.BorderColor == BorderColor && pGradientTexture.HasBorder == bHasBorder)
 				{
 					return pGradientTexture;
 				}
