@@ -8,7 +8,16 @@ namespace Xceed.Chart.GLCore
 	/// </summary>
 	public class GLLineArray : GLPrimitive, System.IDisposable
 	{
-		public void Init( GLDevice pDevice, int nMaxLines ) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Makes room for nMaxLines lines (two vertices each); the batch starts empty.
+		/// </summary>
+		unsafe public void Init( GLDevice pDevice, int nMaxLines )
+		{
+			Init( pDevice );
+			m_nMaxLines = nMaxLines;
+			m_nLinesCount = 0;
+			m_pArrVertex = (GLInternalVector*)Module1.new_array( (uint)( nMaxLines * 2 * sizeof( GLInternalVector ) ) );
+		}
 
 		unsafe protected GLInternalVector* m_pArrVertex;
 		protected int m_nLinesCount;

@@ -7,7 +7,16 @@ namespace Xceed.Chart.GLCore
 	/// </summary>
 	public class GLLineStrip : GLPrimitive, System.IDisposable
 	{
-		public void Init( GLDevice pDevice, int nMaxVertices ) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Makes room for nMaxVertices vertices; the strip starts empty.
+		/// </summary>
+		unsafe public void Init( GLDevice pDevice, int nMaxVertices )
+		{
+			Init( pDevice );
+			m_nMaxVertices = nMaxVertices;
+			m_nVertexCount = 0;
+			m_pArrVertex = (GLInternalVector*)Module1.new_array( (uint)( nMaxVertices * sizeof( GLInternalVector ) ) );
+		}
 
 		unsafe protected GLInternalVector* m_pArrVertex;
 		protected int m_nVertexCount;
@@ -36,6 +45,25 @@ namespace Xceed.Chart.GLCore
 			Module1.glVertexPointer( 3, Module1.GL_FLOAT, 0, m_pArrVertex );
 			Module1.glDrawArrays( Module1.GL_LINE_STRIP, 0, m_nVertexCount );
 			m_nVertexCount = 0;
+		}
+		
+		/// <summary>
+		/// Adds the next point of the polyline. A full buffer is drawn first and starts again from
+		/// its last point, so the line stays connected.
+		/// </summary>
+		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
+		unsafe public void AddVertex( float x, float y, float z )
+		{
+			if( m_nVertexCount == m_nMaxVertices )
+			{
+				GLInternalVector vLast = m_pArrVertex[m_nVertexCount - 1];
+				RenderBorder();
+				m_pArrVertex[0] = vLast;
+				m_nVertexCount = 1;
+			}
+			GLInternalVector* pVertex = m_pArrVertex + m_nVertexCount;
+			pVertex->x = x; pVertex->y = y; pVertex->z = z;
+			m_nVertexCount++;
 		}
 		
 		unsafe protected void FreeUnmanagedResources()

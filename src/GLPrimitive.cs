@@ -4,9 +4,22 @@ using System.ComponentModel;
 
 public class GLPrimitive
 {
-	protected static unsafe void DisableTextureCoordinates(GLVertexArray* pArray) { throw new System.NotImplementedException(); }
+	/// <summary>
+	/// Draws what the array holds, then stops reading texture coordinates from it: the parts drawn
+	/// next take theirs from the texture generation planes (the texture face).
+	/// </summary>
+	protected static unsafe void DisableTextureCoordinates(GLVertexArray* pArray)
+	{
+		Module1.SetupConeArray(pArray);
+	}
 
-	protected static unsafe void DiffuseMaterial(GLVertexArray* pArray) { throw new System.NotImplementedException(); }
+	/// <summary>
+	/// Draws the part the array holds before the next part gets its own texture face.
+	/// </summary>
+	protected static unsafe void DiffuseMaterial(GLVertexArray* pArray)
+	{
+		Module1.SetupBaseArray(pArray);
+	}
 
 	protected unsafe GLDevice m_pDevice;
 

@@ -4,28 +4,90 @@ namespace Xceed.Chart.GLCore
 {
 	public partial class GLCone
 	{
-		protected void DrawConeAndBase() { throw new NotImplementedException(); }
-		protected void DrawCone() { throw new NotImplementedException(); }
-		protected void DrawBase() { throw new NotImplementedException(); }
-		protected void SetConeTextureFace() { throw new NotImplementedException(); }
-		protected void SetBaseTextureFace() { throw new NotImplementedException(); }
+		protected unsafe void DrawConeAndBase()
+		{
+			DrawCone();
+			DrawBase();
+		}
+		protected unsafe void DrawCone()
+		{
+			Module1.VertexArrayAppendFrustum( m_pArray, ref Center, ref Dimensions, 1f, 0f, GetIncrementAngleFromLOD() );
+		}
+		protected unsafe void DrawBase()
+		{
+			Module1.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y - Dimensions.y * 0.5f, false, GetIncrementAngleFromLOD() );
+		}
+		protected void SetConeTextureFace()
+		{
+			SetSideTextureFace();
+		}
+		protected void SetBaseTextureFace()
+		{
+			SetCapTextureFace( Center.y - Dimensions.y * 0.5f );
+		}
 	}
 
 	public partial class GLInvertedCone
 	{
-		protected void DrawConeAndBase() { throw new NotImplementedException(); }
-		protected void DrawCone() { throw new NotImplementedException(); }
-		protected void DrawBase() { throw new NotImplementedException(); }
-		protected void SetConeTextureFace() { throw new NotImplementedException(); }
-		protected void SetBaseTextureFace() { throw new NotImplementedException(); }
+		protected unsafe void DrawConeAndBase()
+		{
+			DrawCone();
+			DrawBase();
+		}
+		protected unsafe void DrawCone()
+		{
+			Module1.VertexArrayAppendFrustum( m_pArray, ref Center, ref Dimensions, 0f, 1f, GetIncrementAngleFromLOD() );
+		}
+		protected unsafe void DrawBase()
+		{
+			Module1.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y + Dimensions.y * 0.5f, true, GetIncrementAngleFromLOD() );
+		}
+		protected void SetConeTextureFace()
+		{
+			SetSideTextureFace();
+		}
+		protected void SetBaseTextureFace()
+		{
+			SetCapTextureFace( Center.y + Dimensions.y * 0.5f );
+		}
 	}
 
 	public partial class GLCylinder
 	{
-		protected void DrawTube() { throw new NotImplementedException(); }
-		protected void DrawTaps() { throw new NotImplementedException(); }
-		protected void SetTubeTextureFace() { throw new NotImplementedException(); }
-		protected void SetTapsTextureFace() { throw new NotImplementedException(); }
-		protected void WireBorders( float fIncrementAngle ) { throw new NotImplementedException(); }
+		protected unsafe void DrawTube()
+		{
+			Module1.VertexArrayAppendFrustum( m_pArray, ref Center, ref Dimensions, 1f, 1f, GetIncrementAngleFromLOD() );
+		}
+		protected unsafe void DrawTaps()
+		{
+			float fIncrementAngle = GetIncrementAngleFromLOD();
+			Module1.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y - Dimensions.y * 0.5f, false, fIncrementAngle );
+			Module1.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y + Dimensions.y * 0.5f, true, fIncrementAngle );
+		}
+		protected void SetTubeTextureFace()
+		{
+			SetSideTextureFace();
+		}
+		protected void SetTapsTextureFace()
+		{
+			// The planes of a cap's face do not depend on its height, so the top's face maps the
+			// bottom tap too.
+			SetCapTextureFace( Center.y + Dimensions.y * 0.5f );
+		}
+		/// <summary>
+		/// The outlines of the bottom and the top, each a loop of points fIncrementAngle apart.
+		/// </summary>
+		protected void WireBorders( float fIncrementAngle )
+		{
+			int nSteps = (int)Math.Round( 2.0 * Math.PI / fIncrementAngle );
+			for( int nSide = -1; nSide <= 1; nSide += 2 )
+			{
+				float y = Center.y + nSide * Dimensions.y * 0.5f;
+				Module1.glBegin( Module1.GL_LINE_LOOP );
+				for( int i = 0; i < nSteps; i++ )
+					Module1.glVertex3f( Center.x + Dimensions.x * 0.5f * (float)Math.Cos( i * fIncrementAngle ), y, Center.z + Dimensions.z * 0.5f * (float)Math.Sin( i * fIncrementAngle ) );
+				Module1.glEnd();
+			}
+		}
 	}
 }

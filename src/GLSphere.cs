@@ -5,7 +5,14 @@ namespace Xceed.Chart.GLCore
 {
 	public class GLSphere : GLAxisParallelPrimitive, IDisposable
 	{
-		public void Init( GLDevice pDevice, int nLevelOfDetail ) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Keeps the level of detail. The sphere has no drawing of its own, so no vertex array is built.
+		/// </summary>
+		public void Init( GLDevice pDevice, int nLevelOfDetail )
+		{
+			Init( pDevice );
+			m_nLevelOfDetail = nLevelOfDetail;
+		}
 
 		unsafe protected GLInternalVector* m_pArrVertex;
 		protected int         m_nVertexCount;

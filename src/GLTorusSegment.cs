@@ -18,9 +18,40 @@ namespace Xceed.Chart.GLCore
 		{
 		}
 
+		/// <summary>
+		/// The band of the torus between the angles fBegin and fEnd (around the z axis), as quads
+		/// over the elevation range in cElevationSteps steps. Elevation 0 is the outer equator and
+		/// 3/2 pi the top of the tube (+z), so each vertex is at radius m_fRadius1 + m_fRadius2 *
+		/// cos(elevation) and height -m_fRadius2 * sin(elevation), with the tube's normal.
+		/// </summary>
 		protected void DrawSegmentQuads( float fBegin, float fEnd )
 		{
-			throw new NotImplementedException();
+			float fStep = ( m_fElevationAngleEnd - m_fElevationAngleBegin ) / cElevationSteps;
+			Module1.glBegin( Module1.GL_QUADS );
+			for( int i = 0; i < cElevationSteps; i++ )
+			{
+				float fElevation1 = m_fElevationAngleBegin + i * fStep;
+				float fElevation2 = fElevation1 + fStep;
+				// Counter-clockwise seen from outside the tube.
+				TorusVertex( fBegin, fElevation1 );
+				TorusVertex( fBegin, fElevation2 );
+				TorusVertex( fEnd, fElevation2 );
+				TorusVertex( fEnd, fElevation1 );
+			}
+			Module1.glEnd();
 		}
+
+		void TorusVertex( float fAngle, float fElevation )
+		{
+			float fCos = (float)Math.Cos( fElevation );
+			float fSin = (float)Math.Sin( fElevation );
+			float fX = (float)Math.Cos( fAngle );
+			float fY = (float)Math.Sin( fAngle );
+			Module1.glNormal3f( fCos * fX, fCos * fY, -fSin );
+			float fRadius = m_fRadius1 + m_fRadius2 * fCos;
+			Module1.glVertex3f( Center.x + fRadius * fX, Center.y + fRadius * fY, Center.z - m_fRadius2 * fSin );
+		}
+
+		const int cElevationSteps = 8;
 	}
 }

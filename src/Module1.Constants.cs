@@ -7,6 +7,7 @@ internal partial class Module1
     public const uint GL_TRUE = 1;
     public const uint GL_POINTS = 0x0000;
     public const uint GL_LINES = 0x0001;
+    public const uint GL_LINE_LOOP = 0x0002;
     public const uint GL_LINE_STRIP = 0x0003;
     public const uint GL_TRIANGLES = 0x0004;
     public const uint GL_TRIANGLE_FAN = 0x0006;

@@ -145,9 +145,44 @@ internal unsafe partial class Module1
             matrix->data[i] = value;
     }
 
-    public static void nf(GLSphereSegment* segment, float fIncrementAngle, float fStart, float fEnd) { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// Draws the slice of the sphere segment between the slice angles fStart and fEnd (around the
+    /// y axis, from +x towards +z) as quads from stackStart to stackEnd (angles from the top, +y),
+    /// fIncrementAngle apart, the last one closing the rest; each vertex has the ellipsoid's normal.
+    /// </summary>
+    public static void nf(GLSphereSegment* segment, float fIncrementAngle, float fStart, float fEnd)
+    {
+        glBegin(GL_QUADS);
+        float stackStart = segment->stackStart;
+        float stackEnd = stackStart + fIncrementAngle;
+        while (stackEnd < segment->stackEnd)
+        {
+            SphereSegmentQuad(segment, fStart, fEnd, stackStart, stackEnd);
+            stackStart = stackEnd;
+            stackEnd += fIncrementAngle;
+        }
+        SphereSegmentQuad(segment, fStart, fEnd, stackStart, segment->stackEnd);
+        glEnd();
+    }
 
-    public static void SetupConeArray(GLVertexArray* array) { throw new System.NotImplementedException(); }
+    static void SphereSegmentQuad(GLSphereSegment* segment, float fSlice1, float fSlice2, float fStack1, float fStack2)
+    {
+        SphereSegmentVertex(segment, fSlice1, fStack1);
+        SphereSegmentVertex(segment, fSlice2, fStack1);
+        SphereSegmentVertex(segment, fSlice2, fStack2);
+        SphereSegmentVertex(segment, fSlice1, fStack2);
+    }
 
-    public static void SetupBaseArray(GLVertexArray* array) { throw new System.NotImplementedException(); }
+    static void SphereSegmentVertex(GLSphereSegment* segment, float fSlice, float fStack)
+    {
+        float x = (float)(System.Math.Sin(fStack) * System.Math.Cos(fSlice));
+        float y = (float)System.Math.Cos(fStack);
+        float z = (float)(System.Math.Sin(fStack) * System.Math.Sin(fSlice));
+        GLInternalVector* r = &segment->radius;
+        GLInternalVector normal;
+        VectorSet(&normal, x * r->y * r->z, y * r->x * r->z, z * r->x * r->y);
+        VectorNormalize(&normal);
+        VectorNormal(&normal);
+        glVertex3f(segment->center.x + x * r->x, segment->center.y + y * r->y, segment->center.z + z * r->z);
+    }
 }

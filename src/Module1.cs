@@ -1714,6 +1714,85 @@ internal unsafe partial class Module1
         array->count = 0;
     }
 
+    /// <summary>
+    /// Appends, as quads with their normals, the side of an upright elliptic frustum standing in
+    /// vCenter with vDimensions: the bottom ring has fBottomScale and the top ring fTopScale times
+    /// the radii (half of x and z), so a scale of 0 is a tip. The rings go round the y axis in steps
+    /// of fIncrementAngle.
+    /// </summary>
+    public static unsafe void VertexArrayAppendFrustum(GLVertexArray* array, ref GLVector vCenter, ref GLVector vDimensions, float fBottomScale, float fTopScale, float fIncrementAngle)
+    {
+        float yBottom = vCenter.y - vDimensions.y * 0.5f;
+        float yTop = vCenter.y + vDimensions.y * 0.5f;
+        float slope = fBottomScale - fTopScale;
+        int nSteps = (int)System.Math.Round(2.0 * System.Math.PI / fIncrementAngle);
+        for (int i = 0; i < nSteps; i++)
+        {
+            GLInternalVector* pV;
+            GLInternalVector* pN;
+            VertexArrayAppend(array, GL_QUADS, 4, &pV, &pN);
+            // Bottom, top, top, bottom: counter-clockwise seen from outside.
+            FrustumVertex(pV, pN, ref vCenter, ref vDimensions, i * fIncrementAngle, fBottomScale, yBottom, slope);
+            FrustumVertex(pV + 1, pN + 1, ref vCenter, ref vDimensions, i * fIncrementAngle, fTopScale, yTop, slope);
+            FrustumVertex(pV + 2, pN + 2, ref vCenter, ref vDimensions, (i + 1) * fIncrementAngle, fTopScale, yTop, slope);
+            FrustumVertex(pV + 3, pN + 3, ref vCenter, ref vDimensions, (i + 1) * fIncrementAngle, fBottomScale, yBottom, slope);
+        }
+    }
+
+    static unsafe void FrustumVertex(GLInternalVector* pV, GLInternalVector* pN, ref GLVector vCenter, ref GLVector vDimensions, float fAngle, float fScale, float y, float fSlope)
+    {
+        float rx = vDimensions.x * 0.5f;
+        float rz = vDimensions.z * 0.5f;
+        float cos = (float)System.Math.Cos(fAngle);
+        float sin = (float)System.Math.Sin(fAngle);
+        VectorSet(pV, vCenter.x + fScale * rx * cos, y, vCenter.z + fScale * rz * sin);
+        VectorSet(pN, vDimensions.y * rz * cos, fSlope * rx * rz, vDimensions.y * rx * sin);
+        VectorNormalize(pN);
+    }
+
+    /// <summary>
+    /// Appends, as quads (triangles from the centre), the elliptic disc at height y of the frustum
+    /// above, facing up (+y) or down.
+    /// </summary>
+    public static unsafe void VertexArrayAppendDisc(GLVertexArray* array, ref GLVector vCenter, ref GLVector vDimensions, float y, bool bUp, float fIncrementAngle)
+    {
+        float rx = vDimensions.x * 0.5f;
+        float rz = vDimensions.z * 0.5f;
+        int nSteps = (int)System.Math.Round(2.0 * System.Math.PI / fIncrementAngle);
+        for (int i = 0; i < nSteps; i++)
+        {
+            GLInternalVector* pV;
+            GLInternalVector* pN;
+            VertexArrayAppend(array, GL_QUADS, 4, &pV, &pN);
+            float a1 = (bUp ? i + 1 : i) * fIncrementAngle;
+            float a2 = (bUp ? i : i + 1) * fIncrementAngle;
+            VectorSet(pV, vCenter.x, y, vCenter.z);
+            VectorSet(pV + 1, vCenter.x + rx * (float)System.Math.Cos(a1), y, vCenter.z + rz * (float)System.Math.Sin(a1));
+            VectorSet(pV + 2, vCenter.x + rx * (float)System.Math.Cos(a2), y, vCenter.z + rz * (float)System.Math.Sin(a2));
+            VectorSet(pV + 3, vCenter.x, y, vCenter.z);
+            for (int j = 0; j < 4; j++)
+                VectorSet(pN + j, 0f, bUp ? 1f : -1f, 0f);
+        }
+    }
+
+    /// <summary>
+    /// Prepares the array for a cone's surface under a texture face: what it holds is drawn, and
+    /// texture coordinates no longer come from it (the texture generation planes make them).
+    /// </summary>
+    public static unsafe void SetupConeArray(GLVertexArray* array)
+    {
+        VertexArrayFlush(array);
+        glDisableClientState(GL_TEXTURE_COORD_ARRAY);
+    }
+
+    /// <summary>
+    /// Prepares the array for a cone's base: the surface it holds is drawn first, so the base's
+    /// texture face applies to the base only.
+    /// </summary>
+    public static unsafe void SetupBaseArray(GLVertexArray* array)
+    {
+        VertexArrayFlush(array);
+    }
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe std.co* ObjectCopyConstruct(std.co* target, std.co* __unnamed000)
     {

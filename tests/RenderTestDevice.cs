@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Reflection;
 using Xceed.Chart.GLCore;
 
 /// <summary>
@@ -30,17 +29,7 @@ public class RenderTestDevice : GLDevice, ISceneDimensionsCallback
 		if( setup != null )
 			setup( this );
 
-		try
-		{
-			Init( true, null, size, 24 );
-		}
-		catch( NotImplementedException )
-		{
-			// Until GLSphere, GLLineArray and GLLineStrip have their Init (the primitives' issue),
-			// InitPrimitives stops after building the quad; a placeholder surface makes Init skip it.
-			typeof( GLDevice ).GetField( "m_pRenderSurface", BindingFlags.NonPublic | BindingFlags.Instance ).SetValue( this, new GLRenderSurface( this ) );
-			Init( true, null, size, 24 );
-		}
+		Init( true, null, size, 24 );
 	}
 
 	public override void OnRender()
