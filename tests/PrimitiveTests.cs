@@ -73,6 +73,41 @@ public class PrimitiveTests
 	}
 
 	/// <summary>
+	/// With a texture, the side's texture face spans the front of the bounding box: an image of
+	/// red, lime, blue and yellow quarters (top-left, top-right, bottom-left, bottom-right) shows
+	/// its quarters around the centre.
+	/// </summary>
+	[Theory]
+	[InlineData( "Cone" )]
+	[InlineData( "InvertedCone" )]
+	[InlineData( "Cylinder" )]
+	public void TexturedShapeShowsTheImageOnItsSide( string shape )
+	{
+		Bitmap bitmap = Render( d =>
+		{
+			d.ActivatePolygonRendering();
+			d.SetColor( 1, 1, 1, 1 );
+			Bitmap image = new Bitmap( 64, 64 );
+			using( Graphics g = Graphics.FromImage( image ) )
+			{
+				g.FillRectangle( Brushes.Red, 0, 0, 32, 32 );
+				g.FillRectangle( Brushes.Lime, 32, 0, 32, 32 );
+				g.FillRectangle( Brushes.Blue, 0, 32, 32, 32 );
+				g.FillRectangle( Brushes.Yellow, 32, 32, 32, 32 );
+			}
+			d.SetTexture( d.TextureCollection.RequestAnonymousTexture( image, false, Color.Black ), new GLTextureMapper() );
+			GLAxisParallelPrimitive primitive = (GLAxisParallelPrimitive)typeof( GLDevice ).GetField( shape ).GetValue( d );
+			Place( primitive );
+			primitive.Render();
+			d.DeactivatePolygonRendering();
+		} );
+		Assert.Equal( Color.Red.ToArgb(), bitmap.GetPixel( 47, 30 ).ToArgb() );
+		Assert.Equal( Color.Lime.ToArgb(), bitmap.GetPixel( 53, 30 ).ToArgb() );
+		Assert.Equal( Color.Blue.ToArgb(), bitmap.GetPixel( 47, 70 ).ToArgb() );
+		Assert.Equal( Color.Yellow.ToArgb(), bitmap.GetPixel( 53, 70 ).ToArgb() );
+	}
+
+	/// <summary>
 	/// Looked at from above, the middle of the top is the top tap; without taps it is the hole
 	/// into the tube, whose inner faces are culled.
 	/// </summary>
