@@ -186,7 +186,7 @@ public class TextureTests
 	// time of a RenderToBitmap of another size.
 	[Theory]
 	[InlineData( false )]
-	[InlineData( true, Skip = "RenderToBitmap's Init after DisconnectFromRenderSurface rebuilds the primitives, which needs GLSphere, GLLineArray and GLLineStrip Init (issue 4)" )]
+	[InlineData( true )]
 	public void TextureSurvivesTheSwitchToAnotherSurface( bool renderToBitmap )
 	{
 		using( RenderTestDevice device = new RenderTestDevice( Size, d => d.Camera.Projection = GLProjectionType.OrthogonalViewport ) )
