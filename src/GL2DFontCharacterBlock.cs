@@ -3,6 +3,7 @@ namespace Xceed.Chart.GLCore;
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Imaging;
 
 /// <summary>
 /// Holds the glyph metrics and texture for one contiguous character range of a 2D font; at most 128
@@ -10,7 +11,76 @@ using System.Drawing;
 /// </summary>
 internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 {
-	protected unsafe void MeasureCharactersDistance(Font pFont, HDC__* hDC) { throw new NotImplementedException(); }
+	/// <summary>
+	/// Measures each character of the block with System.Drawing (hDC is not used), on a bitmap's
+	/// Graphics like the one the glyphs are drawn on in Create.
+	/// </summary>
+	protected unsafe void MeasureCharactersDistance(Font pFont, HDC__* hDC)
+	{
+		Bitmap pBitmap = new Bitmap(1, 1);
+		Graphics pGraphics = Graphics.FromImage(pBitmap);
+		StringFormat pFormat = CreateStringFormat();
+		this.m_fMaxCharacterHeight = 0f;
+		for (int nChar = this.m_nStartCharacter; nChar < this.m_nEndCharacter; nChar++)
+		{
+			SizeF size = pGraphics.MeasureString(((char)nChar).ToString(), pFont, PointF.Empty, pFormat);
+			GL2DCharacterInfo pInfo = this.m_arrCharacterInfo[nChar - this.m_nStartCharacter];
+			pInfo.m_fCharacterWidth = size.Width;
+			pInfo.m_fWidth = (float)Math.Ceiling(size.Width);
+			pInfo.m_fHeight = (float)Math.Ceiling(size.Height);
+			this.m_fMaxCharacterHeight = Math.Max(this.m_fMaxCharacterHeight, pInfo.m_fHeight);
+		}
+		pFormat.Dispose();
+		pGraphics.Dispose();
+		pBitmap.Dispose();
+	}
+
+	// Typographic layout puts a glyph at the point it is drawn at, with no padding around it.
+	protected static StringFormat CreateStringFormat()
+	{
+		StringFormat pFormat = new StringFormat(StringFormat.GenericTypographic);
+		pFormat.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
+		return pFormat;
+	}
+
+	/// <summary>
+	/// Builds the block's texture from the font's ScaledFont: the glyphs are drawn white on black in
+	/// the rows that CalculateBlockParameters laid out, and the metrics are then scaled back to the
+	/// requested size.
+	/// </summary>
+	public unsafe void Create()
+	{
+		bool bDisposeFont;
+		Font pFont = this.CalculateBlockParameters(null, &bDisposeFont);
+		Bitmap pBitmap = new Bitmap((int)this.m_fTextureWidth, (int)this.m_fTextureHeight, PixelFormat.Format24bppRgb);
+		Graphics pGraphics = Graphics.FromImage(pBitmap);
+		StringFormat pFormat = CreateStringFormat();
+		pGraphics.Clear(Color.Black);
+		float fMaxTextureSize = (float)this.m_pFont.Device.GetMaxTextureSize();
+		float fX = c_sCharacterSpacing;
+		float fY = c_sCharacterSpacing;
+		for (int nChar = this.m_nStartCharacter; nChar < this.m_nEndCharacter; nChar++)
+		{
+			float fWidth = this.m_arrCharacterInfo[nChar - this.m_nStartCharacter].m_fWidth;
+			// Rows break where CalculateBlockParameters broke them.
+			if (fX + fWidth + c_sCharacterSpacing > fMaxTextureSize)
+			{
+				fX = c_sCharacterSpacing;
+				fY += this.m_fMaxCharacterHeight + c_sCharacterSpacing * 2f;
+			}
+			pGraphics.DrawString(((char)nChar).ToString(), pFont, Brushes.White, fX, fY, pFormat);
+			fX += fWidth + c_sCharacterSpacing;
+		}
+		pFormat.Dispose();
+		pGraphics.Dispose();
+		if (bDisposeFont)
+		{
+			pFont.Dispose();
+		}
+		this.CreateTextureFromBitmap(pBitmap);
+		pBitmap.Dispose();
+		this.ScaleFontParameters();
+	}
 
 
 	[EditorBrowsable(EditorBrowsableState.Never)]
@@ -184,7 +254,9 @@ internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 			{
 				pCurrentFont.Dispose();
 			}
-			pCurrentFont = Font.FromLogFont(logFont);
+			// Font.FromLogFont takes only its own LOGFONT under Mono, so the smaller font is the
+			// scaled font divided by fScale, which gives it a height of about lfHeight.
+			pCurrentFont = new Font(((Font)scaledFont).FontFamily, ((Font)scaledFont).Size / fScale, ((Font)scaledFont).Style, ((Font)scaledFont).Unit);
 			this.MeasureCharactersDistance(pCurrentFont, hDC);
 			nIterations++;
 		}
