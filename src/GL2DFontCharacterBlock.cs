@@ -192,7 +192,7 @@ internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 		float fScale = 1f;
 		this.m_fTextureWidth = c_sCharacterSpacing;
 		this.m_fTextureHeight = c_sCharacterSpacing;
-		float fMaxRowWidth = (float)0;
+		float fMaxRowWidth;
 		*pbDisposeFont = false;
 		this.MeasureCharactersDistance(pCurrentFont, hDC);
 		pCurrentFont.ToLogFont(logFont);
@@ -200,6 +200,8 @@ internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 		float fTotalHeight;
 		while (true)
 		{
+			// Each pass measures its own font, so the widest row starts again from nothing.
+			fMaxRowWidth = 0f;
 			float fRowWidth = c_sCharacterSpacing;
 			fTotalHeight = this.m_fMaxCharacterHeight + c_sCharacterSpacing;
 			int nChar = this.m_nStartCharacter;

@@ -39,8 +39,9 @@ public class FontTests
 		foreach( var block in font.m_arrCharacterBlocks )
 		{
 			Assert.NotNull( block.m_pTexture );
-			Assert.InRange( block.GetTextureWidth(), 1f, device.GetMaxTextureSize() );
-			Assert.InRange( block.GetTextureHeight(), 1f, device.GetMaxTextureSize() );
+			// The bitmap takes the whole pixels of the measured size.
+			Assert.InRange( (int)block.GetTextureWidth(), 1, device.GetMaxTextureSize() );
+			Assert.InRange( (int)block.GetTextureHeight(), 1, device.GetMaxTextureSize() );
 		}
 	}
 
