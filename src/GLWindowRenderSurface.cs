@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Xceed.Chart.GLCore
@@ -10,9 +11,101 @@ namespace Xceed.Chart.GLCore
 	/// </summary>
 	public class GLWindowRenderSurface : GLRenderSurface
 	{
-		public GLWindowRenderSurface( GLDevice pDevice ) : base( pDevice )
+		unsafe public GLWindowRenderSurface( GLDevice pDevice ) : base( pDevice )
 		{
-			throw new System.NotImplementedException();
+			m_hInnerWnd = null;
+			m_hInnerWndDC = null;
+		}
+
+		unsafe delegate IntPtr WNDPROC( HWND__* hWnd, uint nMessage, UIntPtr wParam, IntPtr lParam );
+
+		/// <summary>
+		/// Kept in a static field so the native side's pointer to it stays valid.
+		/// </summary>
+		unsafe static WNDPROC g_pWndProc = new WNDPROC( WindowProc );
+
+		unsafe static IntPtr WindowProc( HWND__* hWnd, uint nMessage, UIntPtr wParam, IntPtr lParam )
+		{
+			GLWindowRenderSurface pRenderSurface = g_pmapHWNDToRenderSurface[(long)hWnd] as GLWindowRenderSurface;
+
+			if( pRenderSurface != null )
+			{
+				switch( nMessage )
+				{
+				case 0x000F:	// WM_PAINT
+					pRenderSurface.OnPaint( nMessage, (uint)wParam, (int)lParam );
+					break;
+				case 0x0002:	// WM_DESTROY
+					pRenderSurface.OnDestroy( nMessage, (uint)wParam, (int)lParam );
+					break;
+				}
+			}
+
+			return IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// Registers the window class once per process, then makes an inner child window that fills
+		/// the outer control and a GL context on its DC.
+		/// </summary>
+		unsafe public override void Init( Control pOuterControl, Size rcSurfaceDimensions, int nColorDepth )
+		{
+			base.Init( pOuterControl, rcSurfaceDimensions, nColorDepth );
+
+			if( GLDevice.m_sGLWindowClassName == null )
+			{
+				GLDevice.m_sGLWindowClassName = (sbyte*)Marshal.StringToHGlobalAnsi( "GLCoreWindow" );
+
+				tagWNDCLASSA wc = new tagWNDCLASSA();
+				wc.style = 0x0020 | 0x0002 | 0x0001;	// CS_OWNDC | CS_HREDRAW | CS_VREDRAW
+				wc.lpfnWndProc = (void*)Marshal.GetFunctionPointerForDelegate( g_pWndProc );
+				wc.hCursor = Module1.LoadCursorA( null, (sbyte*)32512 );	// IDC_ARROW
+				wc.lpszClassName = GLDevice.m_sGLWindowClassName;
+				Module1.RegisterClassA( &wc );
+			}
+
+			// WS_CHILD | WS_VISIBLE | WS_CLIPSIBLINGS | WS_CLIPCHILDREN
+			m_hInnerWnd = Module1.CreateWindowExA( 0, GLDevice.m_sGLWindowClassName, null, 0x56000000, 0, 0, m_szSurfaceDimensions.Width, m_szSurfaceDimensions.Height, (HWND__*)pOuterControl.Handle, null, null, null );
+			g_pmapHWNDToRenderSurface[(long)m_hInnerWnd] = this;
+			m_hInnerWndDC = Module1.GetDC( m_hInnerWnd );
+
+			m_PixelFormatDescriptor = new tagPIXELFORMATDESCRIPTOR();
+			m_PixelFormatDescriptor.nSize = (ushort)sizeof( tagPIXELFORMATDESCRIPTOR );
+			m_PixelFormatDescriptor.nVersion = 1;
+			m_PixelFormatDescriptor.dwFlags = 0x04 | 0x20 | 0x01;	// PFD_DRAW_TO_WINDOW | PFD_SUPPORT_OPENGL | PFD_DOUBLEBUFFER
+			m_PixelFormatDescriptor.iPixelType = 0;					// PFD_TYPE_RGBA
+			m_PixelFormatDescriptor.cColorBits = (byte)m_nBitsPerPixel;
+			m_PixelFormatDescriptor.cDepthBits = 24;
+			m_PixelFormatDescriptor.cAccumBits = 64;				// for jittering
+
+			fixed( tagPIXELFORMATDESCRIPTOR* pPFD = &m_PixelFormatDescriptor )
+			{
+				m_nPixelFormat = Module1.ChoosePixelFormat( m_hInnerWndDC, pPFD );
+				Module1.SetPixelFormat( m_hInnerWndDC, m_nPixelFormat, pPFD );
+			}
+
+			m_hGLContext = Module1.wglCreateContext( m_hInnerWndDC );
+			InitPaletteManager();
+
+			pOuterControl.Resize += new EventHandler( OnResize );
+		}
+
+		/// <summary>
+		/// Destroying the inner window sends WM_DESTROY, whose handler frees the GL resources and
+		/// the context while the window still exists.
+		/// </summary>
+		unsafe protected override void Clear()
+		{
+			if( m_hInnerWnd != null )
+			{
+				m_pOuterControl.Resize -= new EventHandler( OnResize );
+				Module1.DestroyWindow( m_hInnerWnd );
+				g_pmapHWNDToRenderSurface.Remove( (long)m_hInnerWnd );
+				m_hInnerWnd = null;
+				m_hInnerWndDC = null;
+			}
+
+			base.Clear();
 		}
 
 		/// <summary>

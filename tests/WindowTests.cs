@@ -1,0 +1,170 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Xceed.Chart.GLCore;
+using Xunit;
+
+/// <summary>
+/// A device drawing into a form's control: a lime square on black, in a 64x48 panel.
+/// </summary>
+public class WindowTests : IDisposable
+{
+	readonly Form m_Form = new Form();
+	readonly Panel m_Panel = new Panel();
+	readonly RenderTestDevice m_Device;
+
+	public WindowTests()
+	{
+		m_Form.ClientSize = new Size( 64, 48 );
+		m_Panel.Dock = DockStyle.Fill;
+		m_Form.Controls.Add( m_Panel );
+		m_Form.Show();
+		Application.DoEvents();
+		m_Device = new RenderTestDevice( m_Panel.ClientSize );
+		m_Device.Scene = d => { d.Background( Color.Black ); d.FillQuad( Color.Lime, -25, -25, 25, 25 ); };
+		m_Device.Init( false, m_Panel, m_Panel.ClientSize, 24 );
+		m_Device.Refresh();
+	}
+
+	public void Dispose()
+	{
+		m_Device.Dispose();
+		m_Form.Dispose();
+	}
+
+	/// <summary>
+	/// The window's pixel at (x, y) from the top left, read back through the surface's GetPixelColor.
+	/// </summary>
+	unsafe Color WindowPixel( int x, int y )
+	{
+		byte* rgb = stackalloc byte[3];
+		rgb[0] = rgb[1] = rgb[2] = 1;
+		m_Device.SelectContext( true );
+		typeof( GLRenderSurface ).GetMethod( "GetPixelColor", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( m_Device.RenderSurface,
+			new object[] { x, m_Device.RenderSurface.SurfaceDimensions.Height - 1 - y, Pointer.Box( rgb, typeof( byte* ) ) } );
+		m_Device.SelectContext( false );
+		return Color.FromArgb( rgb[0], rgb[1], rgb[2] );
+	}
+
+	// The stand-in's record of the captured window: SetCapture hands back the previous one.
+	[DllImport( "libwin32.so" )]
+	static extern IntPtr SetCapture( IntPtr hWnd );
+
+	static IntPtr CapturedWindow()
+	{
+		IntPtr hWnd = SetCapture( IntPtr.Zero );
+		SetCapture( hWnd );
+		return hWnd;
+	}
+
+	[Fact]
+	public void DeviceInAControlRendersItsSceneIntoTheWindow()
+	{
+		Assert.IsType<GLWindowRenderSurface>( m_Device.RenderSurface );
+		Assert.Equal( Color.Lime.ToArgb(), WindowPixel( 32, 24 ).ToArgb() );
+		Assert.Equal( Color.Black.ToArgb(), WindowPixel( 2, 2 ).ToArgb() );
+	}
+
+	[Fact]
+	public void RefreshRepaints()
+	{
+		m_Device.Scene = d => d.Background( Color.Red );
+		m_Device.Refresh();
+		Assert.Equal( Color.Red.ToArgb(), WindowPixel( 32, 24 ).ToArgb() );
+	}
+
+	[Fact]
+	public void ResizingTheControlResizesTheWindowAndTheSurface()
+	{
+		m_Form.ClientSize = new Size( 128, 96 );
+		Application.DoEvents();
+		Assert.Equal( new Size( 128, 96 ), m_Device.RenderSurface.SurfaceDimensions );
+		m_Device.Refresh();
+		Assert.Equal( Color.Lime.ToArgb(), WindowPixel( 64, 48 ).ToArgb() );
+		Assert.Equal( Color.Black.ToArgb(), WindowPixel( 127, 95 ).ToArgb() );
+	}
+
+	[Fact]
+	public unsafe void DragCapturesTheMouseAndSetsTheCursor()
+	{
+		m_Device.FormControlCallback = new Callback( m_Device.Camera );
+		GLInteractivityOperationsCollection operations = new GLInteractivityOperationsCollection();
+		operations.Add( new GLTrackballDragOperation() );
+		m_Device.AttachInteractivity( operations );
+		bool bRelay = false;
+		float fRotation = m_Device.Camera.Rotation;
+
+		m_Device.OnMouseDown( new MouseEventArgs( MouseButtons.Left, 1, 32, 10, 0 ), &bRelay );
+		Assert.Equal( (IntPtr)( (GLWindowRenderSurface)m_Device.RenderSurface ).InnerHWND, CapturedWindow() );
+		Assert.Equal( Cursors.SizeAll, Cursor.Current );
+		m_Device.OnMouseMove( new MouseEventArgs( MouseButtons.Left, 0, 50, 10, 0 ), &bRelay );
+		Assert.NotEqual( fRotation, m_Device.Camera.Rotation );
+		m_Device.OnMouseUp( new MouseEventArgs( MouseButtons.Left, 1, 50, 10, 0 ), &bRelay );
+		Assert.Equal( IntPtr.Zero, CapturedWindow() );
+		Assert.Equal( Cursors.Default, Cursor.Current );
+	}
+
+	[Fact]
+	public unsafe void HitTestRendersTheSelectionMapAndComesBackToTheWindow()
+	{
+		Sink sink = new Sink();
+		m_Device.Scene = d => { d.Background( Color.Black ); d.SetEventSink( sink, 7 ); d.FillQuad( Color.Lime, -25, -25, 25, 25 ); };
+		m_Device.FormControlCallback = new Callback( m_Device.Camera );
+		GLInteractivityOperationsCollection operations = new GLInteractivityOperationsCollection();
+		operations.Add( new GLCursorChangeInteractivityOperation() );
+		m_Device.AttachInteractivity( operations );
+		GLRenderSurface pWindowSurface = m_Device.RenderSurface;
+		bool bRelay = false;
+
+		m_Device.OnMouseMove( new MouseEventArgs( MouseButtons.None, 0, 32, 24, 0 ), &bRelay );
+		Assert.Equal( Cursors.Hand, Cursor.Current );
+		Assert.Same( pWindowSurface, m_Device.RenderSurface );
+		m_Device.Refresh();
+		Assert.Equal( Color.Lime.ToArgb(), WindowPixel( 32, 24 ).ToArgb() );
+	}
+
+	class Callback : IFormControlCallback
+	{
+		readonly GLCamera m_Camera;
+		public Callback( GLCamera camera ) { m_Camera = camera; }
+		public GLCamera GetCamera() { return m_Camera; }
+		public void OnViewChange() { }
+		public void OnRenderToBitmapChanged() { }
+		public void OnMouseDownFCC( MouseEventArgs e ) { }
+		public void OnMouseMoveFCC( MouseEventArgs e ) { }
+		public void OnMouseUpFCC( MouseEventArgs e ) { }
+		public void OnMouseWheelFCC( MouseEventArgs e ) { }
+		public void OnMouseHoverFCC( EventArgs e ) { }
+		public void OnMouseEnterFCC( EventArgs e ) { }
+		public void OnMouseLeaveFCC( EventArgs e ) { }
+		public bool RequiresMouseDown() { return false; }
+		public bool RequiresMouseMove() { return false; }
+		public bool RequiresMouseUp() { return false; }
+		public bool RequiresMouseWheel() { return false; }
+		public bool RequiresMouseHover() { return false; }
+		public bool RequiresMouseEnter() { return false; }
+		public bool RequiresMouseLeave() { return false; }
+	}
+
+	/// <summary>
+	/// An object that shows a hand cursor over it.
+	/// </summary>
+	class Sink : IObjectEventSink
+	{
+		public void OnMouseDown( IFormControlCallback c, MouseEventArgs e, int nID ) { }
+		public void OnMouseMove( IFormControlCallback c, MouseEventArgs e, int nID ) { }
+		public void OnMouseUp( IFormControlCallback c, MouseEventArgs e, int nID ) { }
+		public void OnMouseWheel( IFormControlCallback c, MouseEventArgs e, int nID ) { }
+		public bool GetChangeCursor( int nID ) { return true; }
+		public int GetCursorType( int nID ) { return 0; }
+		public bool GetOpenInNewWindow( int nID ) { return false; }
+		public string GetTooltipText( int nID ) { return null; }
+		public string GetURL( int nID ) { return null; }
+		public Cursor GetCursor( int nID ) { return nID == 7 ? Cursors.Hand : Cursors.No; }
+		public string GetServerEventDescription( int nID ) { return null; }
+		public string GetCustomMapAreaAttributes( int nID ) { return null; }
+		public int GetUniqueNumber() { return 1; }
+	}
+}
