@@ -7,7 +7,7 @@ using Xceed.Chart.GLCore;
 using Xunit;
 
 /// <summary>
-/// A device drawing into a form's control: a lime square on black, in a 64x48 panel.
+/// A device drawing into a form's control: a lime square on black, in a 160x120 panel.
 /// </summary>
 public class WindowTests : IDisposable
 {
@@ -17,7 +17,7 @@ public class WindowTests : IDisposable
 
 	public WindowTests()
 	{
-		m_Form.ClientSize = new Size( 64, 48 );
+		m_Form.ClientSize = new Size( 160, 120 );
 		m_Panel.Dock = DockStyle.Fill;
 		m_Form.Controls.Add( m_Panel );
 		m_Form.Show();
@@ -34,6 +34,8 @@ public class WindowTests : IDisposable
 		m_Form.Dispose();
 	}
 
+	unsafe delegate void GetPixelColor( int nX, int nY, byte* arrPoint );
+
 	/// <summary>
 	/// The window's pixel at (x, y) from the top left, read back through the surface's GetPixelColor.
 	/// </summary>
@@ -41,9 +43,10 @@ public class WindowTests : IDisposable
 	{
 		byte* rgb = stackalloc byte[3];
 		rgb[0] = rgb[1] = rgb[2] = 1;
+		GetPixelColor getPixelColor = (GetPixelColor)Delegate.CreateDelegate( typeof( GetPixelColor ), m_Device.RenderSurface,
+			typeof( GLRenderSurface ).GetMethod( "GetPixelColor", BindingFlags.NonPublic | BindingFlags.Instance ) );
 		m_Device.SelectContext( true );
-		typeof( GLRenderSurface ).GetMethod( "GetPixelColor", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( m_Device.RenderSurface,
-			new object[] { x, m_Device.RenderSurface.SurfaceDimensions.Height - 1 - y, Pointer.Box( rgb, typeof( byte* ) ) } );
+		getPixelColor( x, m_Device.RenderSurface.SurfaceDimensions.Height - 1 - y, rgb );
 		m_Device.SelectContext( false );
 		return Color.FromArgb( rgb[0], rgb[1], rgb[2] );
 	}
@@ -63,7 +66,7 @@ public class WindowTests : IDisposable
 	public void DeviceInAControlRendersItsSceneIntoTheWindow()
 	{
 		Assert.IsType<GLWindowRenderSurface>( m_Device.RenderSurface );
-		Assert.Equal( Color.Lime.ToArgb(), WindowPixel( 32, 24 ).ToArgb() );
+		Assert.Equal( Color.Lime.ToArgb(), WindowPixel( 80, 60 ).ToArgb() );
 		Assert.Equal( Color.Black.ToArgb(), WindowPixel( 2, 2 ).ToArgb() );
 	}
 
@@ -72,18 +75,18 @@ public class WindowTests : IDisposable
 	{
 		m_Device.Scene = d => d.Background( Color.Red );
 		m_Device.Refresh();
-		Assert.Equal( Color.Red.ToArgb(), WindowPixel( 32, 24 ).ToArgb() );
+		Assert.Equal( Color.Red.ToArgb(), WindowPixel( 80, 60 ).ToArgb() );
 	}
 
 	[Fact]
 	public void ResizingTheControlResizesTheWindowAndTheSurface()
 	{
-		m_Form.ClientSize = new Size( 128, 96 );
+		m_Form.ClientSize = new Size( 320, 240 );
 		Application.DoEvents();
-		Assert.Equal( new Size( 128, 96 ), m_Device.RenderSurface.SurfaceDimensions );
+		Assert.Equal( new Size( 320, 240 ), m_Device.RenderSurface.SurfaceDimensions );
 		m_Device.Refresh();
-		Assert.Equal( Color.Lime.ToArgb(), WindowPixel( 64, 48 ).ToArgb() );
-		Assert.Equal( Color.Black.ToArgb(), WindowPixel( 127, 95 ).ToArgb() );
+		Assert.Equal( Color.Lime.ToArgb(), WindowPixel( 160, 120 ).ToArgb() );
+		Assert.Equal( Color.Black.ToArgb(), WindowPixel( 319, 239 ).ToArgb() );
 	}
 
 	[Fact]
@@ -96,12 +99,12 @@ public class WindowTests : IDisposable
 		bool bRelay = false;
 		float fRotation = m_Device.Camera.Rotation;
 
-		m_Device.OnMouseDown( new MouseEventArgs( MouseButtons.Left, 1, 32, 10, 0 ), &bRelay );
+		m_Device.OnMouseDown( new MouseEventArgs( MouseButtons.Left, 1, 80, 20, 0 ), &bRelay );
 		Assert.Equal( (IntPtr)( (GLWindowRenderSurface)m_Device.RenderSurface ).InnerHWND, CapturedWindow() );
 		Assert.Equal( Cursors.SizeAll, Cursor.Current );
-		m_Device.OnMouseMove( new MouseEventArgs( MouseButtons.Left, 0, 50, 10, 0 ), &bRelay );
+		m_Device.OnMouseMove( new MouseEventArgs( MouseButtons.Left, 0, 110, 20, 0 ), &bRelay );
 		Assert.NotEqual( fRotation, m_Device.Camera.Rotation );
-		m_Device.OnMouseUp( new MouseEventArgs( MouseButtons.Left, 1, 50, 10, 0 ), &bRelay );
+		m_Device.OnMouseUp( new MouseEventArgs( MouseButtons.Left, 1, 110, 20, 0 ), &bRelay );
 		Assert.Equal( IntPtr.Zero, CapturedWindow() );
 		Assert.Equal( Cursors.Default, Cursor.Current );
 	}
@@ -118,11 +121,11 @@ public class WindowTests : IDisposable
 		GLRenderSurface pWindowSurface = m_Device.RenderSurface;
 		bool bRelay = false;
 
-		m_Device.OnMouseMove( new MouseEventArgs( MouseButtons.None, 0, 32, 24, 0 ), &bRelay );
+		m_Device.OnMouseMove( new MouseEventArgs( MouseButtons.None, 0, 80, 60, 0 ), &bRelay );
 		Assert.Equal( Cursors.Hand, Cursor.Current );
 		Assert.Same( pWindowSurface, m_Device.RenderSurface );
 		m_Device.Refresh();
-		Assert.Equal( Color.Lime.ToArgb(), WindowPixel( 32, 24 ).ToArgb() );
+		Assert.Equal( Color.Lime.ToArgb(), WindowPixel( 80, 60 ).ToArgb() );
 	}
 
 	class Callback : IFormControlCallback
