@@ -55,6 +55,9 @@ class SceneView : Control, IFormControlCallback, ISceneDimensionsCallback
 
 	public SceneView()
 	{
+		// The device's window covers the control, so X sends the control no exposures: it asks
+		// for its own paints, when it gets the window and whenever it is resized.
+		SetStyle( ControlStyles.ResizeRedraw, true );
 		Camera.Device = m_Device;
 		Camera.CreateNonSerializedObjects();
 		Camera.SetSceneDimensionsCallback( this );
@@ -80,6 +83,7 @@ class SceneView : Control, IFormControlCallback, ISceneDimensionsCallback
 	{
 		base.OnHandleCreated( e );
 		m_Device.Init( false, this, ClientSize, 24 );
+		Invalidate();
 	}
 
 	protected override void OnPaint( PaintEventArgs e )
