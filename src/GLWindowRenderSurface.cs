@@ -82,6 +82,7 @@ namespace Xceed.Chart.GLCore
 			{
 				m_nPixelFormat = Module1.ChoosePixelFormat( m_hInnerWndDC, pPFD );
 				Module1.SetPixelFormat( m_hInnerWndDC, m_nPixelFormat, pPFD );
+				Module1.DescribePixelFormat( m_hInnerWndDC, m_nPixelFormat, (uint)sizeof( tagPIXELFORMATDESCRIPTOR ), pPFD );
 			}
 
 			m_hGLContext = Module1.wglCreateContext( m_hInnerWndDC );
