@@ -7,6 +7,7 @@ internal partial class Module1
     public const uint GL_TRUE = 1;
     public const uint GL_POINTS = 0x0000;
     public const uint GL_LINES = 0x0001;
+    public const uint GL_LINE_LOOP = 0x0002;
     public const uint GL_LINE_STRIP = 0x0003;
     public const uint GL_TRIANGLES = 0x0004;
     public const uint GL_TRIANGLE_FAN = 0x0006;
@@ -48,10 +49,29 @@ internal partial class Module1
     public const uint GL_MODELVIEW = 0x1700;
     public const uint GL_PROJECTION = 0x1701;
     public const uint GL_RGB = 0x1907;
+    public const uint GL_RGBA = 0x1908;
+    public const uint GL_S = 0x2000;
+    public const uint GL_T = 0x2001;
+    public const uint GL_EYE_LINEAR = 0x2400;
+    public const uint GL_OBJECT_LINEAR = 0x2401;
+    public const uint GL_SPHERE_MAP = 0x2402;
+    public const uint GL_TEXTURE_GEN_MODE = 0x2500;
+    public const uint GL_OBJECT_PLANE = 0x2501;
+    public const uint GL_EYE_PLANE = 0x2502;
+    public const uint GL_NEAREST = 0x2600;
+    public const uint GL_LINEAR = 0x2601;
+    public const uint GL_TEXTURE_MAG_FILTER = 0x2800;
+    public const uint GL_TEXTURE_MIN_FILTER = 0x2801;
+    public const uint GL_TEXTURE_WRAP_S = 0x2802;
+    public const uint GL_TEXTURE_WRAP_T = 0x2803;
+    public const uint GL_CLAMP = 0x2900;
+    public const uint GL_REPEAT = 0x2901;
     public const uint GL_POLYGON_OFFSET_LINE = 0x2A02;
     public const uint GL_CLIP_PLANE0 = 0x3000;
     public const uint GL_POLYGON_OFFSET_FILL = 0x8037;
+    public const uint GL_TEXTURE_BINDING_2D = 0x8069;
     public const uint GL_VERTEX_ARRAY = 0x8074;
     public const uint GL_NORMAL_ARRAY = 0x8075;
     public const uint GL_TEXTURE_COORD_ARRAY = 0x8078;
+    public const uint GL_BGRA_EXT = 0x80E1;
 }
