@@ -28,9 +28,9 @@ class SceneDevice : GLDevice
 		Quad.Render();
 
 		SetColor( 0.9f, 0.2f, 0.2f, 1f );
-		Bar.Center = new GLVector( -30, -5, 0 );
-		Bar.Dimensions = new GLVector( 20, 50, 20 );
-		Bar.Render();
+		Cone.Center = new GLVector( -30, -5, 0 );
+		Cone.Dimensions = new GLVector( 20, 50, 20 );
+		Cone.Render();
 
 		SetColor( 0.2f, 0.8f, 0.2f, 1f );
 		Cylinder.Center = new GLVector( 0, -10, 0 );
@@ -38,9 +38,9 @@ class SceneDevice : GLDevice
 		Cylinder.Render();
 
 		SetColor( 1f, 0.8f, 0.1f, 1f );
-		Sphere.Center = new GLVector( 30, -15, 0 );
-		Sphere.Dimensions = new GLVector( 30, 30, 30 );
-		Sphere.Render();
+		InvertedCone.Center = new GLVector( 30, -10, 0 );
+		InvertedCone.Dimensions = new GLVector( 25, 40, 25 );
+		InvertedCone.Render();
 		DeactivatePolygonRendering();
 	}
 }
@@ -66,7 +66,6 @@ class SceneView : Control, IFormControlCallback, ISceneDimensionsCallback
 		Camera.ViewingVolume = 200;
 		Camera.RightMargin = 100;
 		Camera.BottomMargin = 100;
-		Camera.Rotation = -30;
 		Camera.Elevation = 20;
 
 		m_Device.FormControlCallback = this;
