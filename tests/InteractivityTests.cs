@@ -17,57 +17,7 @@ public class InteractivityTests
 	// Pixels over A, over B, and over the background only.
 	static readonly Point OverA = new Point( 20, 24 ), OverB = new Point( 44, 24 ), OverNothing = new Point( 2, 2 );
 
-	/// <summary>
-	/// A sink that records what it is asked and sent; its tooltip is its name and the ID.
-	/// </summary>
-	class Sink : IObjectEventSink
-	{
-		public string Name;
-		public int UniqueNumber;
-		public Cursor Cursor = Cursors.Hand;
-		public List<int> MouseDowns = new List<int>();
-		public Sink( string name, int uniqueNumber ) { Name = name; UniqueNumber = uniqueNumber; }
-		public void OnMouseDown( IFormControlCallback f, MouseEventArgs e, int nID ) { MouseDowns.Add( nID ); }
-		public void OnMouseMove( IFormControlCallback f, MouseEventArgs e, int nID ) { }
-		public void OnMouseUp( IFormControlCallback f, MouseEventArgs e, int nID ) { }
-		public void OnMouseWheel( IFormControlCallback f, MouseEventArgs e, int nID ) { }
-		public bool GetChangeCursor( int nID ) { return true; }
-		public int GetCursorType( int nID ) { return 0; }
-		public bool GetOpenInNewWindow( int nID ) { return false; }
-		public string GetTooltipText( int nID ) { return Name == null ? null : Name + nID; }
-		public string GetURL( int nID ) { return null; }
-		public Cursor GetCursor( int nID ) { return Cursor; }
-		public string GetServerEventDescription( int nID ) { return null; }
-		public string GetCustomMapAreaAttributes( int nID ) { return null; }
-		public int GetUniqueNumber() { return UniqueNumber; }
-	}
 
-	/// <summary>
-	/// The chart's side: it wants every mouse event, gives the device's camera and counts view
-	/// changes.
-	/// </summary>
-	class Callback : IFormControlCallback
-	{
-		public GLCamera Camera;
-		public int ViewChanges;
-		public void OnMouseDownFCC( MouseEventArgs e ) { }
-		public void OnMouseMoveFCC( MouseEventArgs e ) { }
-		public void OnMouseUpFCC( MouseEventArgs e ) { }
-		public void OnMouseWheelFCC( MouseEventArgs e ) { }
-		public void OnMouseHoverFCC( EventArgs e ) { }
-		public void OnMouseEnterFCC( EventArgs e ) { }
-		public void OnMouseLeaveFCC( EventArgs e ) { }
-		public bool RequiresMouseDown() { return true; }
-		public bool RequiresMouseMove() { return true; }
-		public bool RequiresMouseUp() { return true; }
-		public bool RequiresMouseWheel() { return true; }
-		public bool RequiresMouseHover() { return true; }
-		public bool RequiresMouseEnter() { return true; }
-		public bool RequiresMouseLeave() { return true; }
-		public GLCamera GetCamera() { return Camera; }
-		public void OnViewChange() { ViewChanges++; }
-		public void OnRenderToBitmapChanged() { }
-	}
 
 	/// <summary>
 	/// A bitmap surface that keeps the cursor it is given (a bitmap surface has no cursor of its own).
@@ -79,8 +29,8 @@ public class InteractivityTests
 		public override void SetCursor( Cursor pCursor ) { Cursor = pCursor; }
 	}
 
-	readonly Sink Background = new Sink( null, 7 ), A = new Sink( "A", 8 ), B = new Sink( "B", 9 );
-	readonly Callback FormCallback = new Callback();
+	readonly TestSink Background = new TestSink( null, 7 ), A = new TestSink( "A", 8 ), B = new TestSink( "B", 9 );
+	readonly TestFormCallback FormCallback = new TestFormCallback();
 	int Renders;
 
 	RenderTestDevice MakeDevice( bool backgroundSink = true, params GLInteractivityOperation[] operations )

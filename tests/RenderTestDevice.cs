@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.Collections.Generic;
 using System.Drawing.Imaging;
+using System.Windows.Forms;
 using Xceed.Chart.GLCore;
 
 /// <summary>
@@ -96,4 +98,56 @@ public class RenderTestDevice : GLDevice, ISceneDimensionsCallback
 				}
 		return System.Drawing.Rectangle.FromLTRB( left, top, right + 1, bottom + 1 );
 	}
+}
+
+/// <summary>
+/// A sink that records what it is asked and sent; its tooltip is its name and the ID.
+/// </summary>
+public class TestSink : IObjectEventSink
+{
+	public string Name;
+	public int UniqueNumber;
+	public Cursor Cursor = Cursors.Hand;
+	public List<int> MouseDowns = new List<int>();
+	public TestSink( string name, int uniqueNumber ) { Name = name; UniqueNumber = uniqueNumber; }
+	public void OnMouseDown( IFormControlCallback f, MouseEventArgs e, int nID ) { MouseDowns.Add( nID ); }
+	public void OnMouseMove( IFormControlCallback f, MouseEventArgs e, int nID ) { }
+	public void OnMouseUp( IFormControlCallback f, MouseEventArgs e, int nID ) { }
+	public void OnMouseWheel( IFormControlCallback f, MouseEventArgs e, int nID ) { }
+	public bool GetChangeCursor( int nID ) { return true; }
+	public int GetCursorType( int nID ) { return 0; }
+	public bool GetOpenInNewWindow( int nID ) { return false; }
+	public string GetTooltipText( int nID ) { return Name == null ? null : Name + nID; }
+	public string GetURL( int nID ) { return null; }
+	public Cursor GetCursor( int nID ) { return Cursor; }
+	public string GetServerEventDescription( int nID ) { return null; }
+	public string GetCustomMapAreaAttributes( int nID ) { return null; }
+	public int GetUniqueNumber() { return UniqueNumber; }
+}
+
+/// <summary>
+/// The chart's side: it wants every mouse event, gives the device's camera and counts view
+/// changes.
+/// </summary>
+public class TestFormCallback : IFormControlCallback
+{
+	public GLCamera Camera;
+	public int ViewChanges;
+	public void OnMouseDownFCC( MouseEventArgs e ) { }
+	public void OnMouseMoveFCC( MouseEventArgs e ) { }
+	public void OnMouseUpFCC( MouseEventArgs e ) { }
+	public void OnMouseWheelFCC( MouseEventArgs e ) { }
+	public void OnMouseHoverFCC( EventArgs e ) { }
+	public void OnMouseEnterFCC( EventArgs e ) { }
+	public void OnMouseLeaveFCC( EventArgs e ) { }
+	public bool RequiresMouseDown() { return true; }
+	public bool RequiresMouseMove() { return true; }
+	public bool RequiresMouseUp() { return true; }
+	public bool RequiresMouseWheel() { return true; }
+	public bool RequiresMouseHover() { return true; }
+	public bool RequiresMouseEnter() { return true; }
+	public bool RequiresMouseLeave() { return true; }
+	public GLCamera GetCamera() { return Camera; }
+	public void OnViewChange() { ViewChanges++; }
+	public void OnRenderToBitmapChanged() { }
 }

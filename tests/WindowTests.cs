@@ -92,7 +92,7 @@ public class WindowTests : IDisposable
 	[Fact]
 	public unsafe void DragCapturesTheMouseAndSetsTheCursor()
 	{
-		m_Device.FormControlCallback = new Callback( m_Device.Camera );
+		m_Device.FormControlCallback = new TestFormCallback { Camera = m_Device.Camera };
 		GLInteractivityOperationsCollection operations = new GLInteractivityOperationsCollection();
 		operations.Add( new GLTrackballDragOperation() );
 		m_Device.AttachInteractivity( operations );
@@ -112,9 +112,9 @@ public class WindowTests : IDisposable
 	[Fact]
 	public unsafe void HitTestRendersTheSelectionMapAndComesBackToTheWindow()
 	{
-		Sink sink = new Sink();
+		TestSink sink = new TestSink( null, 1 );
 		m_Device.Scene = d => { d.Background( Color.Black ); d.SetEventSink( sink, 7 ); d.FillQuad( Color.Lime, -25, -25, 25, 25 ); };
-		m_Device.FormControlCallback = new Callback( m_Device.Camera );
+		m_Device.FormControlCallback = new TestFormCallback { Camera = m_Device.Camera };
 		GLInteractivityOperationsCollection operations = new GLInteractivityOperationsCollection();
 		operations.Add( new GLCursorChangeInteractivityOperation() );
 		m_Device.AttachInteractivity( operations );
@@ -126,48 +126,5 @@ public class WindowTests : IDisposable
 		Assert.Same( pWindowSurface, m_Device.RenderSurface );
 		m_Device.Refresh();
 		Assert.Equal( Color.Lime.ToArgb(), WindowPixel( 80, 60 ).ToArgb() );
-	}
-
-	class Callback : IFormControlCallback
-	{
-		readonly GLCamera m_Camera;
-		public Callback( GLCamera camera ) { m_Camera = camera; }
-		public GLCamera GetCamera() { return m_Camera; }
-		public void OnViewChange() { }
-		public void OnRenderToBitmapChanged() { }
-		public void OnMouseDownFCC( MouseEventArgs e ) { }
-		public void OnMouseMoveFCC( MouseEventArgs e ) { }
-		public void OnMouseUpFCC( MouseEventArgs e ) { }
-		public void OnMouseWheelFCC( MouseEventArgs e ) { }
-		public void OnMouseHoverFCC( EventArgs e ) { }
-		public void OnMouseEnterFCC( EventArgs e ) { }
-		public void OnMouseLeaveFCC( EventArgs e ) { }
-		public bool RequiresMouseDown() { return false; }
-		public bool RequiresMouseMove() { return false; }
-		public bool RequiresMouseUp() { return false; }
-		public bool RequiresMouseWheel() { return false; }
-		public bool RequiresMouseHover() { return false; }
-		public bool RequiresMouseEnter() { return false; }
-		public bool RequiresMouseLeave() { return false; }
-	}
-
-	/// <summary>
-	/// An object that shows a hand cursor over it.
-	/// </summary>
-	class Sink : IObjectEventSink
-	{
-		public void OnMouseDown( IFormControlCallback c, MouseEventArgs e, int nID ) { }
-		public void OnMouseMove( IFormControlCallback c, MouseEventArgs e, int nID ) { }
-		public void OnMouseUp( IFormControlCallback c, MouseEventArgs e, int nID ) { }
-		public void OnMouseWheel( IFormControlCallback c, MouseEventArgs e, int nID ) { }
-		public bool GetChangeCursor( int nID ) { return true; }
-		public int GetCursorType( int nID ) { return 0; }
-		public bool GetOpenInNewWindow( int nID ) { return false; }
-		public string GetTooltipText( int nID ) { return null; }
-		public string GetURL( int nID ) { return null; }
-		public Cursor GetCursor( int nID ) { return nID == 7 ? Cursors.Hand : Cursors.No; }
-		public string GetServerEventDescription( int nID ) { return null; }
-		public string GetCustomMapAreaAttributes( int nID ) { return null; }
-		public int GetUniqueNumber() { return 1; }
 	}
 }
