@@ -26,7 +26,7 @@ namespace Xceed.Chart.GLCore
 
 		/// <summary>
 		/// The DIB is 32 bits (GDI+ draws into 32-bit pixels only, see GetCachedGraphicsObject),
-		/// bottom-up; the pixel format asks for depth and accumulation buffers.
+		/// bottom-up.
 		/// </summary>
 		unsafe public override void Init( Control pOuterControl, Size rcSurfaceDimensions, int nColorDepth )
 		{
@@ -56,23 +56,7 @@ namespace Xceed.Chart.GLCore
 			m_pBits = (byte*)pBits;
 			m_hOldBitmap = Module1.SelectObject( m_hMemDC, m_hBitmap );
 
-			tagPIXELFORMATDESCRIPTOR pfd = new tagPIXELFORMATDESCRIPTOR();
-			pfd.nSize = (ushort)sizeof( tagPIXELFORMATDESCRIPTOR );
-			pfd.nVersion = 1;
-			pfd.dwFlags = 0x08 | 0x20;				// PFD_DRAW_TO_BITMAP | PFD_SUPPORT_OPENGL
-			pfd.iPixelType = 0;						// PFD_TYPE_RGBA
-			pfd.cColorBits = 32;
-			pfd.cAccumBits = 64;
-			pfd.cDepthBits = 24;
-
-			m_nPixelFormat = Module1.ChoosePixelFormat( m_hMemDC, &pfd );
-			Module1.SetPixelFormat( m_hMemDC, m_nPixelFormat, &pfd );
-			fixed( tagPIXELFORMATDESCRIPTOR* pDescriptor = &m_PixelFormatDescriptor )
-				Module1.DescribePixelFormat( m_hMemDC, m_nPixelFormat, (uint)sizeof( tagPIXELFORMATDESCRIPTOR ), pDescriptor );
-
-			m_hGLContext = Module1.wglCreateContext( m_hMemDC );
-
-			InitPaletteManager();
+			CreateGLContext( m_hMemDC, 0x08, 32 );	// PFD_DRAW_TO_BITMAP
 		}
 
 		unsafe public override void Activate()

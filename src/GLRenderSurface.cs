@@ -276,6 +276,31 @@ public class GLRenderSurface : IDisposable
 		}
 	}
 
+	/// <summary>
+	/// Sets on hDC the pixel format closest to the given flags and colour bits with depth and
+	/// accumulation (for jittering) buffers, keeps its description, and makes the GL context and
+	/// the palette manager.
+	/// </summary>
+	protected unsafe void CreateGLContext(HDC__* hDC, uint dwFlags, int nColorBits)
+	{
+		fixed (tagPIXELFORMATDESCRIPTOR* pPFD = &this.m_PixelFormatDescriptor)
+		{
+			*pPFD = default(tagPIXELFORMATDESCRIPTOR);
+			pPFD->nSize = (ushort)sizeof(tagPIXELFORMATDESCRIPTOR);
+			pPFD->nVersion = 1;
+			pPFD->dwFlags = dwFlags | 0x20;		// PFD_SUPPORT_OPENGL
+			pPFD->iPixelType = 0;				// PFD_TYPE_RGBA
+			pPFD->cColorBits = (byte)nColorBits;
+			pPFD->cDepthBits = 24;
+			pPFD->cAccumBits = 64;
+			this.m_nPixelFormat = Module1.ChoosePixelFormat(hDC, pPFD);
+			Module1.SetPixelFormat(hDC, this.m_nPixelFormat, pPFD);
+			Module1.DescribePixelFormat(hDC, this.m_nPixelFormat, (uint)sizeof(tagPIXELFORMATDESCRIPTOR), pPFD);
+		}
+		this.m_hGLContext = Module1.wglCreateContext(hDC);
+		this.InitPaletteManager();
+	}
+
 	protected void InitPaletteManager()
 	{
 		// A palette is needed only on 8-bit displays.

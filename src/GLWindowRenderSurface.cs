@@ -69,24 +69,7 @@ namespace Xceed.Chart.GLCore
 			g_pmapHWNDToRenderSurface[(long)m_hInnerWnd] = this;
 			m_hInnerWndDC = Module1.GetDC( m_hInnerWnd );
 
-			m_PixelFormatDescriptor = new tagPIXELFORMATDESCRIPTOR();
-			m_PixelFormatDescriptor.nSize = (ushort)sizeof( tagPIXELFORMATDESCRIPTOR );
-			m_PixelFormatDescriptor.nVersion = 1;
-			m_PixelFormatDescriptor.dwFlags = 0x04 | 0x20 | 0x01;	// PFD_DRAW_TO_WINDOW | PFD_SUPPORT_OPENGL | PFD_DOUBLEBUFFER
-			m_PixelFormatDescriptor.iPixelType = 0;					// PFD_TYPE_RGBA
-			m_PixelFormatDescriptor.cColorBits = (byte)m_nBitsPerPixel;
-			m_PixelFormatDescriptor.cDepthBits = 24;
-			m_PixelFormatDescriptor.cAccumBits = 64;				// for jittering
-
-			fixed( tagPIXELFORMATDESCRIPTOR* pPFD = &m_PixelFormatDescriptor )
-			{
-				m_nPixelFormat = Module1.ChoosePixelFormat( m_hInnerWndDC, pPFD );
-				Module1.SetPixelFormat( m_hInnerWndDC, m_nPixelFormat, pPFD );
-				Module1.DescribePixelFormat( m_hInnerWndDC, m_nPixelFormat, (uint)sizeof( tagPIXELFORMATDESCRIPTOR ), pPFD );
-			}
-
-			m_hGLContext = Module1.wglCreateContext( m_hInnerWndDC );
-			InitPaletteManager();
+			CreateGLContext( m_hInnerWndDC, 0x04 | 0x01, m_nBitsPerPixel );	// PFD_DRAW_TO_WINDOW | PFD_DOUBLEBUFFER
 
 			pOuterControl.Resize += new EventHandler( OnResize );
 		}
