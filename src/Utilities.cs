@@ -37,7 +37,8 @@ namespace Xceed.Chart.Utilities
 
 	/// <summary>
 	/// A list that gives its parent to the IRebindable items it holds and tells the parent, when it
-	/// is an IArrayListCallback, after each change of its contents.
+	/// is an IArrayListCallback, after each change of its contents (ArrayList's Remove and AddRange
+	/// go through RemoveAt and InsertRange).
 	/// </summary>
 	[Serializable]
 	public class RebindableArrayList : ArrayList
@@ -114,11 +115,6 @@ namespace Xceed.Chart.Utilities
 			return nIndex;
 		}
 
-		public override void AddRange( ICollection c )
-		{
-			InsertRange( Count, c );
-		}
-
 		public override void Insert( int index, object value )
 		{
 			base.Insert( index, value );
@@ -140,14 +136,6 @@ namespace Xceed.Chart.Utilities
 			foreach( object value in c )
 				Bind( value );
 			NotifyChange();
-		}
-
-		public override void Remove( object obj )
-		{
-			int nIndex = IndexOf( obj );
-
-			if( nIndex >= 0 )
-				RemoveAt( nIndex );
 		}
 
 		public override void RemoveAt( int index )
