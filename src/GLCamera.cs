@@ -1055,7 +1055,7 @@ namespace Xceed.Chart.GLCore
 			if( nHeight < 0 )
 				nHeight = 0;
 
-			this.m_pDevice.RenderSurface.SetViewport( nL, nT, nWidth, nHeight );
+			this.m_pDevice.RenderSurface.SetViewport( nL, szCameraSize.Height - nB, nWidth, nHeight );
 
 			m_fViewportWidth = (float)nWidth;
 			m_fViewportHeight = (float)nHeight;

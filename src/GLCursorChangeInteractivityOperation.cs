@@ -20,10 +20,7 @@ namespace Xceed.Chart.GLCore
 
     #region GLInteractivityOperation Members Overrides
 
-    /// <summary>
-    /// These two take an extra sink argument, so they overload, not override, the base handlers.
-    /// </summary>
-    unsafe virtual internal bool OnMouseLeave(EventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent)
+    unsafe override internal bool OnMouseLeave(EventArgs e, ref bool pRelayToParent)
     {
       // The flag keeps capture and release paired so neither is repeated.
       if (m_bMouseCaptured == true)
@@ -35,7 +32,7 @@ namespace Xceed.Chart.GLCore
       return false;
     }
 
-    unsafe virtual internal bool OnMouseEnter(EventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent)
+    unsafe override internal bool OnMouseEnter(EventArgs e, ref bool pRelayToParent)
     {
       if (m_bMouseCaptured == false)
       {

@@ -14,8 +14,9 @@ namespace Xceed.Chart.GLCore
   public class GLImageMapState : IDisposable
 	{
 		/// <summary>
-		/// The key is the sink and ID pair's index in the colour map; a pair already added keeps
-		/// its key.
+		/// The key is the sink and ID pair's index in the colour map plus one, so that key 0 (black,
+		/// the clear colour of a scene without a background sink) stands for no object; a pair
+		/// already added keeps its key.
 		/// </summary>
 		public uint AddEventSink( IObjectEventSink pSink, int nID )
 		{
@@ -25,7 +26,7 @@ namespace Xceed.Chart.GLCore
 			if( m_pmapUNAndID2Color.ContainsKey( nUNAndID ) )
 				return (uint)m_pmapUNAndID2Color[nUNAndID];
 
-			uint nKey = (uint)m_pmapColor2UNAndID.Add( nUNAndID );
+			uint nKey = (uint)m_pmapColor2UNAndID.Add( nUNAndID ) + 1;
 			m_pmapUNAndID2Color[nUNAndID] = nKey;
 			m_pmapUN2Object[nUniqueNumber] = pSink;
 			return nKey;
@@ -34,7 +35,7 @@ namespace Xceed.Chart.GLCore
 		/// <summary>
 		/// Turns the pixel's colour back into the key (red bits 0-7, green 8-15, blue 16-23, as
 		/// GLDevice.SetEventSink paints it). False when the point is off the bitmap or the colour
-		/// is no key.
+		/// is no key or key 0.
 		/// </summary>
 		public unsafe bool GetEventSinkForPoint( int nX, int nY, GLEventSinkDescription pDescription )
 		{
@@ -44,11 +45,11 @@ namespace Xceed.Chart.GLCore
 			Color color = m_pBitmap.GetPixel( nX, nY );
 			int nKey = color.R | (color.G << 8) | (color.B << 16);
 
-			if( nKey >= m_pmapColor2UNAndID.Count )
+			if( nKey == 0 || nKey > m_pmapColor2UNAndID.Count )
 				return false;
 
 			int nUniqueNumber, nID;
-			GetUniqueNumberAndIDFromKey( (long)m_pmapColor2UNAndID[nKey], &nUniqueNumber, &nID );
+			GetUniqueNumberAndIDFromKey( (long)m_pmapColor2UNAndID[nKey - 1], &nUniqueNumber, &nID );
 
 			pDescription.ObjectEventSink = (IObjectEventSink)m_pmapUN2Object[nUniqueNumber];
 			pDescription.ID = nID;

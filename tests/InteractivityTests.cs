@@ -20,13 +20,27 @@ public class InteractivityTests
 
 
 	/// <summary>
-	/// A bitmap surface that keeps the cursor it is given (a bitmap surface has no cursor of its own).
+	/// A bitmap surface that keeps the cursor it is given and whether it holds the mouse (a bitmap
+	/// surface has neither of its own).
 	/// </summary>
 	class CursorSurface : GLBitmapRenderSurface
 	{
 		public Cursor Cursor;
+		public bool Captured;
 		public CursorSurface( GLDevice device ) : base( device ) { }
 		public override void SetCursor( Cursor pCursor ) { Cursor = pCursor; }
+		public override void CaptureMouse() { Captured = true; }
+		public override void ReleaseMouseCapture() { Captured = false; }
+	}
+
+	static CursorSurface UseCursorSurface( GLDevice device )
+	{
+		CursorSurface surface = new CursorSurface( device );
+		surface.Init( null, Size, 24 );
+		FieldInfo field = typeof( GLDevice ).GetField( "m_pRenderSurface", BindingFlags.NonPublic | BindingFlags.Instance );
+		( (GLRenderSurface)field.GetValue( device ) ).Dispose();
+		field.SetValue( device, surface );
+		return surface;
 	}
 
 	readonly TestSink Background = new TestSink( null, 7 ), A = new TestSink( "A", 8 ), B = new TestSink( "B", 9 );
@@ -161,18 +175,43 @@ public class InteractivityTests
 	{
 		using( RenderTestDevice device = MakeDevice( true, new GLCursorChangeInteractivityOperation() ) )
 		{
-			CursorSurface surface = new CursorSurface( device );
-			surface.Init( null, Size, 24 );
-			FieldInfo field = typeof( GLDevice ).GetField( "m_pRenderSurface", BindingFlags.NonPublic | BindingFlags.Instance );
-			( (GLRenderSurface)field.GetValue( device ) ).Dispose();
-			field.SetValue( device, surface );
-
+			CursorSurface surface = UseCursorSurface( device );
 			B.Cursor = Cursors.Cross;
 			Mouse( device, MouseAction.maMouseMove, OverA );
 			Assert.Same( Cursors.Hand, surface.Cursor );
 			Mouse( device, MouseAction.maMouseMove, OverB );
 			Assert.Same( Cursors.Cross, surface.Cursor );
 		}
+	}
+
+	[Fact]
+	public unsafe void CursorChangeHoldsTheMouseFromEnterToLeave()
+	{
+		using( RenderTestDevice device = MakeDevice( true, new GLCursorChangeInteractivityOperation() ) )
+		{
+			CursorSurface surface = UseCursorSurface( device );
+			bool relay = false;
+			device.OnMouseEnter( EventArgs.Empty, &relay );
+			Assert.True( surface.Captured );
+			device.OnMouseLeave( EventArgs.Empty, &relay );
+			Assert.False( surface.Captured );
+		}
+	}
+
+	/// <summary>
+	/// Without a background sink the empty background is black, the colour of no key: a hit
+	/// there finds no object.
+	/// </summary>
+	[Fact]
+	public void WithoutABackgroundSinkTheEmptyBackgroundHitsNoObject()
+	{
+		using( RenderTestDevice device = MakeDevice( false, new GLEventInteractivityOperation() ) )
+		{
+			Mouse( device, MouseAction.maMouseDown, OverNothing );
+			Mouse( device, MouseAction.maMouseDown, OverA );
+		}
+		Assert.Equal( new[] { 1 }, A.MouseDowns );
+		Assert.Empty( B.MouseDowns );
 	}
 
 	/// <summary>

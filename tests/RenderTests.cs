@@ -136,6 +136,19 @@ public class RenderTests
 		Assert.Equal( new Rectangle( 50, 0, 50, 50 ), RenderTestDevice.Extent( bitmap ) );
 	}
 
+	/// <summary>
+	/// GL counts viewport rows from the bottom: the bottom margin, not the top, lifts the view.
+	/// </summary>
+	[Fact]
+	public void ViewportMarginsPutTheSceneCentreBetweenThem()
+	{
+		Bitmap bitmap = RenderTestDevice.Render( new Size( 200, 120 ), d => { d.Background( Color.Black ); d.FillQuad( Color.Lime, -5, -5, 5, 5 ); },
+			d => { d.Camera.Projection = GLProjectionType.Orthogonal; d.CameraViewportMargin = RectangleF.FromLTRB( 20, 10, 30, 40 ); } );
+		Rectangle extent = RenderTestDevice.Extent( bitmap );
+		Assert.InRange( ( extent.Left + extent.Right ) / 2f, 94, 96 );
+		Assert.InRange( ( extent.Top + extent.Bottom ) / 2f, 44, 46 );
+	}
+
 	[Fact]
 	public void RotationTurnsTheScene()
 	{
