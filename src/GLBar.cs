@@ -1,7 +1,56 @@
 namespace Xceed.Chart.GLCore;
 
+using System.ComponentModel;
+
 public class GLBar : GLAxisParallelPrimitive
 {
+	/// <summary>
+	/// The six faces of the box, through the vertex array: the four upright sides with the side's
+	/// texture face, then the top and the bottom with the cap's.
+	/// </summary>
+	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+	public override unsafe void Render()
+	{
+		GLInternalVector* v = stackalloc GLInternalVector[8];
+		this.InitVertices(v);
+		bool bTexture = this.m_pDevice.CurrentTexture != null;
+		if (bTexture)
+		{
+			GLPrimitive.DisableTextureCoordinates(this.m_pArray);
+			this.SetSideTextureFace();
+		}
+		this.DrawFaces(v, 0, 4);
+		if (bTexture)
+		{
+			this.SetCapTextureFace(this.Center.y + this.Dimensions.y * 0.5f);
+		}
+		this.DrawFaces(v, 4, 6);
+	}
+
+	/// <summary>
+	/// Appends the faces from nFirst up to nEnd of s_arrFaces as quads with their normals.
+	/// </summary>
+	unsafe void DrawFaces(GLInternalVector* v, int nFirst, int nEnd)
+	{
+		for (int nFace = nFirst; nFace < nEnd; nFace++)
+		{
+			GLInternalVector* pV;
+			GLInternalVector* pN;
+			Module1.VertexArrayAppend(this.m_pArray, Module1.GL_QUADS, 4, &pV, &pN);
+			for (int i = 0; i < 4; i++)
+			{
+				pV[i] = v[s_arrFaces[nFace, i]];
+				Module1.VectorSet(pN + i, s_arrNormals[nFace, 0], s_arrNormals[nFace, 1], s_arrNormals[nFace, 2]);
+			}
+		}
+	}
+
+	// The corners of each face in InitVertices' order (front face 0 to 3: left bottom, left top,
+	// right bottom, right top; back face 4 to 7: right bottom, right top, left bottom, left top),
+	// counter-clockwise seen from outside: front, right, back, left, top, bottom.
+	static readonly int[,] s_arrFaces = { { 0, 2, 3, 1 }, { 2, 4, 5, 3 }, { 4, 6, 7, 5 }, { 6, 0, 1, 7 }, { 1, 3, 5, 7 }, { 0, 6, 4, 2 } };
+	static readonly float[,] s_arrNormals = { { 0, 0, 1 }, { 1, 0, 0 }, { 0, 0, -1 }, { -1, 0, 0 }, { 0, 1, 0 }, { 0, -1, 0 } };
+
 	/// <summary>
 	/// Fills eight vertices of three floats each: four unit-square corners on the front face (z =
 	/// +half depth), then the same four on the back face, scaled and moved to Center.

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Xceed.Chart.Utilities;
 
 namespace Xceed.Chart.GLCore
@@ -9,6 +10,35 @@ namespace Xceed.Chart.GLCore
 		public GLCutEdgeRect()
 		{
 			this.m_fEdgePercent = 25f;
+		}
+		/// <summary>
+		/// The rectangle of Dimensions.x by Dimensions.y around Center, facing +z, with each corner
+		/// cut by CalcEdgeSize, as one polygon counter-clockwise from the left end of the bottom.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public override void Render()
+		{
+			float fEdge = this.CalcEdgeSize();
+			float x0 = this.Center.x - this.Dimensions.x * 0.5f;
+			float x1 = this.Center.x + this.Dimensions.x * 0.5f;
+			float y0 = this.Center.y - this.Dimensions.y * 0.5f;
+			float y1 = this.Center.y + this.Dimensions.y * 0.5f;
+			float z = this.Center.z;
+			if (this.m_pDevice.CurrentTexture != null)
+			{
+				this.SetSideTextureFace();
+			}
+			Module1.glBegin(Module1.GL_TRIANGLE_FAN);
+			Module1.glNormal3f(0f, 0f, 1f);
+			Module1.glVertex3f(x0 + fEdge, y0, z);
+			Module1.glVertex3f(x1 - fEdge, y0, z);
+			Module1.glVertex3f(x1, y0 + fEdge, z);
+			Module1.glVertex3f(x1, y1 - fEdge, z);
+			Module1.glVertex3f(x1 - fEdge, y1, z);
+			Module1.glVertex3f(x0 + fEdge, y1, z);
+			Module1.glVertex3f(x0, y1 - fEdge, z);
+			Module1.glVertex3f(x0, y0 + fEdge, z);
+			Module1.glEnd();
 		}
 		public float EdgePercent
 		{

@@ -45,7 +45,7 @@ public class GLIntersectedPrimitive : GLAxisParallelPrimitive
 		}
 		float fBegin = ((!(fMin > fBottom)) ? fBottom : fMin);
 		((float*)ri)[0] = fBegin;
-		float fEnd = ((!(fMax < fTop)) ? fMax : fTop);
+		float fEnd = ((!(fMax < fTop)) ? fTop : fMax);
 		((float*)ri)[1] = fEnd;
 		// A zero height would divide by zero below, so the full half-size goes to one end and zero
 		// to the other.

@@ -49,7 +49,7 @@ namespace Xceed.Chart.GLCore
 
 	/// <summary>
 	/// The begin and end of an intersected primitive's range, and the half sizes in x and z at
-	/// each end.
+	/// each end: the first pair at the end, the second at the begin.
 	/// </summary>
 	public struct GLIntersectedPrimitiveInfo
 	{

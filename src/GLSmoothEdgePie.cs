@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 
 namespace Xceed.Chart.GLCore
 {
@@ -42,6 +43,90 @@ namespace Xceed.Chart.GLCore
 					value = 50;
 				m_nEdgePercent = value;
 			}
+		}
+		//------------------------------------------------------
+		/// <summary>
+		/// The slice between the angles of SetAngles (around the z axis), m_fDepth deep around
+		/// Center.z, its front and back rims rounded by EdgePercent percent of the depth: the front
+		/// and back faces, the outer side, the two rounded edges and the two inner sides, drawn
+		/// directly (what the device's array holds is drawn first).
+		/// </summary>
+		[EditorBrowsable( EditorBrowsableState.Never )]
+		unsafe public override void Render()
+		{
+			// The rounded edge's tube, and the faces' radius inside it.
+			m_fRadius2 = m_fDepth * m_nEdgePercent / 100f;
+			m_fRadius1 = m_fRadius - m_fRadius2;
+			GLPrimitive.DisableTextureCoordinates( m_pArray );
+			if( m_pDevice.CurrentTexture != null )
+			{
+				// The faces show the texture over the square around the whole pie.
+				GLVector vFace1 = new GLVector( Center.x - m_fRadius, Center.y - m_fRadius, Center.z );
+				GLVector vFace2 = new GLVector( vFace1.x, Center.y + m_fRadius, Center.z );
+				GLVector vFace3 = new GLVector( Center.x + m_fRadius, vFace1.y, Center.z );
+				m_pDevice.CurrentTexture.SetTextureGenerationPlanes( ref vFace1, ref vFace2, ref vFace3 );
+			}
+			DrawSlices( true );
+			if( m_pDevice.CurrentTexture != null )
+			{
+				// The outer side's face serves the rounded edges and the inner sides too.
+				GLInternalVector v1, v2, v3;
+				GetVectorFromAngle( &v1, m_fBeginAngle );
+				GetVectorFromAngle( &v3, m_fEndAngle );
+				SetOuterSidesTextureFace( &v1, &v2, &v3 );
+			}
+			DrawSlices( false );
+			// Each rounded edge's tube stands where the inner sides put it, at z1 and z3.
+			m_fTubeOffsetZ = m_fDepth / 2.0f - m_fRadius2;
+			SetTopEdgeElevations();
+			DrawSmoothEdge( cIncrementAngle );
+			m_fTubeOffsetZ = -m_fTubeOffsetZ;
+			SetBottomEdgeElevations();
+			DrawSmoothEdge( cIncrementAngle );
+			DrawBeginAngleInnerSides();
+			DrawEndAngleInnerSides();
+		}
+		//------------------------------------------------------
+		/// <summary>
+		/// The front and back faces (bFaces), or the outer side between the rounded edges, in the
+		/// steps in which DrawSmoothEdge draws the edges, so that the parts meet at their vertices.
+		/// </summary>
+		unsafe protected void DrawSlices( bool bFaces )
+		{
+			float fDepth = m_fDepth / 2.0f;
+			float fSide = fDepth - m_fRadius2;
+			GLInternalVector v1, v2;
+			Module1.glBegin( bFaces ? Module1.GL_TRIANGLES : Module1.GL_QUADS );
+			for( float fBegin = m_fBeginAngle; fBegin < m_fEndAngle; fBegin += cIncrementAngle )
+			{
+				float fEnd = Math.Min( fBegin + cIncrementAngle, m_fEndAngle );
+				if( bFaces )
+				{
+					GetFaceVectorFromAngle( &v1, fBegin );
+					GetFaceVectorFromAngle( &v2, fEnd );
+					Module1.glNormal3f( 0, 0, 1 );
+					Module1.glVertex3f( Center.x, Center.y, Center.z + fDepth );
+					Module1.glVertex3f( v1.x, v1.y, v1.z + fDepth );
+					Module1.glVertex3f( v2.x, v2.y, v2.z + fDepth );
+					Module1.glNormal3f( 0, 0, -1 );
+					Module1.glVertex3f( Center.x, Center.y, Center.z - fDepth );
+					Module1.glVertex3f( v2.x, v2.y, v2.z - fDepth );
+					Module1.glVertex3f( v1.x, v1.y, v1.z - fDepth );
+				}
+				else
+				{
+					GetVectorFromAngle( &v1, fBegin );
+					GetVectorFromAngle( &v2, fEnd );
+					Module1.glNormal3f( ( float )Math.Cos( fBegin ), ( float )Math.Sin( fBegin ), 0 );
+					Module1.glVertex3f( v1.x, v1.y, v1.z - fSide );
+					Module1.glNormal3f( ( float )Math.Cos( fEnd ), ( float )Math.Sin( fEnd ), 0 );
+					Module1.glVertex3f( v2.x, v2.y, v2.z - fSide );
+					Module1.glVertex3f( v2.x, v2.y, v2.z + fSide );
+					Module1.glNormal3f( ( float )Math.Cos( fBegin ), ( float )Math.Sin( fBegin ), 0 );
+					Module1.glVertex3f( v1.x, v1.y, v1.z + fSide );
+				}
+			}
+			Module1.glEnd();
 		}
 		//------------------------------------------------------
 		protected void DrawSmoothEdge( float fIncrementAngle )
@@ -180,5 +265,8 @@ namespace Xceed.Chart.GLCore
 			m_fElevationAngleBegin = 0f;
 			m_fElevationAngleEnd = (float)Math.PI / 2f;
 		}
+		//------------------------------------------------------
+		// The angle step of the faces, the outer side and the rounded edges: 5 degrees.
+		const float cIncrementAngle = ( float )Math.PI / 36;
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Xceed.Chart.Utilities;
 
 namespace Xceed.Chart.GLCore
@@ -6,12 +7,30 @@ namespace Xceed.Chart.GLCore
 	public class GLSphere : GLAxisParallelPrimitive, IDisposable
 	{
 		/// <summary>
-		/// Keeps the level of detail. The sphere has no drawing of its own, so no vertex array is built.
+		/// Keeps the level of detail.
 		/// </summary>
 		public void Init( GLDevice pDevice, int nLevelOfDetail )
 		{
 			Init( pDevice );
 			m_nLevelOfDetail = nLevelOfDetail;
+		}
+
+		/// <summary>
+		/// The ellipsoid in Center with Dimensions, in slices around the y axis and stacks from the
+		/// top down. Each level of detail halves the quarter turn, as subdividing an octahedron's
+		/// faces would: the device's 4 gives steps of pi/32.
+		/// </summary>
+		[EditorBrowsable( EditorBrowsableState.Never )]
+		unsafe public override void Render()
+		{
+			GLSphereSegment segment;
+			Module1.VectorFromGLVector( &segment.center, ref Center );
+			Module1.VectorSet( &segment.radius, Dimensions.x * 0.5f, Dimensions.y * 0.5f, Dimensions.z * 0.5f );
+			Module1.SphereSegmentSetSliceRange( &segment, 0f, 2f * (float)Math.PI );
+			Module1.SphereSegmentSetStackRange( &segment, 0f, (float)Math.PI );
+			if( m_pDevice.CurrentTexture != null )
+				SetSideTextureFace();
+			Module1.SphereSegmentRenderSlices( &segment, (float)Math.PI / ( 2 << m_nLevelOfDetail ) );
 		}
 
 		unsafe protected GLInternalVector* m_pArrVertex;

@@ -5,7 +5,8 @@ namespace Xceed.Chart.GLCore
 	/// <summary>
 	/// A segment of a torus around Center, between the begin and end angles: m_fRadius1 is the
 	/// distance from the centre to the tube's axis, m_fRadius2 the tube's radius, and the tube is
-	/// drawn over the elevation angles from m_fElevationAngleBegin to m_fElevationAngleEnd.
+	/// drawn over the elevation angles from m_fElevationAngleBegin to m_fElevationAngleEnd. The
+	/// tube's axis stands m_fTubeOffsetZ in front of Center.
 	/// </summary>
 	public class GLTorusSegment : GLSegmentPrimitive
 	{
@@ -13,6 +14,7 @@ namespace Xceed.Chart.GLCore
 		protected float m_fRadius2;
 		protected float m_fElevationAngleBegin;
 		protected float m_fElevationAngleEnd;
+		protected float m_fTubeOffsetZ;
 
 		public GLTorusSegment()
 		{
@@ -22,7 +24,8 @@ namespace Xceed.Chart.GLCore
 		/// The band of the torus between the angles fBegin and fEnd (around the z axis), as quads
 		/// over the elevation range in cElevationSteps steps. Elevation 0 is the outer equator and
 		/// 3/2 pi the top of the tube (+z), so each vertex is at radius m_fRadius1 + m_fRadius2 *
-		/// cos(elevation) and height -m_fRadius2 * sin(elevation), with the tube's normal.
+		/// cos(elevation) and height m_fTubeOffsetZ - m_fRadius2 * sin(elevation), with the tube's
+		/// normal.
 		/// </summary>
 		protected void DrawSegmentQuads( float fBegin, float fEnd )
 		{
@@ -49,7 +52,7 @@ namespace Xceed.Chart.GLCore
 			float fY = (float)Math.Sin( fAngle );
 			Module1.glNormal3f( fCos * fX, fCos * fY, -fSin );
 			float fRadius = m_fRadius1 + m_fRadius2 * fCos;
-			Module1.glVertex3f( Center.x + fRadius * fX, Center.y + fRadius * fY, Center.z - m_fRadius2 * fSin );
+			Module1.glVertex3f( Center.x + fRadius * fX, Center.y + fRadius * fY, Center.z + m_fTubeOffsetZ - m_fRadius2 * fSin );
 		}
 
 		const int cElevationSteps = 8;

@@ -126,6 +126,92 @@ public class PrimitiveTests
 		Assert.Equal( bDrawTaps, IsShape( bitmap, 0, 26 ) );
 	}
 
+	static Bitmap RenderAtTheCentre( Func<GLDevice, GLAxisParallelPrimitive> primitive, GLVector vDimensions )
+	{
+		return Render( d => Polygons( d, () =>
+		{
+			primitive( d ).Center = new GLVector( 0, 0, 0 );
+			primitive( d ).Dimensions = vDimensions;
+			primitive( d ).Render();
+		} ) );
+	}
+
+	[Fact]
+	public void BarIsTheBoxOfCenterAndDimensions()
+	{
+		Bitmap bitmap = RenderAtTheCentre( d => d.Bar, new GLVector( 60, 40, 20 ) );
+		Assert.Equal( new Rectangle( 20, 30, 60, 40 ), RenderTestDevice.Extent( bitmap ) );
+		Assert.True( IsShape( bitmap, 0, 0 ) );
+	}
+
+	/// <summary>
+	/// A quarter pie (radius 40, depth 20, edges rounded by 5): from the front it covers only its
+	/// quarter of the turn; from above, the rounded edges reach the front and back faces.
+	/// </summary>
+	[Fact]
+	public void SmoothEdgePieIsItsSliceWithRoundedRims()
+	{
+		Action<RenderTestDevice> pie = d => Polygons( d, () =>
+		{
+			d.SmoothEdgePie.Center = new GLVector( 0, 0, 0 );
+			d.SmoothEdgePie.m_fRadius = 40;
+			d.SmoothEdgePie.m_fDepth = 20;
+			d.SmoothEdgePie.SetAngles( 0, (float)Math.PI / 2 );
+			d.SmoothEdgePie.Render();
+		} );
+		Bitmap bitmap = Render( pie );
+		Assert.Equal( new Rectangle( 50, 10, 40, 40 ), RenderTestDevice.Extent( bitmap ) );
+		Assert.True( IsShape( bitmap, 15, 15 ) );
+		Assert.False( IsShape( bitmap, 30, 30 ) );
+		bitmap = Render( pie, 90 );
+		Assert.True( IsShape( bitmap, 20, 8 ) && IsShape( bitmap, 20, -8 ) );
+	}
+
+	/// <summary>
+	/// An ellipse from the front, round enough that a point just inside its outline, between the
+	/// x axis and 45 degrees, is covered.
+	/// </summary>
+	[Fact]
+	public void SphereIsTheEllipsoidOfCenterAndDimensions()
+	{
+		Bitmap bitmap = RenderAtTheCentre( d => d.Sphere, new GLVector( 60, 40, 60 ) );
+		Assert.Equal( new Rectangle( 20, 30, 60, 40 ), RenderTestDevice.Extent( bitmap ) );
+		Assert.True( IsShape( bitmap, 0, 0 ) && IsShape( bitmap, 27, 7 ) );
+		Assert.False( IsShape( bitmap, -28, 18 ) );
+	}
+
+	/// <summary>
+	/// The part of a 60 x 60 cone between heights 10 and -10: 40 wide at -10 and 20 at 10, or
+	/// the other way round for an inverted cone.
+	/// </summary>
+	[Theory]
+	[InlineData( false )]
+	[InlineData( true )]
+	public void IntersectedConeIsThePartBetweenItsCoordinates( bool bInverted )
+	{
+		Bitmap bitmap = Render( d => Polygons( d, () =>
+		{
+			Place( d.IntersectedCone );
+			d.IntersectedCone.m_fIntersectCoord1 = 10;
+			d.IntersectedCone.m_fIntersectCoord2 = -10;
+			d.IntersectedCone.m_bInverted = bInverted;
+			d.IntersectedCone.Render();
+		} ) );
+		Assert.Equal( new Rectangle( 30, 40, 40, 20 ), RenderTestDevice.Extent( bitmap ) );
+		Assert.True( IsShape( bitmap, 0, 0 ) );
+		Assert.Equal( bInverted, IsShape( bitmap, -17, 8 ) );
+		Assert.Equal( !bInverted, IsShape( bitmap, -17, -8 ) );
+	}
+
+	[Fact]
+	public void CutEdgeRectCutsItsCorners()
+	{
+		Bitmap bitmap = RenderAtTheCentre( d => d.CutEdgeRect, new GLVector( 60, 40, 0 ) );
+		Assert.Equal( new Rectangle( 20, 30, 60, 40 ), RenderTestDevice.Extent( bitmap ) );
+		Assert.True( IsShape( bitmap, 0, 0 ) && IsShape( bitmap, -25, 10 ) );
+		Assert.False( IsShape( bitmap, -28, 18 ) );
+	}
+
 	[Fact]
 	public void CylinderBorderOutlinesBottomAndTop()
 	{
