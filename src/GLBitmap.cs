@@ -118,6 +118,9 @@ namespace Xceed.Chart.GLCore
             *pImage++ = *(byte*)((byte*)pData + 1);
             *pImage++ = *(byte*)((byte*)pData + 0);
             pData += 3;
+            // At a row's end, skip the padding up to the next stride.
+            if ((i - 1) % (uint)m_pBitmap.Width == 0)
+              pData += bmpdata.Stride - m_pBitmap.Width * 3;
           }
           while (--i > 0);
         }
@@ -167,9 +170,6 @@ namespace Xceed.Chart.GLCore
           byte byNRed = (byte)nRed;
           byte byNGreen = (byte)nGreen;
           byte byNBlue = (byte)nBlue;
-          // Moves to byte 3 of each pixel, so the inverted path reads a different channel than the
-          // plain path.
-          pData += 3;
           do
           {
             byte byData = *pData;
@@ -199,8 +199,7 @@ namespace Xceed.Chart.GLCore
         Bitmap pBitmap = new Bitmap(szDimensions.Width, szDimensions.Height, nNewPixelFormat);
 
         Graphics pGraph = Graphics.FromImage(pBitmap);
-        // The nInterpolationMode argument is not used; nearest neighbour is always applied.
-        pGraph.InterpolationMode = InterpolationMode.NearestNeighbor;
+        pGraph.InterpolationMode = nInterpolationMode;
         pGraph.DrawImage(m_pBitmap, 0, 0, szDimensions.Width, szDimensions.Height);
         pGraph.Dispose();
 

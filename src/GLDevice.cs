@@ -126,7 +126,9 @@ namespace Xceed.Chart.GLCore
       if (this.m_pRenderSurface == null)
       {
         bLoadPrimitives = true;
-        InitPrimitives();
+        // A device detached from its surface for a while keeps the primitives it has.
+        if (this.Bar == null)
+          InitPrimitives();
       }
       else
       {

@@ -783,9 +783,9 @@ namespace Xceed.Chart.GLCore
 					}
 				case GradientVariant.Variant2:
 					{
-						// The L shapes are anchored at the top-right corner. The loop stops at i >
-						// 0, so column 0 gets no line of its own.
-						for ( int i = nSize, j = 0; i > 0; i--, j++ )
+						// The L shapes are anchored at the top-right corner. The last one, at i =
+						// 0, is column 0.
+						for ( int i = nSize, j = 0; i >= 0; i--, j++ )
 						{
 							rgb = this.GetColor( i, nSize, m_GradientDescription.m_rgbColor2, m_GradientDescription.m_rgbColor1 );
 							Color rgb2 = rgb;
@@ -800,8 +800,9 @@ namespace Xceed.Chart.GLCore
 				case GradientVariant.Variant3:
 					{
 						// The L shapes are anchored at the bottom-left corner. j starts at nSize,
-						// which is one pixel below the canvas, so the first L is partly clipped.
-						for ( int i = 0, j = nSize; i < nSize; i++, j-- )
+						// which is one pixel below the canvas, so the first L is partly clipped;
+						// the last, at j = 0, is row 0.
+						for ( int i = 0, j = nSize; i <= nSize; i++, j-- )
 						{
 							rgb = this.GetColor( i, nSize, m_GradientDescription.m_rgbColor1, m_GradientDescription.m_rgbColor2 );
 							Color rgb2 = rgb;

@@ -59,6 +59,48 @@ public class TextureTests
 		}
 	}
 
+	// The other corners' variants: the first colour at their own corner, the second at the rest.
+	[Theory]
+	[InlineData( GradientVariant.Variant2, 255, 0 )]
+	[InlineData( GradientVariant.Variant3, 0, 255 )]
+	[InlineData( GradientVariant.Variant4, 255, 255 )]
+	public void CornerGradientStartsAtItsVariantsCorner( GradientVariant variant, int x, int y )
+	{
+		GLGradientDescription description = new GLGradientDescription( GradientStyle.FromCorner, variant, Color.Red, Color.Blue );
+		using( Bitmap bitmap = new GLGradientCreator().CreateGradient( ref description, new Size( 256, 256 ), false ) )
+			for( int i = 0; i < 4; i++ )
+			{
+				int cornerX = 255 * ( i % 2 ), cornerY = 255 * ( i / 2 );
+				AssertNear( RedToBlue( cornerX == x && cornerY == y ? 0 : 1 ), bitmap.GetPixel( cornerX, cornerY ), 4 );
+			}
+	}
+
+	// GLBitmap copies a 3 x 2 bitmap, whose 9-byte rows are padded to 12, row by row.
+	[Fact]
+	public unsafe void FillTextureSkipsTheRowPadding()
+	{
+		Bitmap bitmap = new Bitmap( 3, 2, PixelFormat.Format24bppRgb );
+		bitmap.SetPixel( 0, 1, Color.FromArgb( 10, 20, 30 ) );
+		byte[] texture = new byte[ 3 * 2 * 3 ];
+		fixed( byte* pTexture = texture )
+			new GLBitmap( bitmap ).FillTexture( pTexture );
+		Assert.Equal( new byte[] { 10, 20, 30 }, texture.Skip( 9 ).Take( 3 ) );
+	}
+
+	// A grey of 200 gives the colour an alpha of 200, or 55 inverted.
+	[Theory]
+	[InlineData( false, 200 )]
+	[InlineData( true, 55 )]
+	public unsafe void GrayScaleTextureTakesItsAlphaFromTheGrey( bool bInvert, int alpha )
+	{
+		Bitmap bitmap = new Bitmap( 2, 1, PixelFormat.Format32bppRgb );
+		bitmap.SetPixel( 1, 0, Color.FromArgb( 200, 200, 200 ) );
+		byte[] texture = new byte[ 2 * 4 ];
+		fixed( byte* pTexture = texture )
+			new GLBitmap( bitmap ).FillGrayScaleTextureWithAlpha( pTexture, Color.Red, bInvert );
+		Assert.Equal( new byte[] { 255, 0, 0, (byte)alpha }, texture.Skip( 4 ) );
+	}
+
 	public static IEnumerable<object[]> PatternTypes() { return Enum.GetValues( typeof( PatternType ) ).Cast<object>().Select( type => new[] { type } ); }
 
 	[Theory]
@@ -183,7 +225,7 @@ public class TextureTests
 	}
 
 	// The device moves to a window-less surface of another size: by the caller's Init, or for the
-	// time of a RenderToBitmap of another size.
+	// time of a RenderToBitmap of another size. It keeps its textures and its primitives.
 	[Theory]
 	[InlineData( false )]
 	[InlineData( true )]
@@ -191,6 +233,7 @@ public class TextureTests
 	{
 		using( RenderTestDevice device = new RenderTestDevice( Size, d => d.Camera.Projection = GLProjectionType.OrthogonalViewport ) )
 		{
+			GLSphere sphere = device.Sphere;
 			device.Scene = RenderBackgroundTexture;
 			device.RenderToBitmap( new Bitmap( Size.Width, Size.Height, PixelFormat.Format24bppRgb ) );
 			GLTexture texture = (GLTexture)device.TextureCollection[ 0 ];
@@ -200,6 +243,7 @@ public class TextureTests
 				device.Init( true, null, bitmap.Size, 24 );
 			device.RenderToBitmap( bitmap );
 			Assert.Same( texture, device.TextureCollection[ 0 ] );
+			Assert.Same( sphere, device.Sphere );
 			AssertQuarters( bitmap, new Rectangle( Point.Empty, bitmap.Size ) );
 		}
 	}
