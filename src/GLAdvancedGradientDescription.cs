@@ -532,7 +532,7 @@ namespace Xceed.Chart.GLCore
 					Points.Add(new GLAdvancedGradientPoint(rgbNewColor,0,100,45,100,PointShape.Circle));
 					rgbNewColor = Color1;
 					Points.Add(new GLAdvancedGradientPoint(rgbNewColor,100,100,45,100,PointShape.Circle));
-					Points.Add(new GLAdvancedGradientPoint(rgbNewColor,0,100,45,100,PointShape.Circle));
+					Points.Add(new GLAdvancedGradientPoint(rgbNewColor,0,0,45,100,PointShape.Circle));
 					break;
 				case 7:
 					// Line: Vertical
@@ -665,7 +665,7 @@ namespace Xceed.Chart.GLCore
 				case 10:
 					// Line: Right Down diagonal.
 					rgbNewColor = rgbColor;
-					Points.Add(new GLAdvancedGradientPoint(rgbNewColor,50,50,125,100,PointShape.Line));
+					Points.Add(new GLAdvancedGradientPoint(rgbNewColor,50,50,135,100,PointShape.Line));
 					break;
 				case 11:
 					// Line: Vertical. gradient goes Left->Right

@@ -46,7 +46,7 @@ namespace Xceed.Chart.GLCore
 			m_fRed = (float)rgbColor.R * (1f / 255f);
 			m_fGreen = (float)rgbColor.G * (1f / 255f);
 			m_fBlue = (float)rgbColor.B * (1f / 255f);
-			m_fAlpha = 255f;
+			m_fAlpha = 1f;
 		}
 
 		protected float m_fRed;
