@@ -126,9 +126,7 @@ namespace Xceed.Chart.GLCore
       if (this.m_pRenderSurface == null)
       {
         bLoadPrimitives = true;
-        // A device detached from its surface for a while keeps the primitives it has.
-        if (this.Bar == null)
-          InitPrimitives();
+        InitPrimitives();
       }
       else
       {
@@ -1271,6 +1269,10 @@ namespace Xceed.Chart.GLCore
 
     private void InitPrimitives()
    {
+      // A device detached from its surface for a while keeps the primitives it has.
+      if (this.Bar != null)
+        return;
+
       this.Bar = new GLBar();
       this.Bar.Init(this);
 
