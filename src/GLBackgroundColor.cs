@@ -26,15 +26,15 @@ namespace Xceed.Chart.GLCore
 			if( m_pDevice.RenderMode == GLRenderMode.rmSelection )
 			{
 				// Clear
-				Module1.glClear( (int)Module1.GL_COLOR_BUFFER_BIT | (int) Module1.GL_DEPTH_BUFFER_BIT);
+				NativeMethods.glClear( (int)NativeMethods.GL_COLOR_BUFFER_BIT | (int) NativeMethods.GL_DEPTH_BUFFER_BIT);
 			}
 			else
 			{
 				// Set the clear color
-				Module1.glClearColor( m_fRed, m_fGreen, m_fBlue, m_fAlpha);
+				NativeMethods.glClearColor( m_fRed, m_fGreen, m_fBlue, m_fAlpha);
 
 				// Clear
-				Module1.glClear( (int)Module1.GL_COLOR_BUFFER_BIT | (int) Module1.GL_DEPTH_BUFFER_BIT);
+				NativeMethods.glClear( (int)NativeMethods.GL_COLOR_BUFFER_BIT | (int) NativeMethods.GL_DEPTH_BUFFER_BIT);
 			}
 		}
 

@@ -60,18 +60,18 @@ namespace Xceed.Chart.GLCore
 			// depth buffers.
 			if( m_pDevice.RenderMode != GLRenderMode.rmImage )
 		    {
-			    Module1.glClear( Module1.GL_COLOR_BUFFER_BIT|Module1.GL_DEPTH_BUFFER_BIT );
+			    NativeMethods.glClear( NativeMethods.GL_COLOR_BUFFER_BIT|NativeMethods.GL_DEPTH_BUFFER_BIT );
 		    }
 		    else
 		    {
-			    Module1.glDisable( Module1.GL_DEPTH_TEST );
-			    Module1.glDisable( Module1.GL_LIGHTING );
-			    Module1.glClear( Module1.GL_DEPTH_BUFFER_BIT );
+			    NativeMethods.glDisable( NativeMethods.GL_DEPTH_TEST );
+			    NativeMethods.glDisable( NativeMethods.GL_LIGHTING );
+			    NativeMethods.glClear( NativeMethods.GL_DEPTH_BUFFER_BIT );
 			    // Depth writes and depth testing are turned off so the background never hides the
 			    // geometry drawn after it. Both are turned back on at the end.
-			    Module1.glDepthMask( 0 );		
+			    NativeMethods.glDepthMask( 0 );		
 			    m_pDevice.SetTexture( m_pTexture, m_pTextureMapper );
-			    Module1.glColor3f( 1.0F, 1.0F, 1.0F );
+			    NativeMethods.glColor3f( 1.0F, 1.0F, 1.0F );
 			    q = m_pDevice.Quad;
 			    // The quad reaches one pixel past every edge of the surface, so rounding leaves no
 			    // uncovered border.
@@ -95,8 +95,8 @@ namespace Xceed.Chart.GLCore
                     m_pDevice.CurrentTexture.SetTextureGenerationPlanes(ref q.v2, ref q.v1, ref q.v3);
                 }
 			    q.Render();
-			    Module1.glDepthMask( 1 );
-			    Module1.glEnable( Module1.GL_DEPTH_TEST );			
+			    NativeMethods.glDepthMask( 1 );
+			    NativeMethods.glEnable( NativeMethods.GL_DEPTH_TEST );			
 		    }
         }
     }

@@ -36,11 +36,11 @@ public class GLBar : GLAxisParallelPrimitive
 		{
 			GLInternalVector* pV;
 			GLInternalVector* pN;
-			Module1.VertexArrayAppend(this.m_pArray, Module1.GL_QUADS, 4, &pV, &pN);
+			NativeMethods.VertexArrayAppend(this.m_pArray, NativeMethods.GL_QUADS, 4, &pV, &pN);
 			for (int i = 0; i < 4; i++)
 			{
 				pV[i] = v[s_arrFaces[nFace, i]];
-				Module1.VectorSet(pN + i, s_arrNormals[nFace, 0], s_arrNormals[nFace, 1], s_arrNormals[nFace, 2]);
+				NativeMethods.VectorSet(pN + i, s_arrNormals[nFace, 0], s_arrNormals[nFace, 1], s_arrNormals[nFace, 2]);
 			}
 		}
 	}

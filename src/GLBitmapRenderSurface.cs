@@ -39,9 +39,9 @@ namespace Xceed.Chart.GLCore
 				m_szBitmapDimensions = new Size( Math.Min( m_szBitmapDimensions.Width, szMax.Width ), Math.Min( m_szBitmapDimensions.Height, szMax.Height ) );
 			}
 
-			HDC__* hScreenDC = Module1.GetDC( null );
-			m_hMemDC = Module1.CreateCompatibleDC( hScreenDC );
-			Module1.ReleaseDC( null, hScreenDC );
+			HDC__* hScreenDC = NativeMethods.GetDC( null );
+			m_hMemDC = NativeMethods.CreateCompatibleDC( hScreenDC );
+			NativeMethods.ReleaseDC( null, hScreenDC );
 
 			tagBITMAPINFO bmi = new tagBITMAPINFO();
 			bmi.bmiHeader.biSize = (uint)sizeof( tagBITMAPINFOHEADER );
@@ -52,9 +52,9 @@ namespace Xceed.Chart.GLCore
 			bmi.bmiHeader.biCompression = 0;		// BI_RGB
 
 			void* pBits;
-			m_hBitmap = Module1.CreateDIBSection( m_hMemDC, &bmi, 0, &pBits, null, 0 );
+			m_hBitmap = NativeMethods.CreateDIBSection( m_hMemDC, &bmi, 0, &pBits, null, 0 );
 			m_pBits = (byte*)pBits;
-			m_hOldBitmap = Module1.SelectObject( m_hMemDC, m_hBitmap );
+			m_hOldBitmap = NativeMethods.SelectObject( m_hMemDC, m_hBitmap );
 
 			CreateGLContext( m_hMemDC, 0x08, 32 );	// PFD_DRAW_TO_BITMAP
 		}
@@ -67,7 +67,7 @@ namespace Xceed.Chart.GLCore
 				if( m_pPaletteManager != null )
 					m_pPaletteManager.ApplyPalette( m_hMemDC, m_bSelectionMode ? 0 : 1 );
 
-				Module1.wglMakeCurrent( m_hMemDC, m_hGLContext );
+				NativeMethods.wglMakeCurrent( m_hMemDC, m_hGLContext );
 			}
 		}
 
@@ -77,7 +77,7 @@ namespace Xceed.Chart.GLCore
 
 			// Releasing the context finishes the frame into the DIB's bits.
 			if( m_nActivateCount == 0 )
-				Module1.wglMakeCurrent( null, null );
+				NativeMethods.wglMakeCurrent( null, null );
 		}
 
 		public Size BitmapDimensions
@@ -164,9 +164,9 @@ namespace Xceed.Chart.GLCore
 
 			if( m_hMemDC != null )
 			{
-				Module1.SelectObject( m_hMemDC, m_hOldBitmap );
-				Module1.DeleteObject( m_hBitmap );
-				Module1.DeleteDC( m_hMemDC );
+				NativeMethods.SelectObject( m_hMemDC, m_hOldBitmap );
+				NativeMethods.DeleteObject( m_hBitmap );
+				NativeMethods.DeleteDC( m_hMemDC );
 				m_hMemDC = null;
 				m_hBitmap = null;
 			}

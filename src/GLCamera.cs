@@ -567,15 +567,15 @@ namespace Xceed.Chart.GLCore
 		{
 			// Set matrix for the whole object.
 
-			Module1.glMatrixMode( (uint)Module1.GL_PROJECTION );
-			Module1.glLoadIdentity();
+			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_PROJECTION );
+			NativeMethods.glLoadIdentity();
 
 			// A zero-sized viewport would divide by zero in every frustum, so both matrices are
 			// left as identity instead.
 			if( (this.m_fViewportWidth == 0.0F) || (this.m_fViewportHeight == 0.0F) )
 			{	
-				Module1.glMatrixMode( (uint)Module1.GL_MODELVIEW );
-				Module1.glLoadIdentity();
+				NativeMethods.glMatrixMode( (uint)NativeMethods.GL_MODELVIEW );
+				NativeMethods.glLoadIdentity();
 				return;
 			}
 
@@ -732,8 +732,8 @@ namespace Xceed.Chart.GLCore
 
 			// Set perspective camera.
 
-			Module1.glMatrixMode( (uint)Module1.GL_PROJECTION );
-			Module1.glLoadIdentity();
+			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_PROJECTION );
+			NativeMethods.glLoadIdentity();
 			l = (fNearPlaneWidth * -0.5F);
 			t = (fNearPlaneHeight * 0.5F);
 			r = (fNearPlaneWidth * 0.5F);
@@ -766,7 +766,7 @@ namespace Xceed.Chart.GLCore
 			m_pProjectionMatrix->SetElement( 2, 2, a );
 			m_pProjectionMatrix->SetElement( 2, 3, d );
 			m_pProjectionMatrix->SetElement( 3, 2, -1.0F );
-			Module1.glLoadIdentity();
+			NativeMethods.glLoadIdentity();
 
 			// Apply jittering if needed.
 
@@ -774,7 +774,7 @@ namespace Xceed.Chart.GLCore
 			{
 				// Jitter is given in pixels; dividing by the viewport size and doubling turns it
 				// into normalized device units, which span 2 across the viewport.
-				Module1.glTranslatef(
+				NativeMethods.glTranslatef(
 					m_pDevice.JitterOffsetX / m_fViewportWidth * 2,
 					m_pDevice.JitterOffsetY / m_fViewportHeight * 2,
 					0.0F );
@@ -782,7 +782,7 @@ namespace Xceed.Chart.GLCore
 
 			if( (ptOffsetInPixels.X != 0) || (ptOffsetInPixels.Y != 0) )
 			{
-				Module1.glTranslatef(
+				NativeMethods.glTranslatef(
 					(ptOffsetInPixels.X << 1) / m_fViewportWidth,
 					(ptOffsetInPixels.Y << 1) / m_fViewportHeight,
 					0.0F );
@@ -791,22 +791,22 @@ namespace Xceed.Chart.GLCore
 			// The offset and zoom translations are applied before the projection matrix, so they
 			// act in normalized device space and do not depend on depth.
 			if( bIgnozeZoom )
-				Module1.glScalef( fScaleX, fScaleY, 1.0F );
+				NativeMethods.glScalef( fScaleX, fScaleY, 1.0F );
 			else
-				Module1.glScalef( m_fZoom * fScaleX * 0.01F, m_fZoom * fScaleY * 0.01F, 1.0F );
+				NativeMethods.glScalef( m_fZoom * fScaleX * 0.01F, m_fZoom * fScaleY * 0.01F, 1.0F );
 
-			Module1.glMultMatrixf( m_pProjectionMatrix->GetMatrix() );
-			Module1.glRotatef( m_fViewerRotation, 0.0F, 0.0F, 1.0F );
+			NativeMethods.glMultMatrixf( m_pProjectionMatrix->GetMatrix() );
+			NativeMethods.glRotatef( m_fViewerRotation, 0.0F, 0.0F, 1.0F );
 			// Scaling by distance over near makes objects at the target distance appear at their
 			// near plane size, so the chart keeps its size as the angle changes.
-			Module1.glScalef( fInverseDistance, fInverseDistance, 1.0F );
+			NativeMethods.glScalef( fInverseDistance, fInverseDistance, 1.0F );
 
 			// Set modelview matrix
 
-			Module1.glMatrixMode( (uint)Module1.GL_MODELVIEW );
-			Module1.glLoadIdentity();
+			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_MODELVIEW );
+			NativeMethods.glLoadIdentity();
 
-			Module1.gluLookAt(
+			NativeMethods.gluLookAt(
 				0.0, 0.0, fDistance,
 				0.0, 0.0, 0.0,
 				m_UpDirection.x, m_UpDirection.y, m_UpDirection.z );
@@ -815,12 +815,12 @@ namespace Xceed.Chart.GLCore
 			// A scene dimensions callback must be set before any frustum is built; it is called
 			// here without a null check.
 			vSceneOffset = m_pSceneDimensionsCallback.GetSceneOffset( );
-			Module1.glTranslatef( vSceneOffset.x, vSceneOffset.y, vSceneOffset.z );
+			NativeMethods.glTranslatef( vSceneOffset.x, vSceneOffset.y, vSceneOffset.z );
 
-			Module1.glRotatef( this.m_fRotation, 0.0F, 1.0F, 0.0F );
+			NativeMethods.glRotatef( this.m_fRotation, 0.0F, 1.0F, 0.0F );
 			// The elevation axis is (0.1, 0, 0); glRotatef normalizes the axis, so this is a plain
 			// rotation about X.
-			Module1.glRotatef( this.m_fElevation, 0.1F, 0.0F, 0.0F );
+			NativeMethods.glRotatef( this.m_fElevation, 0.1F, 0.0F, 0.0F );
 		}
 
 		// Calculate the orthogonal frustum of the viewport .
@@ -922,14 +922,14 @@ namespace Xceed.Chart.GLCore
 
 			// Set matrix for the whole object.
 
-			Module1.glMatrixMode( (uint)Module1.GL_PROJECTION );
-			Module1.glLoadIdentity();
+			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_PROJECTION );
+			NativeMethods.glLoadIdentity();
 
 			// Apply jittering if needed.
 
 			if( (bEnableJittering) && (m_bUseJittering) )
 			{
-				Module1.glTranslatef(
+				NativeMethods.glTranslatef(
 					(m_pDevice.JitterOffsetX / m_fViewportWidth) * 2,
 					(m_pDevice.JitterOffsetY * (fReducedY / m_fViewportHeight)) * 2,
 					0.0F );
@@ -937,64 +937,64 @@ namespace Xceed.Chart.GLCore
 
 			if( (ptOffsetInPixels.X != 0) || (ptOffsetInPixels.Y != 0) )
 			{
-				Module1.glTranslatef(
+				NativeMethods.glTranslatef(
 					(ptOffsetInPixels.X << 1) / m_fViewportWidth,
 					(ptOffsetInPixels.Y << 1) / m_fViewportHeight,
 					0.0F );
 			}
 
 			if( bIgnozeZoom )
-				Module1.glScalef( fScaleX, fScaleY, 1.0F );
+				NativeMethods.glScalef( fScaleX, fScaleY, 1.0F );
 			else
-				Module1.glScalef( m_fZoom * fScaleX * 0.01F, m_fZoom * fScaleY * 0.01F, 1.0F );
+				NativeMethods.glScalef( m_fZoom * fScaleX * 0.01F, m_fZoom * fScaleY * 0.01F, 1.0F );
 
-			Module1.glMultMatrixf( m_pProjectionMatrix->GetMatrix() );
+			NativeMethods.glMultMatrixf( m_pProjectionMatrix->GetMatrix() );
 			// Recenters the sheared scene so the middle of the depth range stays in place. The
 			// factor 50 is half of the default 100-unit view size.
-			Module1.glTranslatef( fDepthOffset * fReducedX * fScaleForDepthX * 50.0F, fDepthOffset * fReducedY * fScaleForDepthY * 50.0F, 0.0F );
-			Module1.glRotatef( m_fViewerRotation, 0.0F, 0.0F, 1.0F );
+			NativeMethods.glTranslatef( fDepthOffset * fReducedX * fScaleForDepthX * 50.0F, fDepthOffset * fReducedY * fScaleForDepthY * 50.0F, 0.0F );
+			NativeMethods.glRotatef( m_fViewerRotation, 0.0F, 0.0F, 1.0F );
 
 			// Set modelview matrix
 
-			Module1.glMatrixMode( (uint)Module1.GL_MODELVIEW );
-			Module1.glLoadIdentity();
+			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_MODELVIEW );
+			NativeMethods.glLoadIdentity();
 
-			Module1.gluLookAt(
+			NativeMethods.gluLookAt(
 				0.0, 0.0, fDistance,
 				0.0, 0.0, 0.0,
 				this.m_UpDirection.x, this.m_UpDirection.y, this.m_UpDirection.z );
 
 			GLVector vSceneOffset;
 			vSceneOffset = m_pSceneDimensionsCallback.GetSceneOffset( );
-			Module1.glTranslatef( vSceneOffset.x, vSceneOffset.y, vSceneOffset.z );
+			NativeMethods.glTranslatef( vSceneOffset.x, vSceneOffset.y, vSceneOffset.z );
 
-			Module1.glRotatef( this.m_fRotation, 0.0F, 1.0F, 0.0F );
-			Module1.glRotatef( this.m_fElevation, 0.1F, 0.0F, 0.0F );
+			NativeMethods.glRotatef( this.m_fRotation, 0.0F, 1.0F, 0.0F );
+			NativeMethods.glRotatef( this.m_fElevation, 0.1F, 0.0F, 0.0F );
 		}
 
 		// Calculate the orthogonal frustum of the viewport.
 
 		protected void CalculateOrthoFrustrumViewport( bool bEnableJittering, Point ptOffsetInPixels, bool bIgnozeZoom )
 		{
-			Module1.glGetError();
+			NativeMethods.glGetError();
 
 			// Set matrix for the whole object.
 
-			Module1.glMatrixMode( (uint)Module1.GL_PROJECTION );
-			Module1.glLoadIdentity();
+			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_PROJECTION );
+			NativeMethods.glLoadIdentity();
 			// The near and far values are 0 and -1, and top and bottom are swapped, so Y runs
 			// downward in pixels from the top-left corner.
-			Module1.glOrtho( 0, this.m_fViewportWidth, this.m_fViewportHeight, 0, 0, -1 );
+			NativeMethods.glOrtho( 0, this.m_fViewportWidth, this.m_fViewportHeight, 0, 0, -1 );
 
 			// Push pixels on direct coordinates.
 
-			Module1.glTranslatef( 0.3F, 0.3F, 0.0F );
+			NativeMethods.glTranslatef( 0.3F, 0.3F, 0.0F );
 
 			// Apply jittering if needed.
 
 			if( (bEnableJittering) && (m_bUseJittering) )
 			{
-				Module1.glTranslatef(
+				NativeMethods.glTranslatef(
 					this.m_pDevice.JitterOffsetX,
 					-this.m_pDevice.JitterOffsetY,
 					0.0F );
@@ -1002,11 +1002,11 @@ namespace Xceed.Chart.GLCore
 
 			// Set modelview matrix.
 
-			Module1.glMatrixMode( (uint)Module1.GL_MODELVIEW );
-			Module1.glLoadIdentity();
+			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_MODELVIEW );
+			NativeMethods.glLoadIdentity();
 
-			Module1.glRotatef( this.m_fRotation, 0.0F, 1.0F, 0.0F );
-			Module1.glRotatef( this.m_fElevation, 0.1F, 0.0F, 0.0F );
+			NativeMethods.glRotatef( this.m_fRotation, 0.0F, 1.0F, 0.0F );
+			NativeMethods.glRotatef( this.m_fElevation, 0.1F, 0.0F, 0.0F );
 		}
 
 		// This function is used to control the view port explicitely.

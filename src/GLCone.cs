@@ -23,11 +23,11 @@ namespace Xceed.Chart.GLCore
         DrawConeAndBase();
       else
       {
-        Module1.SetupConeArray(m_pArray);
+        NativeMethods.SetupConeArray(m_pArray);
         SetConeTextureFace ();
         DrawCone ();
 
-        Module1.SetupBaseArray(m_pArray);
+        NativeMethods.SetupBaseArray(m_pArray);
         SetBaseTextureFace ();
         DrawBase ();
       }

@@ -28,17 +28,17 @@ namespace Xceed.Chart.GLCore
 			{
 				this.SetSideTextureFace();
 			}
-			Module1.glBegin(Module1.GL_TRIANGLE_FAN);
-			Module1.glNormal3f(0f, 0f, 1f);
-			Module1.glVertex3f(x0 + fEdge, y0, z);
-			Module1.glVertex3f(x1 - fEdge, y0, z);
-			Module1.glVertex3f(x1, y0 + fEdge, z);
-			Module1.glVertex3f(x1, y1 - fEdge, z);
-			Module1.glVertex3f(x1 - fEdge, y1, z);
-			Module1.glVertex3f(x0 + fEdge, y1, z);
-			Module1.glVertex3f(x0, y1 - fEdge, z);
-			Module1.glVertex3f(x0, y0 + fEdge, z);
-			Module1.glEnd();
+			NativeMethods.glBegin(NativeMethods.GL_TRIANGLE_FAN);
+			NativeMethods.glNormal3f(0f, 0f, 1f);
+			NativeMethods.glVertex3f(x0 + fEdge, y0, z);
+			NativeMethods.glVertex3f(x1 - fEdge, y0, z);
+			NativeMethods.glVertex3f(x1, y0 + fEdge, z);
+			NativeMethods.glVertex3f(x1, y1 - fEdge, z);
+			NativeMethods.glVertex3f(x1 - fEdge, y1, z);
+			NativeMethods.glVertex3f(x0 + fEdge, y1, z);
+			NativeMethods.glVertex3f(x0, y1 - fEdge, z);
+			NativeMethods.glVertex3f(x0, y0 + fEdge, z);
+			NativeMethods.glEnd();
 		}
 		public float EdgePercent
 		{

@@ -331,21 +331,21 @@ namespace Xceed.Chart.GLCore
     /// </summary>
     unsafe public void ActivatePolygonRendering()
     {
-      Module1.glEnable(Module1.GL_CULL_FACE);
+      NativeMethods.glEnable(NativeMethods.GL_CULL_FACE);
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
-        Module1.glDisable(Module1.GL_BLEND);
+        NativeMethods.glDisable(NativeMethods.GL_BLEND);
 
         if (this.m_bLightsEnabled)
         {
-          Module1.glEnableClientState(Module1.GL_NORMAL_ARRAY);
-          Module1.glEnable(Module1.GL_LIGHTING);
+          NativeMethods.glEnableClientState(NativeMethods.GL_NORMAL_ARRAY);
+          NativeMethods.glEnable(NativeMethods.GL_LIGHTING);
           this.m_bRenderNormals = true;
         }
         else
         {
-          Module1.glDisableClientState(Module1.GL_NORMAL_ARRAY);
-          Module1.glDisable(Module1.GL_LIGHTING);
+          NativeMethods.glDisableClientState(NativeMethods.GL_NORMAL_ARRAY);
+          NativeMethods.glDisable(NativeMethods.GL_LIGHTING);
           this.m_bRenderNormals = false;
         }
       }
@@ -365,22 +365,22 @@ namespace Xceed.Chart.GLCore
       {
       case GLRenderMode.rmImage:
         {
-          Module1.glEnable(Module1.GL_BLEND);
-          Module1.glEnable(Module1.GL_CULL_FACE);
+          NativeMethods.glEnable(NativeMethods.GL_BLEND);
+          NativeMethods.glEnable(NativeMethods.GL_CULL_FACE);
           // Transparent surfaces are drawn without writing depth, so surfaces behind them that are
           // drawn later are still blended in and not discarded.
-          Module1.glDepthMask((int)Module1.GL_FALSE);
+          NativeMethods.glDepthMask((int)NativeMethods.GL_FALSE);
 
           if (this.m_bLightsEnabled)
           {
-            Module1.glEnableClientState(Module1.GL_NORMAL_ARRAY);
-            Module1.glEnable(Module1.GL_LIGHTING);
+            NativeMethods.glEnableClientState(NativeMethods.GL_NORMAL_ARRAY);
+            NativeMethods.glEnable(NativeMethods.GL_LIGHTING);
             this.m_bRenderNormals = true;
           }
           else
           {
-            Module1.glDisableClientState(Module1.GL_NORMAL_ARRAY);
-            Module1.glDisable(Module1.GL_LIGHTING);
+            NativeMethods.glDisableClientState(NativeMethods.GL_NORMAL_ARRAY);
+            NativeMethods.glDisable(NativeMethods.GL_LIGHTING);
             this.m_bRenderNormals = false;
           }
           break;
@@ -388,7 +388,7 @@ namespace Xceed.Chart.GLCore
       case GLRenderMode.rmSelection:
       case GLRenderMode.rmMask:
         {
-          Module1.glEnable(Module1.GL_CULL_FACE);
+          NativeMethods.glEnable(NativeMethods.GL_CULL_FACE);
           break;
         }
       }
@@ -398,7 +398,7 @@ namespace Xceed.Chart.GLCore
     {
       m_pVertexArray->Flush();
       // Depth writes are turned back on whatever the render mode was.
-      Module1.glDepthMask((int)Module1.GL_TRUE);
+      NativeMethods.glDepthMask((int)NativeMethods.GL_TRUE);
     }
 
     unsafe public void ActivateLineRendering()
@@ -407,27 +407,27 @@ namespace Xceed.Chart.GLCore
       {
       case GLRenderMode.rmImage:
         {
-         Module1.glDisable(Module1.GL_TEXTURE_2D);
+         NativeMethods.glDisable(NativeMethods.GL_TEXTURE_2D);
           m_pCurrentTexture = null;
           m_pTextureMapper = null;
-          Module1.glDisable(Module1.GL_LIGHTING);
-          Module1.glDisableClientState(Module1.GL_NORMAL_ARRAY);
+          NativeMethods.glDisable(NativeMethods.GL_LIGHTING);
+          NativeMethods.glDisableClientState(NativeMethods.GL_NORMAL_ARRAY);
           m_bRenderNormals = false;
 
           if (m_bEnableAntialiasing)
           {
-            Module1.glEnable(Module1.GL_LINE_SMOOTH);
-            Module1.glEnable(Module1.GL_POINT_SMOOTH);
-            Module1.glEnable(Module1.GL_BLEND);
+            NativeMethods.glEnable(NativeMethods.GL_LINE_SMOOTH);
+            NativeMethods.glEnable(NativeMethods.GL_POINT_SMOOTH);
+            NativeMethods.glEnable(NativeMethods.GL_BLEND);
             // The two-stage flag is on only when antialiasing is on and in image mode; the flag is
             // read elsewhere.
             m_bRenderLinesOnTwoStages = true;
           }
           else
           {
-            Module1.glDisable(Module1.GL_LINE_SMOOTH);
-            Module1.glDisable(Module1.GL_POINT_SMOOTH);
-            Module1.glDisable(Module1.GL_BLEND);
+            NativeMethods.glDisable(NativeMethods.GL_LINE_SMOOTH);
+            NativeMethods.glDisable(NativeMethods.GL_POINT_SMOOTH);
+            NativeMethods.glDisable(NativeMethods.GL_BLEND);
             m_bRenderLinesOnTwoStages = false;
           }
           break;
@@ -436,9 +436,9 @@ namespace Xceed.Chart.GLCore
       case GLRenderMode.rmMask:
         {
           if (m_bEnableAntialiasing)
-            Module1.glEnable(Module1.GL_LINE_SMOOTH);
+            NativeMethods.glEnable(NativeMethods.GL_LINE_SMOOTH);
           else
-            Module1.glDisable(Module1.GL_LINE_SMOOTH);
+            NativeMethods.glDisable(NativeMethods.GL_LINE_SMOOTH);
           break;
         }
       }
@@ -448,10 +448,10 @@ namespace Xceed.Chart.GLCore
     {
       m_pVertexArray->Flush();
 
-      Module1.glDisable(Module1.GL_POINT_SMOOTH);
-      Module1.glDepthMask((int)Module1.GL_TRUE);
+      NativeMethods.glDisable(NativeMethods.GL_POINT_SMOOTH);
+      NativeMethods.glDepthMask((int)NativeMethods.GL_TRUE);
       // The colour mask is restored because a line pass may have changed it.
-      Module1.glColorMask((int)Module1.GL_TRUE, (int)Module1.GL_TRUE, (int)Module1.GL_TRUE, (int)Module1.GL_TRUE);
+      NativeMethods.glColorMask((int)NativeMethods.GL_TRUE, (int)NativeMethods.GL_TRUE, (int)NativeMethods.GL_TRUE, (int)NativeMethods.GL_TRUE);
     }
 
     /// <summary>
@@ -460,14 +460,14 @@ namespace Xceed.Chart.GLCore
     /// </summary>
     unsafe public void Activate2DRendering()
     {
-      Module1.glDepthMask((int)Module1.GL_FALSE);
-      Module1.glDisable(Module1.GL_DEPTH_TEST);
-      Module1.glDisable(Module1.GL_CULL_FACE);
-      Module1.glDisable(Module1.GL_POLYGON_OFFSET_FILL);
+      NativeMethods.glDepthMask((int)NativeMethods.GL_FALSE);
+      NativeMethods.glDisable(NativeMethods.GL_DEPTH_TEST);
+      NativeMethods.glDisable(NativeMethods.GL_CULL_FACE);
+      NativeMethods.glDisable(NativeMethods.GL_POLYGON_OFFSET_FILL);
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
-        Module1.glDisableClientState(Module1.GL_NORMAL_ARRAY);
-        Module1.glDisable(Module1.GL_LIGHTING);
+        NativeMethods.glDisableClientState(NativeMethods.GL_NORMAL_ARRAY);
+        NativeMethods.glDisable(NativeMethods.GL_LIGHTING);
         this.m_bRenderNormals = false;
         this.m_bRenderLinesOnTwoStages = false;
       }
@@ -477,25 +477,25 @@ namespace Xceed.Chart.GLCore
     {
       m_pVertexArray->Flush();
 
-      Module1.glDepthMask((int)Module1.GL_TRUE);
-      Module1.glEnable(Module1.GL_DEPTH_TEST);
-      Module1.glEnable(Module1.GL_POLYGON_OFFSET_FILL);
-      Module1.glDisable(Module1.GL_BLEND);
+      NativeMethods.glDepthMask((int)NativeMethods.GL_TRUE);
+      NativeMethods.glEnable(NativeMethods.GL_DEPTH_TEST);
+      NativeMethods.glEnable(NativeMethods.GL_POLYGON_OFFSET_FILL);
+      NativeMethods.glDisable(NativeMethods.GL_BLEND);
     }
 
     unsafe public void Activate2DTexts()
     {
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
-        Module1.glEnable(Module1.GL_BLEND);
-        Module1.glEnableClientState(Module1.GL_TEXTURE_COORD_ARRAY);
+        NativeMethods.glEnable(NativeMethods.GL_BLEND);
+        NativeMethods.glEnableClientState(NativeMethods.GL_TEXTURE_COORD_ARRAY);
       }
     }
 
     unsafe public void Deactivate2DTexts()
     {
       m_pVertexArray->Flush();
-      Module1.glDisableClientState(Module1.GL_TEXTURE_COORD_ARRAY);
+      NativeMethods.glDisableClientState(NativeMethods.GL_TEXTURE_COORD_ARRAY);
     }
 
     unsafe public void Activate2DPolygons([MarshalAs(UnmanagedType.U1)]bool bEnableBlending)
@@ -503,9 +503,9 @@ namespace Xceed.Chart.GLCore
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
         if (bEnableBlending)
-          Module1.glEnable(Module1.GL_BLEND);
+          NativeMethods.glEnable(NativeMethods.GL_BLEND);
         else
-          Module1.glDisable(Module1.GL_BLEND);
+          NativeMethods.glDisable(NativeMethods.GL_BLEND);
       }
     }
 
@@ -518,19 +518,19 @@ namespace Xceed.Chart.GLCore
     {
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
-        Module1.glDisable(Module1.GL_TEXTURE_2D);
+        NativeMethods.glDisable(NativeMethods.GL_TEXTURE_2D);
         m_pCurrentTexture = null;
         m_pTextureMapper = null;
 
         if (bEnableBlending && m_bEnableAntialiasing)
         {
-          Module1.glEnable(Module1.GL_BLEND);
-          Module1.glEnable(Module1.GL_LINE_SMOOTH);
+          NativeMethods.glEnable(NativeMethods.GL_BLEND);
+          NativeMethods.glEnable(NativeMethods.GL_LINE_SMOOTH);
         }
         else
         {
-          Module1.glDisable(Module1.GL_BLEND);
-          Module1.glDisable(Module1.GL_LINE_SMOOTH);
+          NativeMethods.glDisable(NativeMethods.GL_BLEND);
+          NativeMethods.glDisable(NativeMethods.GL_LINE_SMOOTH);
         }
       }
     }
@@ -538,12 +538,12 @@ namespace Xceed.Chart.GLCore
     {
       if (m_nRenderMode == GLRenderMode.rmImage)
       {
-        Module1.glDisable(Module1.GL_TEXTURE_2D);
+        NativeMethods.glDisable(NativeMethods.GL_TEXTURE_2D);
         m_pCurrentTexture = null;
         m_pTextureMapper = null;
 
-        Module1.glDisable(Module1.GL_LINE_SMOOTH);
-        Module1.glDisable(Module1.GL_BLEND);
+        NativeMethods.glDisable(NativeMethods.GL_LINE_SMOOTH);
+        NativeMethods.glDisable(NativeMethods.GL_BLEND);
       }
     }
 
@@ -567,16 +567,16 @@ namespace Xceed.Chart.GLCore
         // 0-7 go to red, 8-15 to green, 16-23 to blue, each scaled by 1/255. Key 0x010203 gives
         // red 3/255, green 2/255, blue 1/255. Bits above 23 are dropped, so keys past 0xFFFFFF
         // would share colours with lower keys.
-        Module1.glColor3f((nKey & 255) * 0.003921569f, ((ushort)(nKey >> 8) & 255) * 0.003921569f, ((ushort)(nKey >> 16) & 255) * 0.003921569f);
+        NativeMethods.glColor3f((nKey & 255) * 0.003921569f, ((ushort)(nKey >> 8) & 255) * 0.003921569f, ((ushort)(nKey >> 16) & 255) * 0.003921569f);
         break;
 
       case GLRenderMode.rmMask:
         // Mask mode only tells the first object from all later ones: the first gets black, every
         // later one white.
         if (m_pImageMapState.ObjectCounter != 0)
-          Module1.glColor3f(1f, 1f, 1f);
+          NativeMethods.glColor3f(1f, 1f, 1f);
         else
-          Module1.glColor3f(0f, 0f, 0f);
+          NativeMethods.glColor3f(0f, 0f, 0f);
 
         m_pImageMapState.IncreaseObjectCounter();
         break;
@@ -594,16 +594,16 @@ namespace Xceed.Chart.GLCore
           nKey = m_pImageMapState.AddEventSink(pObjectEventSink, 0);
           // The background key becomes the clear colour, so any pixel no object covers maps back
           // to this sink. Alpha is left at zero.
-          Module1.glClearColor((nKey & 255) * 0.003921569f, ((ushort)(nKey >> 8) & 255) * 0.003921569f, ((ushort)(nKey >> 16) & 255) * 0.003921569f, 0f);
+          NativeMethods.glClearColor((nKey & 255) * 0.003921569f, ((ushort)(nKey >> 8) & 255) * 0.003921569f, ((ushort)(nKey >> 16) & 255) * 0.003921569f, 0f);
           break;
 
         case GLRenderMode.rmMask:
           // The counter is shared with SetEventSink, so the background is black only if it is set
           // before any object.
           if (m_pImageMapState.ObjectCounter != 0)
-            Module1.glClearColor(1f, 1f, 1f, 0f);
+            NativeMethods.glClearColor(1f, 1f, 1f, 0f);
           else
-            Module1.glClearColor(0f, 0f, 0f, 0f);
+            NativeMethods.glClearColor(0f, 0f, 0f, 0f);
 
           m_pImageMapState.IncreaseObjectCounter();
           break;
@@ -630,17 +630,17 @@ namespace Xceed.Chart.GLCore
             {
               // A mapper means texture coordinates are generated by GL, so automatic S/T
               // generation follows whether a mapper is present.
-              Module1.glEnable(Module1.GL_TEXTURE_GEN_S);
-              Module1.glEnable(Module1.GL_TEXTURE_GEN_T);
+              NativeMethods.glEnable(NativeMethods.GL_TEXTURE_GEN_S);
+              NativeMethods.glEnable(NativeMethods.GL_TEXTURE_GEN_T);
             }
             else
             {
-              Module1.glDisable(Module1.GL_TEXTURE_GEN_S);
-              Module1.glDisable(Module1.GL_TEXTURE_GEN_T);
+              NativeMethods.glDisable(NativeMethods.GL_TEXTURE_GEN_S);
+              NativeMethods.glDisable(NativeMethods.GL_TEXTURE_GEN_T);
             }
           }
           else
-            Module1.glDisable(Module1.GL_TEXTURE_2D);
+            NativeMethods.glDisable(NativeMethods.GL_TEXTURE_2D);
         }
       }
       else
@@ -656,21 +656,21 @@ namespace Xceed.Chart.GLCore
         return;
 
       m_pVertexArray->Flush();
-      Module1.glColor4f(r, g, b, a);
+      NativeMethods.glColor4f(r, g, b, a);
     }
 
     unsafe public void SetLineProperties(float fWidth, short nPattern, short nFactor)
     {
       m_pVertexArray->Flush();
-      Module1.glLineWidth(fWidth);
+      NativeMethods.glLineWidth(fWidth);
 
       // 0xffff is a solid pattern, so stippling is turned off and glLineStipple is not called.
       if ((ushort)nPattern == 0xffff)
-        Module1.glDisable(Module1.GL_LINE_STIPPLE);
+        NativeMethods.glDisable(NativeMethods.GL_LINE_STIPPLE);
       else
       {
-        Module1.glEnable(Module1.GL_LINE_STIPPLE);
-        Module1.glLineStipple((int)nFactor, (ushort)nPattern);
+        NativeMethods.glEnable(NativeMethods.GL_LINE_STIPPLE);
+        NativeMethods.glLineStipple((int)nFactor, (ushort)nPattern);
       }
     }
 
@@ -690,17 +690,17 @@ namespace Xceed.Chart.GLCore
             pTexture.Activate();
             if (pTextureMapper != null)
             {
-              Module1.glEnable(Module1.GL_TEXTURE_GEN_S);
-              Module1.glEnable(Module1.GL_TEXTURE_GEN_T);
+              NativeMethods.glEnable(NativeMethods.GL_TEXTURE_GEN_S);
+              NativeMethods.glEnable(NativeMethods.GL_TEXTURE_GEN_T);
             }
             else
             {
-              Module1.glDisable(Module1.GL_TEXTURE_GEN_S);
-              Module1.glDisable(Module1.GL_TEXTURE_GEN_T);
+              NativeMethods.glDisable(NativeMethods.GL_TEXTURE_GEN_S);
+              NativeMethods.glDisable(NativeMethods.GL_TEXTURE_GEN_T);
             }
           }
           else
-            Module1.glDisable(Module1.GL_TEXTURE_2D);
+            NativeMethods.glDisable(NativeMethods.GL_TEXTURE_2D);
         }
       }
       else
@@ -715,7 +715,7 @@ namespace Xceed.Chart.GLCore
       if (m_nRenderMode != GLRenderMode.rmImage)
         return;
 
-      Module1.glColor4f(rgbColor.R * 0.003921569f, rgbColor.G * 0.003921569f, rgbColor.B * 0.003921569f, rgbColor.A * 0.003921569f);
+      NativeMethods.glColor4f(rgbColor.R * 0.003921569f, rgbColor.G * 0.003921569f, rgbColor.B * 0.003921569f, rgbColor.A * 0.003921569f);
     }
 
     public void SetColorNF(float r, float g, float b, float a)
@@ -723,53 +723,53 @@ namespace Xceed.Chart.GLCore
       if (m_nRenderMode != GLRenderMode.rmImage)
         return;
       
-      Module1.glColor4f(r, g, b, a);
+      NativeMethods.glColor4f(r, g, b, a);
     }
 
     public void SetLinePropertiesNF(float fWidth, short nPattern, short nFactor)
     {
-      Module1.glLineWidth(fWidth);
+      NativeMethods.glLineWidth(fWidth);
 
       if ((ushort)nPattern == 0xffff)
-        Module1.glDisable(Module1.GL_LINE_STIPPLE);
+        NativeMethods.glDisable(NativeMethods.GL_LINE_STIPPLE);
       else
       {
-        Module1.glEnable(Module1.GL_LINE_STIPPLE);
-        Module1.glLineStipple((int)nFactor, (ushort)nPattern);
+        NativeMethods.glEnable(NativeMethods.GL_LINE_STIPPLE);
+        NativeMethods.glLineStipple((int)nFactor, (ushort)nPattern);
       }
     }
 
     public void EnablePolygonOffset()
     {
-      Module1.glEnable(Module1.GL_POLYGON_OFFSET_FILL);
+      NativeMethods.glEnable(NativeMethods.GL_POLYGON_OFFSET_FILL);
     }
 
     public void PolygonOffset(float fFactor, float fUnits)
     {
-      Module1.glPolygonOffset(fFactor, fUnits);
+      NativeMethods.glPolygonOffset(fFactor, fUnits);
     }
 
     public void DisablePolygonOffset()
     {
-      Module1.glDisable(Module1.GL_POLYGON_OFFSET_FILL);
+      NativeMethods.glDisable(NativeMethods.GL_POLYGON_OFFSET_FILL);
     }
 
     public void EnableCulling()
     {
-      Module1.glEnable(Module1.GL_CULL_FACE);
+      NativeMethods.glEnable(NativeMethods.GL_CULL_FACE);
     }
     public void DisableCulling()
     {
-      Module1.glDisable(Module1.GL_CULL_FACE);
+      NativeMethods.glDisable(NativeMethods.GL_CULL_FACE);
     }
 
     public void EnableDepthTest()
     {
-      Module1.glEnable(Module1.GL_DEPTH_TEST);
+      NativeMethods.glEnable(NativeMethods.GL_DEPTH_TEST);
     }
     public void DisableDepthTest()
     {
-      Module1.glDisable(Module1.GL_DEPTH_TEST);
+      NativeMethods.glDisable(NativeMethods.GL_DEPTH_TEST);
     }
 
     /// <summary>
@@ -779,34 +779,34 @@ namespace Xceed.Chart.GLCore
     [return: MarshalAs(UnmanagedType.U1)]
     public bool EnableTwoSidedRendering()
     {
-      bool bResult = (Module1.glIsEnabled(Module1.GL_CULL_FACE) == Module1.GL_TRUE);
-      Module1.glDisable(Module1.GL_CULL_FACE);
-      Module1.glLightModeli(Module1.GL_LIGHT_MODEL_TWO_SIDE, (int)Module1.GL_TRUE);
+      bool bResult = (NativeMethods.glIsEnabled(NativeMethods.GL_CULL_FACE) == NativeMethods.GL_TRUE);
+      NativeMethods.glDisable(NativeMethods.GL_CULL_FACE);
+      NativeMethods.glLightModeli(NativeMethods.GL_LIGHT_MODEL_TWO_SIDE, (int)NativeMethods.GL_TRUE);
 
       return bResult;
     }
 
     public void DisableTwoSidedRendering([MarshalAs(UnmanagedType.U1)]bool bEnableCulling)
     {
-      Module1.glLightModeli(Module1.GL_LIGHT_MODEL_TWO_SIDE, (int)Module1.GL_FALSE);
+      NativeMethods.glLightModeli(NativeMethods.GL_LIGHT_MODEL_TWO_SIDE, (int)NativeMethods.GL_FALSE);
 
       if (bEnableCulling)
-        Module1.glEnable(Module1.GL_CULL_FACE);
+        NativeMethods.glEnable(NativeMethods.GL_CULL_FACE);
     }
 
     public void EnableColorMaterial()
     {
-      Module1.glEnable(Module1.GL_COLOR_MATERIAL);
+      NativeMethods.glEnable(NativeMethods.GL_COLOR_MATERIAL);
     }
 
     public void DisableColorMaterial()
     {
-      Module1.glDisable(Module1.GL_COLOR_MATERIAL);
+      NativeMethods.glDisable(NativeMethods.GL_COLOR_MATERIAL);
     }
 
     public void DisableClipPlane(int nClipPlane)
     {
-      Module1.glDisable((uint)(Module1.GL_CLIP_PLANE0 + nClipPlane));
+      NativeMethods.glDisable((uint)(NativeMethods.GL_CLIP_PLANE0 + nClipPlane));
     }
 
     public Graphics CachedGraphicsObject
@@ -838,33 +838,33 @@ namespace Xceed.Chart.GLCore
 
     public void BeginTransformNF()
     {
-      Module1.glPushMatrix();
+      NativeMethods.glPushMatrix();
     }
     unsafe public void BeginTransform()
     {
       m_pVertexArray->Flush();
-      Module1.glPushMatrix();
+      NativeMethods.glPushMatrix();
     }
     public void EndTransformNF()
     {
-      Module1.glPopMatrix();
+      NativeMethods.glPopMatrix();
     }
     unsafe public void EndTransform()
     {
       m_pVertexArray->Flush();
-      Module1.glPopMatrix();
+      NativeMethods.glPopMatrix();
     }
     public void SetRotation(float angle, float x, float y, float z)
     {
-      Module1.glRotatef(angle, x, y, z);
+      NativeMethods.glRotatef(angle, x, y, z);
     }
     public void SetTranslation(float x, float y, float z)
     {
-      Module1.glTranslatef(x, y, z);
+      NativeMethods.glTranslatef(x, y, z);
     }
     public void SetScale(float x, float y, float z)
     {
-      Module1.glScalef(x, y, z);
+      NativeMethods.glScalef(x, y, z);
     }
 
     unsafe public void FlushArrays()
@@ -1231,17 +1231,17 @@ namespace Xceed.Chart.GLCore
     /// </summary>
     unsafe private void SetDefaultGLStates()
     {
-      Module1.glClearDepth(1.0f);
-      Module1.glEnable(Module1.GL_DEPTH_TEST);
-      Module1.glDepthFunc(Module1.GL_LEQUAL);
-      Module1.glFrontFace(Module1.GL_CCW);
-      Module1.glCullFace(Module1.GL_BACK);
-      Module1.glHint(Module1.GL_PERSPECTIVE_CORRECTION_HINT, Module1.GL_NICEST);
-      Module1.glHint(Module1.GL_LINE_SMOOTH_HINT, Module1.GL_NICEST);
-      Module1.glBlendFunc(Module1.GL_SRC_ALPHA, Module1.GL_ONE_MINUS_SRC_ALPHA);
-      Module1.glEnableClientState(Module1.GL_VERTEX_ARRAY);
-      Module1.glEnable(Module1.GL_POLYGON_OFFSET_LINE);
-      Module1.glEnable(Module1.GL_POLYGON_OFFSET_FILL);
+      NativeMethods.glClearDepth(1.0f);
+      NativeMethods.glEnable(NativeMethods.GL_DEPTH_TEST);
+      NativeMethods.glDepthFunc(NativeMethods.GL_LEQUAL);
+      NativeMethods.glFrontFace(NativeMethods.GL_CCW);
+      NativeMethods.glCullFace(NativeMethods.GL_BACK);
+      NativeMethods.glHint(NativeMethods.GL_PERSPECTIVE_CORRECTION_HINT, NativeMethods.GL_NICEST);
+      NativeMethods.glHint(NativeMethods.GL_LINE_SMOOTH_HINT, NativeMethods.GL_NICEST);
+      NativeMethods.glBlendFunc(NativeMethods.GL_SRC_ALPHA, NativeMethods.GL_ONE_MINUS_SRC_ALPHA);
+      NativeMethods.glEnableClientState(NativeMethods.GL_VERTEX_ARRAY);
+      NativeMethods.glEnable(NativeMethods.GL_POLYGON_OFFSET_LINE);
+      NativeMethods.glEnable(NativeMethods.GL_POLYGON_OFFSET_FILL);
     }
 
     /// <summary>
@@ -1254,14 +1254,14 @@ namespace Xceed.Chart.GLCore
       {
       case GLRenderMode.rmSelection:
       case GLRenderMode.rmMask:
-        Module1.glDisable(Module1.GL_TEXTURE_2D);
+        NativeMethods.glDisable(NativeMethods.GL_TEXTURE_2D);
         m_pCurrentTexture = null;
         m_pTextureMapper = null;
-        Module1.glDisable(Module1.GL_LIGHTING);
-        Module1.glDisableClientState(Module1.GL_NORMAL_ARRAY);
+        NativeMethods.glDisable(NativeMethods.GL_LIGHTING);
+        NativeMethods.glDisableClientState(NativeMethods.GL_NORMAL_ARRAY);
         m_bRenderNormals = false;
 
-        Module1.glDisable(Module1.GL_BLEND);
+        NativeMethods.glDisable(NativeMethods.GL_BLEND);
         m_bRenderLinesOnTwoStages = false;
         break;
       }
@@ -1446,7 +1446,7 @@ namespace Xceed.Chart.GLCore
       PrepareRender();
       this.m_bLightsEnabled = false;
       OnRender();
-      Module1.glFinish();
+      NativeMethods.glFinish();
     }
 
     unsafe internal void CreateGLResources()

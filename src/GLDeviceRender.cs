@@ -10,9 +10,9 @@ namespace Xceed.Chart.GLCore
 		{
 			int nValue;
 
-			Module1.glGetIntegerv( Module1.GL_MAX_TEXTURE_SIZE, &nValue );
+			NativeMethods.glGetIntegerv( NativeMethods.GL_MAX_TEXTURE_SIZE, &nValue );
 			m_nMaxTextureSize = nValue;
-			Module1.glGetIntegerv( Module1.GL_MAX_LIGHTS, &nValue );
+			NativeMethods.glGetIntegerv( NativeMethods.GL_MAX_LIGHTS, &nValue );
 			m_nMaxLightsCount = nValue;
 		}
 
@@ -32,7 +32,7 @@ namespace Xceed.Chart.GLCore
 
 				if( m_bEnableJittering && m_nRenderMode == GLRenderMode.rmImage )
 				{
-					Module1.glClear( Module1.GL_ACCUM_BUFFER_BIT );
+					NativeMethods.glClear( NativeMethods.GL_ACCUM_BUFFER_BIT );
 
 					for( int nStep = 0; nStep < m_nJitteringSteps; nStep++ )
 					{
@@ -41,10 +41,10 @@ namespace Xceed.Chart.GLCore
 						m_fJitterOffsetY = (float)( Math.Sin( dAngle ) * m_fJitteringDeviation * 0.5 );
 
 						InnerRender();
-						Module1.glAccum( Module1.GL_ACCUM, 1.0f / m_nJitteringSteps );
+						NativeMethods.glAccum( NativeMethods.GL_ACCUM, 1.0f / m_nJitteringSteps );
 					}
 
-					Module1.glAccum( Module1.GL_RETURN, 1.0f );
+					NativeMethods.glAccum( NativeMethods.GL_RETURN, 1.0f );
 					m_fJitterOffsetX = 0f;
 					m_fJitterOffsetY = 0f;
 				}
@@ -99,10 +99,10 @@ namespace Xceed.Chart.GLCore
 			if( !m_bMaxBitmapSizeEqualsScreen )
 				return new Size( m_nMaxBitmapWidth, m_nMaxBitmapHeight );
 
-			HDC__* hScreenDC = Module1.GetDC( null );
+			HDC__* hScreenDC = NativeMethods.GetDC( null );
 			// Indexes 8 and 10 are HORZRES and VERTRES, the screen's size in pixels.
-			Size szScreen = new Size( Module1.GetDeviceCaps( hScreenDC, 8 ), Module1.GetDeviceCaps( hScreenDC, 10 ) );
-			Module1.ReleaseDC( null, hScreenDC );
+			Size szScreen = new Size( NativeMethods.GetDeviceCaps( hScreenDC, 8 ), NativeMethods.GetDeviceCaps( hScreenDC, 10 ) );
+			NativeMethods.ReleaseDC( null, hScreenDC );
 			return szScreen;
 		}
 	}
@@ -120,7 +120,7 @@ namespace Xceed.Chart.GLCore
 			fixed( double* pModel = m_StoredModelMatrix.m, pProjection = m_StoredProjectionMatrix.m )
 			fixed( int* pViewport = m_StoredViewport.v )
 			{
-				Module1.gluProject( vIn.x, vIn.y, vIn.z, pModel, pProjection, pViewport, &dX, &dY, &dZ );
+				NativeMethods.gluProject( vIn.x, vIn.y, vIn.z, pModel, pProjection, pViewport, &dX, &dY, &dZ );
 				vOut.x = (float)( dX - pViewport[0] );
 				vOut.y = (float)( pViewport[3] - ( dY - pViewport[1] ) );
 				vOut.z = (float)dZ;
@@ -139,9 +139,9 @@ namespace Xceed.Chart.GLCore
 			fixed( double* pModel = m_StoredModelMatrix.m, pProjection = m_StoredProjectionMatrix.m )
 			fixed( int* pViewport = m_StoredViewport.v )
 			{
-				Module1.glGetDoublev( Module1.GL_MODELVIEW_MATRIX, pModel );
-				Module1.glGetDoublev( Module1.GL_PROJECTION_MATRIX, pProjection );
-				Module1.glGetIntegerv( Module1.GL_VIEWPORT, pViewport );
+				NativeMethods.glGetDoublev( NativeMethods.GL_MODELVIEW_MATRIX, pModel );
+				NativeMethods.glGetDoublev( NativeMethods.GL_PROJECTION_MATRIX, pProjection );
+				NativeMethods.glGetIntegerv( NativeMethods.GL_VIEWPORT, pViewport );
 			}
 		}
 
@@ -192,24 +192,24 @@ namespace Xceed.Chart.GLCore
 		public void Init( int nSize )
 		{
 			fixed( GLVertexArray* pThis = &this )
-				Module1.VertexArrayConstruct( pThis );
+				NativeMethods.VertexArrayConstruct( pThis );
 
-			vertices = (GLInternalVector*)Module1.new_array( (uint)( nSize * sizeof( GLInternalVector ) ) );
-			normals = (GLInternalVector*)Module1.new_array( (uint)( nSize * sizeof( GLInternalVector ) ) );
-			texcoords = (GLInternal2DVector*)Module1.new_array( (uint)( nSize * sizeof( GLInternal2DVector ) ) );
+			vertices = (GLInternalVector*)NativeMethods.new_array( (uint)( nSize * sizeof( GLInternalVector ) ) );
+			normals = (GLInternalVector*)NativeMethods.new_array( (uint)( nSize * sizeof( GLInternalVector ) ) );
+			texcoords = (GLInternal2DVector*)NativeMethods.new_array( (uint)( nSize * sizeof( GLInternal2DVector ) ) );
 			capacity = nSize;
 		}
 
 		public void Flush()
 		{
 			fixed( GLVertexArray* pThis = &this )
-				Module1.VertexArrayFlush( pThis );
+				NativeMethods.VertexArrayFlush( pThis );
 		}
 
 		public void Free()
 		{
 			fixed( GLVertexArray* pThis = &this )
-				Module1.VertexArrayFree( pThis );
+				NativeMethods.VertexArrayFree( pThis );
 		}
 	}
 
@@ -222,8 +222,8 @@ namespace Xceed.Chart.GLCore
 		{
 			fixed( GLMatrix* pThis = &this )
 			{
-				Module1.MatrixInitialize( pThis );
-				Module1.MatrixResize( pThis, nWidth, nHeight );
+				NativeMethods.MatrixInitialize( pThis );
+				NativeMethods.MatrixResize( pThis, nWidth, nHeight );
 				return pThis;
 			}
 		}
@@ -231,7 +231,7 @@ namespace Xceed.Chart.GLCore
 		public void ZeroMatrix()
 		{
 			fixed( GLMatrix* pThis = &this )
-				Module1.MatrixClear( pThis );
+				NativeMethods.MatrixClear( pThis );
 		}
 
 		/// <summary>
@@ -245,7 +245,7 @@ namespace Xceed.Chart.GLCore
 		public float* GetMatrix()
 		{
 			fixed( GLMatrix* pThis = &this )
-				return Module1.MatrixData( pThis );
+				return NativeMethods.MatrixData( pThis );
 		}
 	}
 }

@@ -33,24 +33,24 @@ namespace Xceed.Chart.GLCore
 				this.SetSideTextureFace();
 			}
 			float fBaseHalfX = this.Dimensions.x * 0.5f;
-			Module1.VertexArrayAppendFrustum(this.m_pArray, ref vCenter, ref vDimensions, ri.halfX2 / fBaseHalfX, ri.halfX1 / fBaseHalfX, fIncrementAngle);
-			if (Module1.PrimitiveInfoFirstValid(&ri))
+			NativeMethods.VertexArrayAppendFrustum(this.m_pArray, ref vCenter, ref vDimensions, ri.halfX2 / fBaseHalfX, ri.halfX1 / fBaseHalfX, fIncrementAngle);
+			if (NativeMethods.PrimitiveInfoFirstValid(&ri))
 			{
 				if (bTexture)
 				{
 					this.SetCapTextureFace(ri.end);
 				}
 				vDimensions = new GLVector(ri.halfX1 * 2f, 0f, ri.halfZ1 * 2f);
-				Module1.VertexArrayAppendDisc(this.m_pArray, ref vCenter, ref vDimensions, ri.end, true, fIncrementAngle);
+				NativeMethods.VertexArrayAppendDisc(this.m_pArray, ref vCenter, ref vDimensions, ri.end, true, fIncrementAngle);
 			}
-			if (Module1.PrimitiveInfoSecondValid(&ri))
+			if (NativeMethods.PrimitiveInfoSecondValid(&ri))
 			{
 				if (bTexture)
 				{
 					this.SetCapTextureFace(ri.begin);
 				}
 				vDimensions = new GLVector(ri.halfX2 * 2f, 0f, ri.halfZ2 * 2f);
-				Module1.VertexArrayAppendDisc(this.m_pArray, ref vCenter, ref vDimensions, ri.begin, false, fIncrementAngle);
+				NativeMethods.VertexArrayAppendDisc(this.m_pArray, ref vCenter, ref vDimensions, ri.begin, false, fIncrementAngle);
 			}
 		}
 		public int LevelOfDetail

@@ -16,7 +16,7 @@ namespace Xceed.Chart.GLCore
 			Init( pDevice );
 			m_nMaxLines = nMaxLines;
 			m_nLinesCount = 0;
-			m_pArrVertex = (GLInternalVector*)Module1.new_array( (uint)( nMaxLines * 2 * sizeof( GLInternalVector ) ) );
+			m_pArrVertex = (GLInternalVector*)NativeMethods.new_array( (uint)( nMaxLines * 2 * sizeof( GLInternalVector ) ) );
 		}
 
 		unsafe protected GLInternalVector* m_pArrVertex;
@@ -42,13 +42,13 @@ namespace Xceed.Chart.GLCore
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 			{
 				EnableLineColorPass();
-				Module1.glVertexPointer( 3, Module1.GL_FLOAT, 0, m_pArrVertex );
-				Module1.glDrawArrays( Module1.GL_LINES, 0, nElements );
+				NativeMethods.glVertexPointer( 3, NativeMethods.GL_FLOAT, 0, m_pArrVertex );
+				NativeMethods.glDrawArrays( NativeMethods.GL_LINES, 0, nElements );
 				EnableLineDepthPass();
 			}
 
-			Module1.glVertexPointer( 3, Module1.GL_FLOAT, 0, m_pArrVertex );
-			Module1.glDrawArrays( Module1.GL_LINES, 0, nElements );
+			NativeMethods.glVertexPointer( 3, NativeMethods.GL_FLOAT, 0, m_pArrVertex );
+			NativeMethods.glDrawArrays( NativeMethods.GL_LINES, 0, nElements );
 			// Resetting the count lets AddLine start filling the buffer from the front again.
 			m_nLinesCount = 0;
 		}
@@ -89,7 +89,7 @@ namespace Xceed.Chart.GLCore
 		{
 			if( m_pArrVertex != null )
 			{
-				Module1.delete_array( m_pArrVertex );
+				NativeMethods.delete_array( m_pArrVertex );
 				m_pArrVertex = null;
 			}
 		}

@@ -15,7 +15,7 @@ namespace Xceed.Chart.GLCore
 			Init( pDevice );
 			m_nMaxVertices = nMaxVertices;
 			m_nVertexCount = 0;
-			m_pArrVertex = (GLInternalVector*)Module1.new_array( (uint)( nMaxVertices * sizeof( GLInternalVector ) ) );
+			m_pArrVertex = (GLInternalVector*)NativeMethods.new_array( (uint)( nMaxVertices * sizeof( GLInternalVector ) ) );
 		}
 
 		unsafe protected GLInternalVector* m_pArrVertex;
@@ -38,12 +38,12 @@ namespace Xceed.Chart.GLCore
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 			{
 				EnableLineColorPass();
-				Module1.glVertexPointer( 3, Module1.GL_FLOAT, 0, m_pArrVertex );
-				Module1.glDrawArrays( Module1.GL_LINE_STRIP, 0, m_nVertexCount );
+				NativeMethods.glVertexPointer( 3, NativeMethods.GL_FLOAT, 0, m_pArrVertex );
+				NativeMethods.glDrawArrays( NativeMethods.GL_LINE_STRIP, 0, m_nVertexCount );
 				EnableLineDepthPass();
 			}
-			Module1.glVertexPointer( 3, Module1.GL_FLOAT, 0, m_pArrVertex );
-			Module1.glDrawArrays( Module1.GL_LINE_STRIP, 0, m_nVertexCount );
+			NativeMethods.glVertexPointer( 3, NativeMethods.GL_FLOAT, 0, m_pArrVertex );
+			NativeMethods.glDrawArrays( NativeMethods.GL_LINE_STRIP, 0, m_nVertexCount );
 			m_nVertexCount = 0;
 		}
 		
@@ -70,7 +70,7 @@ namespace Xceed.Chart.GLCore
 		{
 			if( m_pArrVertex != null )
 			{
-				Module1.delete_array( m_pArrVertex );
+				NativeMethods.delete_array( m_pArrVertex );
 				m_pArrVertex = null;
 			}
 		}

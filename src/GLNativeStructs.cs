@@ -1,6 +1,6 @@
 namespace Xceed.Chart.GLCore
 {
-	// The unmanaged structures that the primitives, the camera and Module1's helpers reach through
+	// The unmanaged structures that the primitives, the camera and NativeMethods' helpers reach through
 	// pointers.
 
 	public struct GLInternalVector { public float x, y, z; }

@@ -58,11 +58,11 @@ namespace Xceed.Chart.GLCore
 			}
 		}
     
-		m_hPalette = Module1.CreatePalette (pLogicalPalette);
+		m_hPalette = NativeMethods.CreatePalette (pLogicalPalette);
     
 		// The logical palette buffer is released once CreatePalette has copied it into a GDI
 		// palette.
-		Module1.delete (pLogicalPalette);
+		NativeMethods.delete (pLogicalPalette);
 	}
 
 	/// <summary>
@@ -72,14 +72,14 @@ namespace Xceed.Chart.GLCore
 	{
 		if (m_hPalette != null)
 		{  
-			Module1.SelectPalette (hDC, m_hPalette, bForceBackground);
-			Module1.RealizePalette (hDC);
+			NativeMethods.SelectPalette (hDC, m_hPalette, bForceBackground);
+			NativeMethods.RealizePalette (hDC);
 		}
 	}
 
 	unsafe public void GetPalEntry (int nIndex, tagPALETTEENTRY* pPalEntry)
 	{
-		Module1.GetPaletteEntries (m_hPalette, (uint)nIndex, 1,pPalEntry);
+		NativeMethods.GetPaletteEntries (m_hPalette, (uint)nIndex, 1,pPalEntry);
 	}
 
 	unsafe public HPALETTE__* GetPalette ( )
@@ -112,7 +112,7 @@ namespace Xceed.Chart.GLCore
 
 	unsafe protected void DeleteContents ( )
 	{
-		Module1.DeleteObject (m_hPalette);
+		NativeMethods.DeleteObject (m_hPalette);
 	}
 
 

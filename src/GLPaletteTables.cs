@@ -64,11 +64,11 @@ namespace Xceed.Chart.GLCore
 	{
 		/// <summary>
 		/// A logical palette of 256 entries, 3 bits of red, 3 of green and 2 of blue, allocated
-		/// with Module1's new; with bOverrideDefaults the system colours take their fixed places.
+		/// with NativeMethods' new; with bOverrideDefaults the system colours take their fixed places.
 		/// </summary>
 		unsafe protected tagLOGPALETTE* GetStaticLogPallete( int bOverrideDefaults )
 		{
-			tagLOGPALETTE* pPal = ( tagLOGPALETTE* )Module1.@new( ( uint )( 4 + 256 * sizeof( tagPALETTEENTRY ) ) );
+			tagLOGPALETTE* pPal = ( tagLOGPALETTE* )NativeMethods.@new( ( uint )( 4 + 256 * sizeof( tagPALETTEENTRY ) ) );
 			pPal->palVersion = 0x300;
 			pPal->palNumEntries = 256;
 			InitPalEntries( pPal );

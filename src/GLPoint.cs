@@ -21,12 +21,12 @@ namespace Xceed.Chart.GLCore
 		{
 			// The point size is set before glBegin because glPointSize cannot be called between
 			// glBegin and glEnd.
-			Module1.glPointSize( m_fPointSize );
+			NativeMethods.glPointSize( m_fPointSize );
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 				EnableColorAndDepth();
-			Module1.glBegin( Module1.GL_POINTS );
+			NativeMethods.glBegin( NativeMethods.GL_POINTS );
 			v.RenderVertex();
-			Module1.glEnd();
+			NativeMethods.glEnd();
 		}
 		//------------------------------------------------------
 		public float PointSize
@@ -43,16 +43,16 @@ namespace Xceed.Chart.GLCore
 		//------------------------------------------------------
 		public void BeginPoints( float fPointSize )
 		{
-			Module1.glPointSize( fPointSize );
+			NativeMethods.glPointSize( fPointSize );
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 				EnableColorAndDepth();
-			Module1.glBegin( Module1.GL_POINTS );
+			NativeMethods.glBegin( NativeMethods.GL_POINTS );
 		}
 		//------------------------------------------------------
 		public void EndPoints()
 		{
 			// Closes the glBegin opened by BeginPoints.
-			Module1.glEnd();
+			NativeMethods.glEnd();
 		}
 	}
 }

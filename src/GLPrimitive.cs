@@ -10,7 +10,7 @@ public class GLPrimitive
 	/// </summary>
 	protected static unsafe void DisableTextureCoordinates(GLVertexArray* pArray)
 	{
-		Module1.SetupConeArray(pArray);
+		NativeMethods.SetupConeArray(pArray);
 	}
 
 	/// <summary>
@@ -18,7 +18,7 @@ public class GLPrimitive
 	/// </summary>
 	protected static unsafe void DiffuseMaterial(GLVertexArray* pArray)
 	{
-		Module1.SetupBaseArray(pArray);
+		NativeMethods.SetupBaseArray(pArray);
 	}
 
 	protected unsafe GLDevice m_pDevice;
@@ -48,8 +48,8 @@ public class GLPrimitive
 	/// </summary>
 	protected static void EnableLineColorPass()
 	{
-		Module1.glDepthMask((byte)0);
-		Module1.glColorMask((byte)1, (byte)1, (byte)1, (byte)1);
+		NativeMethods.glDepthMask((byte)0);
+		NativeMethods.glColorMask((byte)1, (byte)1, (byte)1, (byte)1);
 	}
 
 	/// <summary>
@@ -57,13 +57,13 @@ public class GLPrimitive
 	/// </summary>
 	protected static void EnableLineDepthPass()
 	{
-		Module1.glDepthMask((byte)1);
-		Module1.glColorMask((byte)0, (byte)0, (byte)0, (byte)0);
+		NativeMethods.glDepthMask((byte)1);
+		NativeMethods.glColorMask((byte)0, (byte)0, (byte)0, (byte)0);
 	}
 
 	protected static void EnableColorAndDepth()
 	{
-		Module1.glDepthMask((byte)1);
-		Module1.glColorMask((byte)1, (byte)1, (byte)1, (byte)1);
+		NativeMethods.glDepthMask((byte)1);
+		NativeMethods.glColorMask((byte)1, (byte)1, (byte)1, (byte)1);
 	}
 }

@@ -31,7 +31,7 @@ public class GLQuad : GLPrimitive
 			edge42.Subtract(ref this.v4, ref this.v2);
 			edge12.Subtract(ref this.v1, ref this.v2);
 			edge32.Subtract(ref this.v3, ref this.v2);
-			Module1.glBegin(4u);
+			NativeMethods.glBegin(4u);
 			normal = edge42.CrossProduct(ref edge12);
 			normal.Normalize();
 			normal.RenderNormal();
@@ -44,17 +44,17 @@ public class GLQuad : GLPrimitive
 			this.v4.RenderVertex();
 			this.v2.RenderVertex();
 			this.v3.RenderVertex();
-			Module1.glEnd();
+			NativeMethods.glEnd();
 		}
 		else
 		{
 			// Strip order v1 v2 v4 v3 gives the same two triangles as the normal path.
-			Module1.glBegin(5u);
+			NativeMethods.glBegin(5u);
 			this.v1.RenderVertex();
 			this.v2.RenderVertex();
 			this.v4.RenderVertex();
 			this.v3.RenderVertex();
-			Module1.glEnd();
+			NativeMethods.glEnd();
 		}
 	}
 
@@ -66,20 +66,20 @@ public class GLQuad : GLPrimitive
 		if (base.m_pDevice.m_bRenderLinesOnTwoStages)
 		{
 			GLPrimitive.EnableLineColorPass();
-			Module1.glBegin(2u);
+			NativeMethods.glBegin(2u);
 			this.v1.RenderVertex();
 			this.v2.RenderVertex();
 			this.v3.RenderVertex();
 			this.v4.RenderVertex();
-			Module1.glEnd();
+			NativeMethods.glEnd();
 			GLPrimitive.EnableLineDepthPass();
 		}
-		Module1.glBegin(2u);
+		NativeMethods.glBegin(2u);
 		this.v1.RenderVertex();
 		this.v2.RenderVertex();
 		this.v3.RenderVertex();
 		this.v4.RenderVertex();
-		Module1.glEnd();
+		NativeMethods.glEnd();
 	}
 
 	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
@@ -96,29 +96,29 @@ public class GLQuad : GLPrimitive
 		}
 		// Polygon offset separates this geometry's depth from coplanar surfaces to avoid
 		// z-fighting.
-		Module1.glPolygonOffset(0.8f, 1f);
-		Module1.glNormal3f(0f, 1f, 0f);
-		Module1.glBegin(7u);
-		Module1.glVertex3f(x2, y2, z3);
-		Module1.glVertex3f(x3, y2, z3);
-		Module1.glVertex3f(fInnerX3, fInnerY, fInnerZ3);
-		Module1.glVertex3f(fInnerX2, fInnerY, fInnerZ3);
-		Module1.glVertex3f(x3, y2, z3);
-		Module1.glVertex3f(x3, y2, z2);
-		Module1.glVertex3f(fInnerX3, fInnerY, fInnerZ2);
-		Module1.glVertex3f(fInnerX3, fInnerY, fInnerZ3);
-		Module1.glVertex3f(x3, y2, z2);
-		Module1.glVertex3f(x2, y2, z2);
-		Module1.glVertex3f(fInnerX2, fInnerY, fInnerZ2);
-		Module1.glVertex3f(fInnerX3, fInnerY, fInnerZ2);
-		Module1.glVertex3f(x2, y2, z2);
-		Module1.glVertex3f(x2, y2, z3);
-		Module1.glVertex3f(fInnerX2, fInnerY, fInnerZ3);
-		Module1.glVertex3f(fInnerX2, fInnerY, fInnerZ2);
-		Module1.glVertex3f(fInnerX2, fInnerY, fInnerZ3);
-		Module1.glVertex3f(fInnerX3, fInnerY, fInnerZ3);
-		Module1.glVertex3f(fInnerX3, fInnerY, fInnerZ2);
-		Module1.glVertex3f(fInnerX2, fInnerY, fInnerZ2);
-		Module1.glEnd();
+		NativeMethods.glPolygonOffset(0.8f, 1f);
+		NativeMethods.glNormal3f(0f, 1f, 0f);
+		NativeMethods.glBegin(7u);
+		NativeMethods.glVertex3f(x2, y2, z3);
+		NativeMethods.glVertex3f(x3, y2, z3);
+		NativeMethods.glVertex3f(fInnerX3, fInnerY, fInnerZ3);
+		NativeMethods.glVertex3f(fInnerX2, fInnerY, fInnerZ3);
+		NativeMethods.glVertex3f(x3, y2, z3);
+		NativeMethods.glVertex3f(x3, y2, z2);
+		NativeMethods.glVertex3f(fInnerX3, fInnerY, fInnerZ2);
+		NativeMethods.glVertex3f(fInnerX3, fInnerY, fInnerZ3);
+		NativeMethods.glVertex3f(x3, y2, z2);
+		NativeMethods.glVertex3f(x2, y2, z2);
+		NativeMethods.glVertex3f(fInnerX2, fInnerY, fInnerZ2);
+		NativeMethods.glVertex3f(fInnerX3, fInnerY, fInnerZ2);
+		NativeMethods.glVertex3f(x2, y2, z2);
+		NativeMethods.glVertex3f(x2, y2, z3);
+		NativeMethods.glVertex3f(fInnerX2, fInnerY, fInnerZ3);
+		NativeMethods.glVertex3f(fInnerX2, fInnerY, fInnerZ2);
+		NativeMethods.glVertex3f(fInnerX2, fInnerY, fInnerZ3);
+		NativeMethods.glVertex3f(fInnerX3, fInnerY, fInnerZ3);
+		NativeMethods.glVertex3f(fInnerX3, fInnerY, fInnerZ2);
+		NativeMethods.glVertex3f(fInnerX2, fInnerY, fInnerZ2);
+		NativeMethods.glEnd();
 	}
 }

@@ -80,17 +80,17 @@ public class GLRenderSurface : IDisposable
 
 	public unsafe int GetBitsPerPixel()
 	{
-		HDC__* dC = Module1.GetDC(null);
+		HDC__* dC = NativeMethods.GetDC(null);
 		// Index 12 is BITSPIXEL, the screen's colour depth.
-		int deviceCaps = Module1.GetDeviceCaps(dC, 12);
-		Module1.ReleaseDC(null, dC);
+		int deviceCaps = NativeMethods.GetDeviceCaps(dC, 12);
+		NativeMethods.ReleaseDC(null, dC);
 		return deviceCaps;
 	}
 
 	public void SetViewport(int nX, int nY, int nWidth, int nHeight)
 	{
 		// The surface offset is added so callers can use coordinates relative to the surface.
-		Module1.glViewport(this.m_nViewportOffsetX + nX, this.m_nViewportOffsetY + nY, nWidth, nHeight);
+		NativeMethods.glViewport(this.m_nViewportOffsetX + nX, this.m_nViewportOffsetY + nY, nWidth, nHeight);
 	}
 
 	public virtual void Activate()
@@ -271,7 +271,7 @@ public class GLRenderSurface : IDisposable
 	{
 		if (this.m_hGLContext != null)
 		{
-			Module1.wglDeleteContext(this.m_hGLContext);
+			NativeMethods.wglDeleteContext(this.m_hGLContext);
 			this.m_hGLContext = null;
 		}
 	}
@@ -293,11 +293,11 @@ public class GLRenderSurface : IDisposable
 			pPFD->cColorBits = (byte)nColorBits;
 			pPFD->cDepthBits = 24;
 			pPFD->cAccumBits = 64;
-			this.m_nPixelFormat = Module1.ChoosePixelFormat(hDC, pPFD);
-			Module1.SetPixelFormat(hDC, this.m_nPixelFormat, pPFD);
-			Module1.DescribePixelFormat(hDC, this.m_nPixelFormat, (uint)sizeof(tagPIXELFORMATDESCRIPTOR), pPFD);
+			this.m_nPixelFormat = NativeMethods.ChoosePixelFormat(hDC, pPFD);
+			NativeMethods.SetPixelFormat(hDC, this.m_nPixelFormat, pPFD);
+			NativeMethods.DescribePixelFormat(hDC, this.m_nPixelFormat, (uint)sizeof(tagPIXELFORMATDESCRIPTOR), pPFD);
 		}
-		this.m_hGLContext = Module1.wglCreateContext(hDC);
+		this.m_hGLContext = NativeMethods.wglCreateContext(hDC);
 		this.InitPaletteManager();
 	}
 
@@ -319,7 +319,7 @@ public class GLRenderSurface : IDisposable
 		nX -= this.GetViewportOffsetX(nX);
 		nY -= this.GetViewportOffsetY(nY);
 		// COLORREF stores red in the low byte, so the output order is R, G, B.
-		uint pixel = Module1.GetPixel(hDC, nX, nY);
+		uint pixel = NativeMethods.GetPixel(hDC, nX, nY);
 		*arrColor = (byte)pixel;
 		arrColor[1] = (byte)(pixel >> 8);
 		arrColor[2] = (byte)(pixel >> 16);

@@ -11,11 +11,11 @@ namespace Xceed.Chart.GLCore
 		}
 		protected unsafe void DrawCone()
 		{
-			Module1.VertexArrayAppendFrustum( m_pArray, ref Center, ref Dimensions, 1f, 0f, GetIncrementAngleFromLOD() );
+			NativeMethods.VertexArrayAppendFrustum( m_pArray, ref Center, ref Dimensions, 1f, 0f, GetIncrementAngleFromLOD() );
 		}
 		protected unsafe void DrawBase()
 		{
-			Module1.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y - Dimensions.y * 0.5f, false, GetIncrementAngleFromLOD() );
+			NativeMethods.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y - Dimensions.y * 0.5f, false, GetIncrementAngleFromLOD() );
 		}
 		protected void SetConeTextureFace()
 		{
@@ -36,11 +36,11 @@ namespace Xceed.Chart.GLCore
 		}
 		protected unsafe void DrawCone()
 		{
-			Module1.VertexArrayAppendFrustum( m_pArray, ref Center, ref Dimensions, 0f, 1f, GetIncrementAngleFromLOD() );
+			NativeMethods.VertexArrayAppendFrustum( m_pArray, ref Center, ref Dimensions, 0f, 1f, GetIncrementAngleFromLOD() );
 		}
 		protected unsafe void DrawBase()
 		{
-			Module1.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y + Dimensions.y * 0.5f, true, GetIncrementAngleFromLOD() );
+			NativeMethods.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y + Dimensions.y * 0.5f, true, GetIncrementAngleFromLOD() );
 		}
 		protected void SetConeTextureFace()
 		{
@@ -56,13 +56,13 @@ namespace Xceed.Chart.GLCore
 	{
 		protected unsafe void DrawTube()
 		{
-			Module1.VertexArrayAppendFrustum( m_pArray, ref Center, ref Dimensions, 1f, 1f, GetIncrementAngleFromLOD() );
+			NativeMethods.VertexArrayAppendFrustum( m_pArray, ref Center, ref Dimensions, 1f, 1f, GetIncrementAngleFromLOD() );
 		}
 		protected unsafe void DrawTaps()
 		{
 			float fIncrementAngle = GetIncrementAngleFromLOD();
-			Module1.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y - Dimensions.y * 0.5f, false, fIncrementAngle );
-			Module1.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y + Dimensions.y * 0.5f, true, fIncrementAngle );
+			NativeMethods.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y - Dimensions.y * 0.5f, false, fIncrementAngle );
+			NativeMethods.VertexArrayAppendDisc( m_pArray, ref Center, ref Dimensions, Center.y + Dimensions.y * 0.5f, true, fIncrementAngle );
 		}
 		protected void SetTubeTextureFace()
 		{
@@ -83,10 +83,10 @@ namespace Xceed.Chart.GLCore
 			for( int nSide = -1; nSide <= 1; nSide += 2 )
 			{
 				float y = Center.y + nSide * Dimensions.y * 0.5f;
-				Module1.glBegin( Module1.GL_LINE_LOOP );
+				NativeMethods.glBegin( NativeMethods.GL_LINE_LOOP );
 				for( int i = 0; i < nSteps; i++ )
-					Module1.glVertex3f( Center.x + Dimensions.x * 0.5f * (float)Math.Cos( i * fIncrementAngle ), y, Center.z + Dimensions.z * 0.5f * (float)Math.Sin( i * fIncrementAngle ) );
-				Module1.glEnd();
+					NativeMethods.glVertex3f( Center.x + Dimensions.x * 0.5f * (float)Math.Cos( i * fIncrementAngle ), y, Center.z + Dimensions.z * 0.5f * (float)Math.Sin( i * fIncrementAngle ) );
+				NativeMethods.glEnd();
 			}
 		}
 	}

@@ -96,7 +96,7 @@ namespace Xceed.Chart.GLCore
 			float fDepth = m_fDepth / 2.0f;
 			float fSide = fDepth - m_fRadius2;
 			GLInternalVector v1, v2;
-			Module1.glBegin( bFaces ? Module1.GL_TRIANGLES : Module1.GL_QUADS );
+			NativeMethods.glBegin( bFaces ? NativeMethods.GL_TRIANGLES : NativeMethods.GL_QUADS );
 			for( float fBegin = m_fBeginAngle; fBegin < m_fEndAngle; fBegin += cIncrementAngle )
 			{
 				float fEnd = Math.Min( fBegin + cIncrementAngle, m_fEndAngle );
@@ -104,29 +104,29 @@ namespace Xceed.Chart.GLCore
 				{
 					GetFaceVectorFromAngle( &v1, fBegin );
 					GetFaceVectorFromAngle( &v2, fEnd );
-					Module1.glNormal3f( 0, 0, 1 );
-					Module1.glVertex3f( Center.x, Center.y, Center.z + fDepth );
-					Module1.glVertex3f( v1.x, v1.y, v1.z + fDepth );
-					Module1.glVertex3f( v2.x, v2.y, v2.z + fDepth );
-					Module1.glNormal3f( 0, 0, -1 );
-					Module1.glVertex3f( Center.x, Center.y, Center.z - fDepth );
-					Module1.glVertex3f( v2.x, v2.y, v2.z - fDepth );
-					Module1.glVertex3f( v1.x, v1.y, v1.z - fDepth );
+					NativeMethods.glNormal3f( 0, 0, 1 );
+					NativeMethods.glVertex3f( Center.x, Center.y, Center.z + fDepth );
+					NativeMethods.glVertex3f( v1.x, v1.y, v1.z + fDepth );
+					NativeMethods.glVertex3f( v2.x, v2.y, v2.z + fDepth );
+					NativeMethods.glNormal3f( 0, 0, -1 );
+					NativeMethods.glVertex3f( Center.x, Center.y, Center.z - fDepth );
+					NativeMethods.glVertex3f( v2.x, v2.y, v2.z - fDepth );
+					NativeMethods.glVertex3f( v1.x, v1.y, v1.z - fDepth );
 				}
 				else
 				{
 					GetVectorFromAngle( &v1, fBegin );
 					GetVectorFromAngle( &v2, fEnd );
-					Module1.glNormal3f( ( float )Math.Cos( fBegin ), ( float )Math.Sin( fBegin ), 0 );
-					Module1.glVertex3f( v1.x, v1.y, v1.z - fSide );
-					Module1.glNormal3f( ( float )Math.Cos( fEnd ), ( float )Math.Sin( fEnd ), 0 );
-					Module1.glVertex3f( v2.x, v2.y, v2.z - fSide );
-					Module1.glVertex3f( v2.x, v2.y, v2.z + fSide );
-					Module1.glNormal3f( ( float )Math.Cos( fBegin ), ( float )Math.Sin( fBegin ), 0 );
-					Module1.glVertex3f( v1.x, v1.y, v1.z + fSide );
+					NativeMethods.glNormal3f( ( float )Math.Cos( fBegin ), ( float )Math.Sin( fBegin ), 0 );
+					NativeMethods.glVertex3f( v1.x, v1.y, v1.z - fSide );
+					NativeMethods.glNormal3f( ( float )Math.Cos( fEnd ), ( float )Math.Sin( fEnd ), 0 );
+					NativeMethods.glVertex3f( v2.x, v2.y, v2.z - fSide );
+					NativeMethods.glVertex3f( v2.x, v2.y, v2.z + fSide );
+					NativeMethods.glNormal3f( ( float )Math.Cos( fBegin ), ( float )Math.Sin( fBegin ), 0 );
+					NativeMethods.glVertex3f( v1.x, v1.y, v1.z + fSide );
 				}
 			}
-			Module1.glEnd();
+			NativeMethods.glEnd();
 		}
 		//------------------------------------------------------
 		protected void DrawSmoothEdge( float fIncrementAngle )
@@ -164,27 +164,27 @@ namespace Xceed.Chart.GLCore
 			// The begin side faces a quarter turn clockwise from the slice angle, away from the
 			// slice interior.
 			fSideAngle = m_fBeginAngle - ( float )Math.PI / 2;
-			Module1.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
+			NativeMethods.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
 			// Four quads: three stacked bands from the centre out to m_fRadius1, then one strip
 			// from m_fRadius1 out to m_fRadius between z3 and z1.
-			Module1.glBegin( Module1.GL_QUADS );
-			Module1.glVertex3f( Center.x, Center.y, z1 );
-			Module1.glVertex3f( x1, y1, z1 );
-			Module1.glVertex3f( x1, y1, z4 );
-			Module1.glVertex3f( Center.x, Center.y, z4 );
-			Module1.glVertex3f( Center.x, Center.y, z3 );
-			Module1.glVertex3f( x1, y1, z3 );
-			Module1.glVertex3f( x1, y1, z1 );
-			Module1.glVertex3f( Center.x, Center.y, z1 );
-			Module1.glVertex3f( Center.x, Center.y, z2 );
-			Module1.glVertex3f( x1, y1, z2 );
-			Module1.glVertex3f( x1, y1, z3 );
-			Module1.glVertex3f( Center.x, Center.y, z3 );
-			Module1.glVertex3f( x1, y1, z3 );
-			Module1.glVertex3f( xTap1, yTap1, z3 );
-			Module1.glVertex3f( xTap1, yTap1, z1 );
-			Module1.glVertex3f( x1, y1, z1 );
-			Module1.glEnd();
+			NativeMethods.glBegin( NativeMethods.GL_QUADS );
+			NativeMethods.glVertex3f( Center.x, Center.y, z1 );
+			NativeMethods.glVertex3f( x1, y1, z1 );
+			NativeMethods.glVertex3f( x1, y1, z4 );
+			NativeMethods.glVertex3f( Center.x, Center.y, z4 );
+			NativeMethods.glVertex3f( Center.x, Center.y, z3 );
+			NativeMethods.glVertex3f( x1, y1, z3 );
+			NativeMethods.glVertex3f( x1, y1, z1 );
+			NativeMethods.glVertex3f( Center.x, Center.y, z1 );
+			NativeMethods.glVertex3f( Center.x, Center.y, z2 );
+			NativeMethods.glVertex3f( x1, y1, z2 );
+			NativeMethods.glVertex3f( x1, y1, z3 );
+			NativeMethods.glVertex3f( Center.x, Center.y, z3 );
+			NativeMethods.glVertex3f( x1, y1, z3 );
+			NativeMethods.glVertex3f( xTap1, yTap1, z3 );
+			NativeMethods.glVertex3f( xTap1, yTap1, z1 );
+			NativeMethods.glVertex3f( x1, y1, z1 );
+			NativeMethods.glEnd();
 		}
 		//------------------------------------------------------
 		protected void DrawEndAngleInnerSides()
@@ -203,25 +203,25 @@ namespace Xceed.Chart.GLCore
 			yTap1 = Center.y + m_fRadius * yTap2;
 			// The end side faces a quarter turn counter-clockwise, the mirror of the begin side.
 			fSideAngle = m_fEndAngle + ( float )Math.PI / 2;
-			Module1.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
-			Module1.glBegin( Module1.GL_QUADS );
-			Module1.glVertex3f( Center.x, Center.y, z4 );
-			Module1.glVertex3f( x1, y1, z4 );
-			Module1.glVertex3f( x1, y1, z1 );
-			Module1.glVertex3f( Center.x, Center.y, z1 );
-			Module1.glVertex3f( Center.x, Center.y, z1 );
-			Module1.glVertex3f( x1, y1, z1 );
-			Module1.glVertex3f( x1, y1, z3 );
-			Module1.glVertex3f( Center.x, Center.y, z3 );
-			Module1.glVertex3f( Center.x, Center.y, z3 );
-			Module1.glVertex3f( x1, y1, z3 );
-			Module1.glVertex3f( x1, y1, z2 );
-			Module1.glVertex3f( Center.x, Center.y, z2 );
-			Module1.glVertex3f( x1, y1, z1 );
-			Module1.glVertex3f( xTap1, yTap1, z1 );
-			Module1.glVertex3f( xTap1, yTap1, z3 );
-			Module1.glVertex3f( x1, y1, z3 );
-			Module1.glEnd();
+			NativeMethods.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
+			NativeMethods.glBegin( NativeMethods.GL_QUADS );
+			NativeMethods.glVertex3f( Center.x, Center.y, z4 );
+			NativeMethods.glVertex3f( x1, y1, z4 );
+			NativeMethods.glVertex3f( x1, y1, z1 );
+			NativeMethods.glVertex3f( Center.x, Center.y, z1 );
+			NativeMethods.glVertex3f( Center.x, Center.y, z1 );
+			NativeMethods.glVertex3f( x1, y1, z1 );
+			NativeMethods.glVertex3f( x1, y1, z3 );
+			NativeMethods.glVertex3f( Center.x, Center.y, z3 );
+			NativeMethods.glVertex3f( Center.x, Center.y, z3 );
+			NativeMethods.glVertex3f( x1, y1, z3 );
+			NativeMethods.glVertex3f( x1, y1, z2 );
+			NativeMethods.glVertex3f( Center.x, Center.y, z2 );
+			NativeMethods.glVertex3f( x1, y1, z1 );
+			NativeMethods.glVertex3f( xTap1, yTap1, z1 );
+			NativeMethods.glVertex3f( xTap1, yTap1, z3 );
+			NativeMethods.glVertex3f( x1, y1, z3 );
+			NativeMethods.glEnd();
 		}
 		//------------------------------------------------------
 		unsafe protected void SetOuterSidesTextureFace( GLInternalVector* v1, GLInternalVector* v2, GLInternalVector* v3 )

@@ -24,13 +24,13 @@ namespace Xceed.Chart.GLCore
 		unsafe public override void Render()
 		{
 			GLSphereSegment segment;
-			Module1.VectorFromGLVector( &segment.center, ref Center );
-			Module1.VectorSet( &segment.radius, Dimensions.x * 0.5f, Dimensions.y * 0.5f, Dimensions.z * 0.5f );
-			Module1.SphereSegmentSetSliceRange( &segment, 0f, 2f * (float)Math.PI );
-			Module1.SphereSegmentSetStackRange( &segment, 0f, (float)Math.PI );
+			NativeMethods.VectorFromGLVector( &segment.center, ref Center );
+			NativeMethods.VectorSet( &segment.radius, Dimensions.x * 0.5f, Dimensions.y * 0.5f, Dimensions.z * 0.5f );
+			NativeMethods.SphereSegmentSetSliceRange( &segment, 0f, 2f * (float)Math.PI );
+			NativeMethods.SphereSegmentSetStackRange( &segment, 0f, (float)Math.PI );
 			if( m_pDevice.CurrentTexture != null )
 				SetSideTextureFace();
-			Module1.SphereSegmentRenderSlices( &segment, (float)Math.PI / ( 2 << m_nLevelOfDetail ) );
+			NativeMethods.SphereSegmentRenderSlices( &segment, (float)Math.PI / ( 2 << m_nLevelOfDetail ) );
 		}
 
 		unsafe protected GLInternalVector* m_pArrVertex;
@@ -57,7 +57,7 @@ namespace Xceed.Chart.GLCore
 			// array twice.
 			if(this.m_pArrVertex != null)
 			{
-				Module1.delete_array((void*) m_pArrVertex);
+				NativeMethods.delete_array((void*) m_pArrVertex);
 				m_pArrVertex = null; 
 			}
 		}

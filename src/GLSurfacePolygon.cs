@@ -16,30 +16,30 @@ namespace Xceed.Chart.GLCore
 		{
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 				EnableColorAndDepth();
-			Module1.glBegin( Module1.GL_LINES );
+			NativeMethods.glBegin( NativeMethods.GL_LINES );
 		}
 		public static void BeginTriangles()
 		{
-			Module1.glBegin( Module1.GL_TRIANGLES );
+			NativeMethods.glBegin( NativeMethods.GL_TRIANGLES );
 		}
 		public static void BeginFan()
 		{
-			Module1.glBegin( Module1.GL_TRIANGLE_FAN );
+			NativeMethods.glBegin( NativeMethods.GL_TRIANGLE_FAN );
 		}
 		public static void End()
 		{
-			Module1.glEnd();
+			NativeMethods.glEnd();
 		}
 		/// <summary>
 		/// Color channels are scaled from 0 to 255 down to 0 to 1, so 128 becomes about 0.502.
 		/// </summary>
 		public static void Color( System.Drawing.Color c, float fAlpha )
 		{
-			Module1.glColor4f( (float)c.R / 255.0f, (float)c.G / 255.0f, (float)c.B / 255.0f, fAlpha );
+			NativeMethods.glColor4f( (float)c.R / 255.0f, (float)c.G / 255.0f, (float)c.B / 255.0f, fAlpha );
 		}
 		public static void Color( System.Drawing.Color c )
 		{
-			Module1.glColor4f( (float)c.R / 255.0f, (float)c.G / 255.0f, (float)c.B / 255.0f, (float)c.A / 255.0f );
+			NativeMethods.glColor4f( (float)c.R / 255.0f, (float)c.G / 255.0f, (float)c.B / 255.0f, (float)c.A / 255.0f );
 		}
 	}
 }

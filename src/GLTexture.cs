@@ -54,8 +54,8 @@ namespace Xceed.Chart.GLCore
 			if( m_nTextureName == 0 )
 				CreateGLResources();
 
-			Module1.glEnable( Module1.GL_TEXTURE_2D );
-			Module1.glBindTexture( Module1.GL_TEXTURE_2D, m_nTextureName );
+			NativeMethods.glEnable( NativeMethods.GL_TEXTURE_2D );
+			NativeMethods.glBindTexture( NativeMethods.GL_TEXTURE_2D, m_nTextureName );
 		}
 
 		/// <summary>
@@ -120,8 +120,8 @@ namespace Xceed.Chart.GLCore
 			GLVector vPlaneS = vT.CrossProduct( ref vNormal );
 			GLVector vPlaneT = vNormal.CrossProduct( ref vS );
 
-			SetTextureGenerationPlane( Module1.GL_S, ref vPlaneS, fScale, ref v1 );
-			SetTextureGenerationPlane( Module1.GL_T, ref vPlaneT, fScale, ref v1 );
+			SetTextureGenerationPlane( NativeMethods.GL_S, ref vPlaneS, fScale, ref v1 );
+			SetTextureGenerationPlane( NativeMethods.GL_T, ref vPlaneT, fScale, ref v1 );
 		}
 
 		unsafe public void SetTextureGenerationPlanes( GLInternalVector* v1, GLInternalVector* v2, GLInternalVector* v3 )
@@ -141,12 +141,12 @@ namespace Xceed.Chart.GLCore
 			arrPlane[ 2 ] = vPlane.z * fScale;
 			arrPlane[ 3 ] = -vPlane.DotProduct( ref vOrigin ) * fScale;
 
-			Module1.glTexGeni( nCoordinate, Module1.GL_TEXTURE_GEN_MODE, nMode );
+			NativeMethods.glTexGeni( nCoordinate, NativeMethods.GL_TEXTURE_GEN_MODE, nMode );
 			// A sphere map takes no plane.
-			if( nMode == Module1.GL_OBJECT_LINEAR )
-				Module1.glTexGenfv( nCoordinate, Module1.GL_OBJECT_PLANE, arrPlane );
-			else if( nMode == Module1.GL_EYE_LINEAR )
-				Module1.glTexGenfv( nCoordinate, Module1.GL_EYE_PLANE, arrPlane );
+			if( nMode == NativeMethods.GL_OBJECT_LINEAR )
+				NativeMethods.glTexGenfv( nCoordinate, NativeMethods.GL_OBJECT_PLANE, arrPlane );
+			else if( nMode == NativeMethods.GL_EYE_LINEAR )
+				NativeMethods.glTexGenfv( nCoordinate, NativeMethods.GL_EYE_PLANE, arrPlane );
 		}
 
 		/// <summary>
@@ -157,17 +157,17 @@ namespace Xceed.Chart.GLCore
 		{
 			int nBoundTexture;
 			uint nTextureName;
-			Module1.glGetIntegerv( Module1.GL_TEXTURE_BINDING_2D, &nBoundTexture );
-			Module1.glGenTextures( 1, &nTextureName );
+			NativeMethods.glGetIntegerv( NativeMethods.GL_TEXTURE_BINDING_2D, &nBoundTexture );
+			NativeMethods.glGenTextures( 1, &nTextureName );
 			m_nTextureName = nTextureName;
-			Module1.glBindTexture( Module1.GL_TEXTURE_2D, nTextureName );
+			NativeMethods.glBindTexture( NativeMethods.GL_TEXTURE_2D, nTextureName );
 
-			int nFilter = (int)( ( m_nInterpolationMode == InterpolationMode.NearestNeighbor ) ? Module1.GL_NEAREST : Module1.GL_LINEAR );
-			int nWrap = (int)( m_bHasBorder ? Module1.GL_CLAMP : Module1.GL_REPEAT );
-			Module1.glTexParameteri( Module1.GL_TEXTURE_2D, Module1.GL_TEXTURE_MIN_FILTER, nFilter );
-			Module1.glTexParameteri( Module1.GL_TEXTURE_2D, Module1.GL_TEXTURE_MAG_FILTER, nFilter );
-			Module1.glTexParameteri( Module1.GL_TEXTURE_2D, Module1.GL_TEXTURE_WRAP_S, nWrap );
-			Module1.glTexParameteri( Module1.GL_TEXTURE_2D, Module1.GL_TEXTURE_WRAP_T, nWrap );
+			int nFilter = (int)( ( m_nInterpolationMode == InterpolationMode.NearestNeighbor ) ? NativeMethods.GL_NEAREST : NativeMethods.GL_LINEAR );
+			int nWrap = (int)( m_bHasBorder ? NativeMethods.GL_CLAMP : NativeMethods.GL_REPEAT );
+			NativeMethods.glTexParameteri( NativeMethods.GL_TEXTURE_2D, NativeMethods.GL_TEXTURE_MIN_FILTER, nFilter );
+			NativeMethods.glTexParameteri( NativeMethods.GL_TEXTURE_2D, NativeMethods.GL_TEXTURE_MAG_FILTER, nFilter );
+			NativeMethods.glTexParameteri( NativeMethods.GL_TEXTURE_2D, NativeMethods.GL_TEXTURE_WRAP_S, nWrap );
+			NativeMethods.glTexParameteri( NativeMethods.GL_TEXTURE_2D, NativeMethods.GL_TEXTURE_WRAP_T, nWrap );
 
 			// GL takes the bottom row first, so the rows are copied in reverse.
 			BitmapData pData = m_pBitmap.LockBits( new Rectangle( Point.Empty, m_pBitmap.Size ), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb );
@@ -175,11 +175,11 @@ namespace Xceed.Chart.GLCore
 			for( int nRow = 0; nRow < pData.Height; nRow++ )
 				Marshal.Copy( pData.Scan0 + ( pData.Height - 1 - nRow ) * pData.Stride, arrPixels, nRow * pData.Stride, pData.Stride );
 			fixed( byte* pPixels = arrPixels )
-				Module1.glTexImage2D( Module1.GL_TEXTURE_2D, 0, (int)Module1.GL_RGBA, pData.Width, pData.Height, m_bHasBorder ? 1 : 0,
-					Module1.GL_BGRA_EXT, Module1.GL_UNSIGNED_BYTE, pPixels );
+				NativeMethods.glTexImage2D( NativeMethods.GL_TEXTURE_2D, 0, (int)NativeMethods.GL_RGBA, pData.Width, pData.Height, m_bHasBorder ? 1 : 0,
+					NativeMethods.GL_BGRA_EXT, NativeMethods.GL_UNSIGNED_BYTE, pPixels );
 			m_pBitmap.UnlockBits( pData );
 
-			Module1.glBindTexture( Module1.GL_TEXTURE_2D, (uint)nBoundTexture );
+			NativeMethods.glBindTexture( NativeMethods.GL_TEXTURE_2D, (uint)nBoundTexture );
 		}
 
 		unsafe public override void ClearGLResources()
@@ -187,7 +187,7 @@ namespace Xceed.Chart.GLCore
 			uint nTextureName = m_nTextureName;
 			if( nTextureName != 0 )
 			{
-				Module1.glDeleteTextures( 1, &nTextureName );
+				NativeMethods.glDeleteTextures( 1, &nTextureName );
 				m_nTextureName = 0;
 			}
 		}

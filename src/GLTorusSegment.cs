@@ -30,7 +30,7 @@ namespace Xceed.Chart.GLCore
 		protected void DrawSegmentQuads( float fBegin, float fEnd )
 		{
 			float fStep = ( m_fElevationAngleEnd - m_fElevationAngleBegin ) / cElevationSteps;
-			Module1.glBegin( Module1.GL_QUADS );
+			NativeMethods.glBegin( NativeMethods.GL_QUADS );
 			for( int i = 0; i < cElevationSteps; i++ )
 			{
 				float fElevation1 = m_fElevationAngleBegin + i * fStep;
@@ -41,7 +41,7 @@ namespace Xceed.Chart.GLCore
 				TorusVertex( fEnd, fElevation2 );
 				TorusVertex( fEnd, fElevation1 );
 			}
-			Module1.glEnd();
+			NativeMethods.glEnd();
 		}
 
 		void TorusVertex( float fAngle, float fElevation )
@@ -50,9 +50,9 @@ namespace Xceed.Chart.GLCore
 			float fSin = (float)Math.Sin( fElevation );
 			float fX = (float)Math.Cos( fAngle );
 			float fY = (float)Math.Sin( fAngle );
-			Module1.glNormal3f( fCos * fX, fCos * fY, -fSin );
+			NativeMethods.glNormal3f( fCos * fX, fCos * fY, -fSin );
 			float fRadius = m_fRadius1 + m_fRadius2 * fCos;
-			Module1.glVertex3f( Center.x + fRadius * fX, Center.y + fRadius * fY, Center.z + m_fTubeOffsetZ - m_fRadius2 * fSin );
+			NativeMethods.glVertex3f( Center.x + fRadius * fX, Center.y + fRadius * fY, Center.z + m_fTubeOffsetZ - m_fRadius2 * fSin );
 		}
 
 		const int cElevationSteps = 8;

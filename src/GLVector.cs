@@ -239,11 +239,11 @@ namespace Xceed.Chart.GLCore
 		{
 			// glNormal3f sets the current normal, so call this before the glVertex3f calls it
 			// should apply to.
-			Module1.glNormal3f( x, y, z );
+			NativeMethods.glNormal3f( x, y, z );
 		}
 		public void RenderVertex()
 		{
-			Module1.glVertex3f( x, y, z );
+			NativeMethods.glVertex3f( x, y, z );
 		}
 	}
 }

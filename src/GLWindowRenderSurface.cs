@@ -59,15 +59,15 @@ namespace Xceed.Chart.GLCore
 				tagWNDCLASSA wc = new tagWNDCLASSA();
 				wc.style = 0x0020 | 0x0002 | 0x0001;	// CS_OWNDC | CS_HREDRAW | CS_VREDRAW
 				wc.lpfnWndProc = (void*)Marshal.GetFunctionPointerForDelegate( g_pWndProc );
-				wc.hCursor = Module1.LoadCursorA( null, (sbyte*)32512 );	// IDC_ARROW
+				wc.hCursor = NativeMethods.LoadCursorA( null, (sbyte*)32512 );	// IDC_ARROW
 				wc.lpszClassName = GLDevice.m_sGLWindowClassName;
-				Module1.RegisterClassA( &wc );
+				NativeMethods.RegisterClassA( &wc );
 			}
 
 			// WS_CHILD | WS_VISIBLE | WS_CLIPSIBLINGS | WS_CLIPCHILDREN
-			m_hInnerWnd = Module1.CreateWindowExA( 0, GLDevice.m_sGLWindowClassName, null, 0x56000000, 0, 0, m_szSurfaceDimensions.Width, m_szSurfaceDimensions.Height, (HWND__*)pOuterControl.Handle, null, null, null );
+			m_hInnerWnd = NativeMethods.CreateWindowExA( 0, GLDevice.m_sGLWindowClassName, null, 0x56000000, 0, 0, m_szSurfaceDimensions.Width, m_szSurfaceDimensions.Height, (HWND__*)pOuterControl.Handle, null, null, null );
 			g_pmapHWNDToRenderSurface[(long)m_hInnerWnd] = this;
-			m_hInnerWndDC = Module1.GetDC( m_hInnerWnd );
+			m_hInnerWndDC = NativeMethods.GetDC( m_hInnerWnd );
 
 			CreateGLContext( m_hInnerWndDC, 0x04 | 0x01, m_nBitsPerPixel );	// PFD_DRAW_TO_WINDOW | PFD_DOUBLEBUFFER
 
@@ -83,7 +83,7 @@ namespace Xceed.Chart.GLCore
 			if( m_hInnerWnd != null )
 			{
 				m_pOuterControl.Resize -= new EventHandler( OnResize );
-				Module1.DestroyWindow( m_hInnerWnd );
+				NativeMethods.DestroyWindow( m_hInnerWnd );
 				g_pmapHWNDToRenderSurface.Remove( (long)m_hInnerWnd );
 				m_hInnerWnd = null;
 				m_hInnerWndDC = null;
@@ -129,7 +129,7 @@ namespace Xceed.Chart.GLCore
 					m_pPaletteManager.ApplyPalette( m_hInnerWndDC, nMode );
 				}
 
-				Module1.wglMakeCurrent( m_hInnerWndDC, m_hGLContext );
+				NativeMethods.wglMakeCurrent( m_hInnerWndDC, m_hGLContext );
 			}
 		}
 		//------------------------------------------------------
@@ -141,10 +141,10 @@ namespace Xceed.Chart.GLCore
 			if( m_nActivateCount == 0 )
 			{
 				// Finish rendering
-				Module1.wglMakeCurrent( null, null );
+				NativeMethods.wglMakeCurrent( null, null );
 				// The buffers are swapped after the context is released; Activate and Deactivate
 				// must stay paired or this never runs.
-				Module1.SwapBuffers( m_hInnerWndDC );
+				NativeMethods.SwapBuffers( m_hInnerWndDC );
 			}
 		}
 
@@ -161,7 +161,7 @@ namespace Xceed.Chart.GLCore
 			System.Drawing.Rectangle rectClient = m_pOuterControl.ClientRectangle;
 			m_szSurfaceDimensions = new Size( rectClient.Width, rectClient.Height );
 			// The inner window is kept the size of the outer control's client area.
-			Module1.MoveWindow( m_hInnerWnd, 0, 0, rectClient.Width, rectClient.Height, 1 );
+			NativeMethods.MoveWindow( m_hInnerWnd, 0, 0, rectClient.Width, rectClient.Height, 1 );
 
 			// Clear the cached mouse states
 			m_pDevice.ClearSelectionState();
@@ -181,7 +181,7 @@ namespace Xceed.Chart.GLCore
 		unsafe internal override void Resize( Size size )
 		{
 			if( m_hInnerWnd != null )
-				Module1.MoveWindow( m_hInnerWnd, 0, 0, size.Width, size.Height, 1 );
+				NativeMethods.MoveWindow( m_hInnerWnd, 0, 0, size.Width, size.Height, 1 );
 			// Clear the cached mouse states
 			m_pDevice.ClearSelectionState();
 		}
@@ -189,13 +189,13 @@ namespace Xceed.Chart.GLCore
 		unsafe public override void Refresh()
 		{
 			if( m_hInnerWnd != null )
-				Module1.InvalidateRect( m_hInnerWnd, null, 1 );
+				NativeMethods.InvalidateRect( m_hInnerWnd, null, 1 );
 		}
 		//------------------------------------------------------
 		unsafe public override void CaptureMouse()
 		{
 			if( m_hInnerWnd != null )
-				Module1.SetCapture( m_hInnerWnd );
+				NativeMethods.SetCapture( m_hInnerWnd );
 		}
 		//------------------------------------------------------
 		public override void SetCursor( Cursor pCursor )
@@ -206,17 +206,17 @@ namespace Xceed.Chart.GLCore
 		unsafe public override void ReleaseMouseCapture()
 		{
 			if( m_hInnerWnd != null )
-				Module1.ReleaseCapture();
+				NativeMethods.ReleaseCapture();
 		}
 		//------------------------------------------------------
 		unsafe internal override void GetPixelColor( int nX, int nY, byte* arrPoint )
 		{
 			// Pack pixels byte by byte so that data will be aligned
-			Module1.glPixelStorei( Module1.GL_PACK_ALIGNMENT, 1 );
+			NativeMethods.glPixelStorei( NativeMethods.GL_PACK_ALIGNMENT, 1 );
 			// Dithering is turned back on afterwards whatever its state was before.
-			Module1.glDisable( Module1.GL_DITHER );							// no dithering
-			Module1.glReadPixels( nX, nY, 1, 1, Module1.GL_RGB, Module1.GL_UNSIGNED_BYTE, arrPoint );
-			Module1.glEnable( Module1.GL_DITHER );							// dithering now enabled
+			NativeMethods.glDisable( NativeMethods.GL_DITHER );							// no dithering
+			NativeMethods.glReadPixels( nX, nY, 1, 1, NativeMethods.GL_RGB, NativeMethods.GL_UNSIGNED_BYTE, arrPoint );
+			NativeMethods.glEnable( NativeMethods.GL_DITHER );							// dithering now enabled
 		}
 		//------------------------------------------------------
 		internal override void GetSurfaceInfo( ref GLRenderSurfaceInfo pRenderSurfaceInfo )

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// The Windows handle and structure types that Module1's native declarations name. Handles are
+// The Windows handle and structure types that NativeMethods' native declarations name. Handles are
 // opaque (only pointers to them are passed); the structures keep their Windows layouts.
 
 public struct HDC__ { public int unused; }

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// The C++ standard-library types that Module1's map and string helpers work on, by the byte
+// The C++ standard-library types that NativeMethods' map and string helpers work on, by the byte
 // offsets those helpers use: a map (j) of uint to ushort pairs (m) in tree nodes (n._Node), and a
 // string (q). The others are empty allocator, comparer and base types.
 namespace std

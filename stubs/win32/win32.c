@@ -3,7 +3,7 @@
  * not a Windows emulation.
  *
  * libwin32.so implements only the functions GLCore reaches through P/Invoke (their C# signatures are
- * the externs in src/Module1.cs), with the Windows structure layouts, on the 64-bit Linux ABI:
+ * the externs in src/NativeMethods.cs), with the Windows structure layouts, on the 64-bit Linux ABI:
  * handles are pointers, BOOL is int, LONG is 32 bits.
  *
  * - One X connection (XOpenDisplay(NULL), after XInitThreads), opened on first use. X errors on it

@@ -1,7 +1,7 @@
 /// <summary>
-/// The OpenGL constants that the library passes to the functions declared in Module1.
+/// The OpenGL constants that the library passes to the functions declared in NativeMethods.
 /// </summary>
-internal partial class Module1
+internal partial class NativeMethods
 {
     public const uint GL_FALSE = 0;
     public const uint GL_TRUE = 1;

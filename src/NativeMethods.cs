@@ -1,6 +1,6 @@
 using Xceed.Chart.GLCore;
 
-internal unsafe partial class Module1
+internal unsafe partial class NativeMethods
 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]

@@ -1,12 +1,12 @@
 using Xceed.Chart.GLCore;
 
 /// <summary>
-/// The tree and string helpers that Module1's map and string code calls, on the same byte
+/// The tree and string helpers that NativeMethods' map and string code calls, on the same byte
 /// offsets: a node has left, parent and right at 0, 4 and 8, the value at 12 and the nil flag at
 /// 21; a map keeps its head node at 4; a string keeps its characters (inline below a capacity of
 /// 16, else a pointer) at 4, its size at 20 and its capacity at 24.
 /// </summary>
-internal unsafe partial class Module1
+internal unsafe partial class NativeMethods
 {
     static bool IsNil(std.n._Node* node)
     {
