@@ -8,7 +8,7 @@ using Xceed.Chart.GLCore;
 /// </summary>
 internal unsafe partial class NativeMethods
 {
-    static bool IsNil(std.n._Node* node)
+    static bool IsNil(std.tree_value._Node* node)
     {
         return *NodeIsNil(node) != 0;
     }
@@ -16,11 +16,11 @@ internal unsafe partial class NativeMethods
     /// <summary>
     /// The first node whose key is not less than the key, or the head when there is none.
     /// </summary>
-    public static std.n._Node* hs(std.j* map, uint* keyval)
+    public static std.tree_value._Node* LowerBoundNode(std.map* map, uint* keyval)
     {
-        std.n._Node* head = *(std.n._Node**)((byte*)map + 4);
-        std.n._Node* where = head;
-        std.n._Node* node = *NodeParent(head);
+        std.tree_value._Node* head = *(std.tree_value._Node**)((byte*)map + 4);
+        std.tree_value._Node* where = head;
+        std.tree_value._Node* node = *NodeParent(head);
         while (!IsNil(node))
         {
             if (*NodeKey(node) < *keyval)
@@ -37,9 +37,9 @@ internal unsafe partial class NativeMethods
     /// <summary>
     /// Steps the iterator to the next node in key order; the end (the head) stays where it is.
     /// </summary>
-    public static std.j.const_iterator* iy(std.j.const_iterator* iterator)
+    public static std.map.const_iterator* NextNode(std.map.const_iterator* iterator)
     {
-        std.n._Node* node = *(std.n._Node**)iterator;
+        std.tree_value._Node* node = *(std.tree_value._Node**)iterator;
         if (IsNil(node))
             return iterator;
         if (!IsNil(*NodeRight(node)))
@@ -50,21 +50,21 @@ internal unsafe partial class NativeMethods
         }
         else
         {
-            std.n._Node* parent;
+            std.tree_value._Node* parent;
             while (!IsNil(parent = *NodeParent(node)) && node == *NodeRight(parent))
                 node = parent;
             node = parent;
         }
-        *(std.n._Node**)iterator = node;
+        *(std.tree_value._Node**)iterator = node;
         return iterator;
     }
 
     /// <summary>
     /// Steps the iterator to the previous node in key order; from the end it goes to the last node.
     /// </summary>
-    public static std.j.const_iterator* ix(std.j.const_iterator* iterator)
+    public static std.map.const_iterator* PreviousNode(std.map.const_iterator* iterator)
     {
-        std.n._Node* node = *(std.n._Node**)iterator;
+        std.tree_value._Node* node = *(std.tree_value._Node**)iterator;
         if (IsNil(node))
             node = *NodeRight(node);
         else if (!IsNil(*NodeLeft(node)))
@@ -75,20 +75,20 @@ internal unsafe partial class NativeMethods
         }
         else
         {
-            std.n._Node* parent;
+            std.tree_value._Node* parent;
             while (!IsNil(parent = *NodeParent(node)) && node == *NodeLeft(parent))
                 node = parent;
             if (!IsNil(node))
                 node = parent;
         }
-        *(std.n._Node**)iterator = node;
+        *(std.tree_value._Node**)iterator = node;
         return iterator;
     }
 
     /// <summary>
     /// Makes the string hold count characters from ptr, which may lie inside the string itself.
     /// </summary>
-    public static std.q* iq(std.q* str, sbyte* ptr, uint count)
+    public static std.basic_string* StringAssign(std.basic_string* str, sbyte* ptr, uint count)
     {
         uint* capacity = (uint*)((byte*)str + 24);
         if (count > *capacity)
@@ -110,35 +110,35 @@ internal unsafe partial class NativeMethods
     /// <summary>
     /// Makes the string hold at most count characters of right, from position pos.
     /// </summary>
-    public static std.q* iq(std.q* str, std.q* right, uint pos, uint count)
+    public static std.basic_string* StringAssign(std.basic_string* str, std.basic_string* right, uint pos, uint count)
     {
         uint size = StringSize(right);
         if (pos > size)
             throw new System.ArgumentOutOfRangeException("pos");
         if (count > size - pos)
             count = size - pos;
-        return iq(str, StringConstPointer(right) + pos, count);
+        return StringAssign(str, StringConstPointer(right) + pos, count);
     }
 
     /// <summary>
     /// Frees every node of the kerning pairs' map and its head.
     /// </summary>
-    public static void kt(std.f* pairs)
+    public static void TreeDestroy(std.tree* pairs)
     {
-        std.j* map = (std.j*)pairs;
-        std.n._Node* head = *(std.n._Node**)((byte*)map + 4);
+        std.map* map = (std.map*)pairs;
+        std.tree_value._Node* head = *(std.tree_value._Node**)((byte*)map + 4);
         if (head == null)
             return;
         MapErase(map, *NodeParent(head));
         delete(head);
-        *(std.n._Node**)((byte*)map + 4) = null;
+        *(std.tree_value._Node**)((byte*)map + 4) = null;
         *(uint*)((byte*)map + 8) = 0;
     }
 
     /// <summary>
     /// Sets every element of the matrix to the value.
     /// </summary>
-    public static void ml(GLMatrix* matrix, float value)
+    public static void MatrixFill(GLMatrix* matrix, float value)
     {
         int count = MatrixElementCount(matrix);
         for (int i = 0; i < count; i++)
@@ -150,7 +150,7 @@ internal unsafe partial class NativeMethods
     /// y axis, from +x towards +z) as quads from stackStart to stackEnd (angles from the top, +y),
     /// fIncrementAngle apart, the last one closing the rest; each vertex has the ellipsoid's normal.
     /// </summary>
-    public static void nf(GLSphereSegment* segment, float fIncrementAngle, float fStart, float fEnd)
+    public static void SphereSegmentSlice(GLSphereSegment* segment, float fIncrementAngle, float fStart, float fEnd)
     {
         glBegin(GL_QUADS);
         float stackStart = segment->stackStart;

@@ -629,114 +629,114 @@ internal unsafe partial class NativeMethods
     [System.Runtime.InteropServices.DllImport("msvcrt.dll")]
     public static extern int array_unwind(void* _Ptr, uint _Size, void* _Destructor);
 
-    public static unsafe std.j.iterator* MapEnd(std.j* map, std.j.iterator* result)
+    public static unsafe std.map.iterator* MapEnd(std.map* map, std.map.iterator* result)
     {
         *(int*)result = *(int*)((byte*)map + 4);
         return result;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.j.iterator* IteratorConstruct(std.j.iterator* iterator)
+    public static unsafe std.map.iterator* IteratorConstruct(std.map.iterator* iterator)
     {
         *(int*)iterator = 0;
         return iterator;
     }
 
-    public static unsafe std.m* IteratorDereference(std.j.iterator* iterator)
+    public static unsafe std.pair* IteratorDereference(std.map.iterator* iterator)
     {
-        return (std.m*)(*(byte**)iterator + 12);
+        return (std.pair*)(*(byte**)iterator + 12);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool ConstIteratorEquals(std.j.const_iterator* iterator, std.j.const_iterator* _Right)
+    public static unsafe bool ConstIteratorEquals(std.map.const_iterator* iterator, std.map.const_iterator* _Right)
     {
         return *(int*)iterator == *(int*)_Right;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool ConstIteratorNotEquals(std.j.const_iterator* iterator, std.j.const_iterator* _Right)
+    public static unsafe bool ConstIteratorNotEquals(std.map.const_iterator* iterator, std.map.const_iterator* _Right)
     {
         return *(int*)iterator != *(int*)_Right;
     }
 
-    public static unsafe uint* NodeKey(std.n._Node* _Pnode)
+    public static unsafe uint* NodeKey(std.tree_value._Node* _Pnode)
     {
         return (uint*)((byte*)_Pnode + 12);
     }
 
-    public static unsafe std.j.iterator* MapLowerBound(std.j* map, std.j.iterator* result, uint* _Keyval)
+    public static unsafe std.map.iterator* MapLowerBound(std.map* map, std.map.iterator* result, uint* _Keyval)
     {
-        *(std.n._Node**)result = hs(map, _Keyval);
+        *(std.tree_value._Node**)result = LowerBoundNode(map, _Keyval);
         return result;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool KeyLess(std.l* comparer, uint* _Left, uint* _Right)
+    public static unsafe bool KeyLess(std.less* comparer, uint* _Left, uint* _Right)
     {
         return *_Left < *_Right;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.j.iterator* IteratorConstruct(std.j.iterator* iterator, std.n._Node* _Pnode)
+    public static unsafe std.map.iterator* IteratorConstruct(std.map.iterator* iterator, std.tree_value._Node* _Pnode)
     {
-        *(std.n._Node**)iterator = _Pnode;
+        *(std.tree_value._Node**)iterator = _Pnode;
         return iterator;
     }
 
-    public static unsafe std.m* IteratorArrow(std.j.iterator* iterator)
+    public static unsafe std.pair* IteratorArrow(std.map.iterator* iterator)
     {
-        return (std.m*)(*(byte**)iterator + 12);
+        return (std.pair*)(*(byte**)iterator + 12);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.j.const_iterator* ConstIteratorConstruct(std.j.const_iterator* iterator)
+    public static unsafe std.map.const_iterator* ConstIteratorConstruct(std.map.const_iterator* iterator)
     {
         *(int*)iterator = 0;
         return iterator;
     }
 
-    public static unsafe std.n._Node* ConstIteratorNode(std.j.const_iterator* iterator)
+    public static unsafe std.tree_value._Node* ConstIteratorNode(std.map.const_iterator* iterator)
     {
-        return *(std.n._Node**)iterator;
+        return *(std.tree_value._Node**)iterator;
     }
 
     /// <summary>
     /// The pair holds a 4-byte key followed by a 2-byte value at offset 4.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.m* PairConstruct(std.m* pair, uint* _Val1, ushort* _Val2)
+    public static unsafe std.pair* PairConstruct(std.pair* pair, uint* _Val1, ushort* _Val2)
     {
         *(uint*)pair = *_Val1;
         *(ushort*)((byte*)pair + 4) = *_Val2;
         return pair;
     }
 
-    public static unsafe sbyte* NodeIsNil(std.n._Node* _Pnode)
+    public static unsafe sbyte* NodeIsNil(std.tree_value._Node* _Pnode)
     {
         return (sbyte*)((byte*)_Pnode + 21);
     }
 
-    public static unsafe std.n._Node** NodeLeft(std.n._Node* _Pnode)
+    public static unsafe std.tree_value._Node** NodeLeft(std.tree_value._Node* _Pnode)
     {
-        return (std.n._Node**)_Pnode;
+        return (std.tree_value._Node**)_Pnode;
     }
 
-    public static unsafe std.n._Node** NodeParent(std.n._Node* _Pnode)
+    public static unsafe std.tree_value._Node** NodeParent(std.tree_value._Node* _Pnode)
     {
-        return (std.n._Node**)((byte*)_Pnode + 4);
+        return (std.tree_value._Node**)((byte*)_Pnode + 4);
     }
 
-    public static unsafe std.n._Node** NodeRight(std.n._Node* _Pnode)
+    public static unsafe std.tree_value._Node** NodeRight(std.tree_value._Node* _Pnode)
     {
-        return (std.n._Node**)((byte*)_Pnode + 8);
+        return (std.tree_value._Node**)((byte*)_Pnode + 8);
     }
 
-    public static unsafe std.m* NodeValue(std.n._Node* _Pnode)
+    public static unsafe std.pair* NodeValue(std.tree_value._Node* _Pnode)
     {
-        return (std.m*)((byte*)_Pnode + 12);
+        return (std.pair*)((byte*)_Pnode + 12);
     }
 
-    public static unsafe uint MapSize(std.j* map)
+    public static unsafe uint MapSize(std.map* map)
     {
         return *(uint*)((byte*)map + 8);
     }
@@ -745,49 +745,49 @@ internal unsafe partial class NativeMethods
     /// The head node's left, parent and right links hold the leftmost node, the root and the
     /// rightmost node, which is how begin, root and end are reached in constant time.
     /// </summary>
-    public static unsafe std.n._Node** MapRightmost(std.j* map)
+    public static unsafe std.tree_value._Node** MapRightmost(std.map* map)
     {
-        return (std.n._Node**)(*(byte**)((byte*)map + 4) + 8);
+        return (std.tree_value._Node**)(*(byte**)((byte*)map + 4) + 8);
     }
 
-    public static unsafe uint* PairKey(std.m* _Val)
+    public static unsafe uint* PairKey(std.pair* _Val)
     {
         return (uint*)_Val;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.k* AllocatorConstruct(std.k* allocator, std.k* __unnamed000)
+    public static unsafe std.allocator* AllocatorConstruct(std.allocator* allocator, std.allocator* __unnamed000)
     {
         return allocator;
     }
 
-    public static unsafe void NodeDeallocate(std.ab* allocator, std.n._Node* _Ptr, uint __unnamed001)
+    public static unsafe void NodeDeallocate(std.node_allocator* allocator, std.tree_value._Node* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
-    public static unsafe std.j.iterator* IteratorIncrement(std.j.iterator* iterator)
+    public static unsafe std.map.iterator* IteratorIncrement(std.map.iterator* iterator)
     {
-        iy((std.j.const_iterator*)iterator);
+        NextNode((std.map.const_iterator*)iterator);
         return iterator;
     }
 
-    public static unsafe std.j.iterator* IteratorDecrement(std.j.iterator* iterator)
+    public static unsafe std.map.iterator* IteratorDecrement(std.map.iterator* iterator)
     {
-        ix((std.j.const_iterator*)iterator);
+        PreviousNode((std.map.const_iterator*)iterator);
         return iterator;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.j.const_iterator* ConstIteratorConstruct(std.j.const_iterator* iterator, std.n._Node* _Pnode)
+    public static unsafe std.map.const_iterator* ConstIteratorConstruct(std.map.const_iterator* iterator, std.tree_value._Node* _Pnode)
     {
-        *(std.n._Node**)iterator = _Pnode;
+        *(std.tree_value._Node**)iterator = _Pnode;
         return iterator;
     }
 
-    public static unsafe std.m* ConstIteratorValue(std.j.const_iterator* iterator)
+    public static unsafe std.pair* ConstIteratorValue(std.map.const_iterator* iterator)
     {
-        return (std.m*)(*(byte**)iterator + 12);
+        return (std.pair*)(*(byte**)iterator + 12);
     }
 
     /// <summary>
@@ -796,17 +796,17 @@ internal unsafe partial class NativeMethods
     /// NUL-terminated string.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.q* StringConstruct(std.q* str, sbyte* _Ptr)
+    public static unsafe std.basic_string* StringConstruct(std.basic_string* str, sbyte* _Ptr)
     {
         *(int*)((byte*)str + 24) = 15;
         *(int*)((byte*)str + 20) = 0;
         *(sbyte*)((byte*)str + 4) = 0;
         uint length = strlen(_Ptr);
-        iq(str, _Ptr, length);
+        StringAssign(str, _Ptr, length);
         return str;
     }
 
-    public static unsafe sbyte* NodeColor(std.n._Node* _Pnode)
+    public static unsafe sbyte* NodeColor(std.tree_value._Node* _Pnode)
     {
         return (sbyte*)((byte*)_Pnode + 20);
     }
@@ -814,51 +814,51 @@ internal unsafe partial class NativeMethods
     /// <summary>
     /// 536870911 is 2^29-1, the largest count whose product with 8 still fits in 32 bits.
     /// </summary>
-    public static unsafe uint MapMaxSize(std.j* map)
+    public static unsafe uint MapMaxSize(std.map* map)
     {
         return 536870911u;
     }
 
-    public static unsafe std.n._Node** MapLeftmost(std.j* map)
+    public static unsafe std.tree_value._Node** MapLeftmost(std.map* map)
     {
-        return (std.n._Node**)(*(byte**)((byte*)map + 4));
+        return (std.tree_value._Node**)(*(byte**)((byte*)map + 4));
     }
 
-    public static unsafe std.n._Node** MapRoot(std.j* map)
+    public static unsafe std.tree_value._Node** MapRoot(std.map* map)
     {
-        return (std.n._Node**)(*(byte**)((byte*)map + 4) + 4);
+        return (std.tree_value._Node**)(*(byte**)((byte*)map + 4) + 4);
     }
 
-    public static unsafe std.n._Node** MapRootPointer(std.j* map)
+    public static unsafe std.tree_value._Node** MapRootPointer(std.map* map)
     {
-        return (std.n._Node**)(*(byte**)((byte*)map + 4) + 4);
+        return (std.tree_value._Node**)(*(byte**)((byte*)map + 4) + 4);
     }
 
-    public static unsafe std.j.const_iterator* ConstIteratorIncrement(std.j.const_iterator* iterator)
+    public static unsafe std.map.const_iterator* ConstIteratorIncrement(std.map.const_iterator* iterator)
     {
-        iy(iterator);
+        NextNode(iterator);
         return iterator;
     }
 
-    public static unsafe std.j.const_iterator* ConstIteratorDecrement(std.j.const_iterator* iterator)
+    public static unsafe std.map.const_iterator* ConstIteratorDecrement(std.map.const_iterator* iterator)
     {
-        ix(iterator);
+        PreviousNode(iterator);
         return iterator;
     }
 
-    public static unsafe std.q* StringAssign(std.q* str, sbyte* _Ptr)
+    public static unsafe std.basic_string* StringAssign(std.basic_string* str, sbyte* _Ptr)
     {
         uint length = strlen(_Ptr);
-        return iq(str, _Ptr, length);
+        return StringAssign(str, _Ptr, length);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.ad* CharAllocatorConstruct(std.ad* allocator)
+    public static unsafe std.char_allocator* CharAllocatorConstruct(std.char_allocator* allocator)
     {
         return allocator;
     }
 
-    public static unsafe uint AllocatorMaxSize(std.k* allocator)
+    public static unsafe uint AllocatorMaxSize(std.allocator* allocator)
     {
         return 536870911u;
     }
@@ -867,9 +867,9 @@ internal unsafe partial class NativeMethods
     /// Each tree node is 24 bytes: left, parent and right pointers, a 6-byte key/value pair at
     /// offset 12, a colour byte at 20 and the nil flag at 21.
     /// </summary>
-    public static unsafe std.n._Node* NodeAllocate(std.ab* allocator, uint _Count)
+    public static unsafe std.tree_value._Node* NodeAllocate(std.node_allocator* allocator, uint _Count)
     {
-        return (std.n._Node*)@new(_Count * 24u);
+        return (std.tree_value._Node*)@new(_Count * 24u);
     }
 
     /// <summary>
@@ -877,7 +877,7 @@ internal unsafe partial class NativeMethods
     /// data+size). Assignment uses it to detect a source that aliases the string itself.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool StringInside(std.q* str, sbyte* _Ptr)
+    public static unsafe bool StringInside(std.basic_string* str, sbyte* _Ptr)
     {
         sbyte* data;
         // A capacity of 16 or more means the characters are on the heap and offset 4 holds the
@@ -892,9 +892,9 @@ internal unsafe partial class NativeMethods
         return true;
     }
 
-    public static unsafe std.n._Node* AllocateNodes(uint _Count, std.n._Node* __unnamed001)
+    public static unsafe std.tree_value._Node* AllocateNodes(uint _Count, std.tree_value._Node* __unnamed001)
     {
-        return (std.n._Node*)@new(_Count * 24u);
+        return (std.tree_value._Node*)@new(_Count * 24u);
     }
 
     public static unsafe void CharAssign(sbyte* _Left, sbyte* _Right)
@@ -902,17 +902,17 @@ internal unsafe partial class NativeMethods
         *_Left = *_Right;
     }
 
-    public static unsafe uint StringMaxSize(std.q* str)
+    public static unsafe uint StringMaxSize(std.basic_string* str)
     {
         return 4294967294u;
     }
 
-    public static unsafe uint CharAllocatorMaxSize(std.ad* allocator)
+    public static unsafe uint CharAllocatorMaxSize(std.char_allocator* allocator)
     {
         return uint.MaxValue;
     }
 
-    public static unsafe sbyte* CharAllocate(std.ad* allocator, uint _Count)
+    public static unsafe sbyte* CharAllocate(std.char_allocator* allocator, uint _Count)
     {
         return (sbyte*)@new(_Count);
     }
@@ -922,14 +922,14 @@ internal unsafe partial class NativeMethods
         return (sbyte*)@new(_Count);
     }
 
-    public static unsafe sbyte* StringPointer(std.q* str)
+    public static unsafe sbyte* StringPointer(std.basic_string* str)
     {
         if (16u <= *(uint*)((byte*)str + 24))
             return *(sbyte**)((byte*)str + 4);
         return (sbyte*)((byte*)str + 4);
     }
 
-    public static unsafe uint StringSize(std.q* str)
+    public static unsafe uint StringSize(std.basic_string* str)
     {
         return *(uint*)((byte*)str + 20);
     }
@@ -939,7 +939,7 @@ internal unsafe partial class NativeMethods
         return (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
     }
 
-    public static unsafe sbyte* StringConstPointer(std.q* str)
+    public static unsafe sbyte* StringConstPointer(std.basic_string* str)
     {
         if (16u <= *(uint*)((byte*)str + 24))
             return *(sbyte**)((byte*)str + 4);
@@ -953,7 +953,7 @@ internal unsafe partial class NativeMethods
 
     public static unsafe sbyte* LogicErrorWhat(std.logic_error* error)
     {
-        return StringConstPointer((std.q*)((byte*)error + 12));
+        return StringConstPointer((std.basic_string*)((byte*)error + 12));
     }
 
     public static unsafe void delete(void* __unnamed000, void* __unnamed001)
@@ -969,19 +969,19 @@ internal unsafe partial class NativeMethods
         return _Where;
     }
 
-    public static unsafe void CharDeallocate(std.ad* allocator, sbyte* _Ptr, uint __unnamed001)
+    public static unsafe void CharDeallocate(std.char_allocator* allocator, sbyte* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.aj* StringValueConstruct(std.aj* value, std.ad* _Al)
+    public static unsafe std.string_value* StringValueConstruct(std.string_value* value, std.char_allocator* _Al)
     {
         return value;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.ad* CharAllocatorConstruct(std.ad* allocator, std.ad* __unnamed000)
+    public static unsafe std.char_allocator* CharAllocatorConstruct(std.char_allocator* allocator, std.char_allocator* __unnamed000)
     {
         return allocator;
     }
@@ -990,12 +990,12 @@ internal unsafe partial class NativeMethods
     /// This copies the whole of _Right: position 0 with count uint.MaxValue means "to the end".
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.q* StringConstruct(std.q* str, std.q* _Right)
+    public static unsafe std.basic_string* StringConstruct(std.basic_string* str, std.basic_string* _Right)
     {
         *(int*)((byte*)str + 24) = 15;
         *(int*)((byte*)str + 20) = 0;
         *(sbyte*)((byte*)str + 4) = 0;
-        iq(str, _Right, 0u, uint.MaxValue);
+        StringAssign(str, _Right, 0u, uint.MaxValue);
         return str;
     }
 
@@ -1003,7 +1003,7 @@ internal unsafe partial class NativeMethods
     /// The heap buffer is freed only when capacity is 16 or more, and the string is then put back
     /// into the empty inline state so it can be reused or tidied again.
     /// </summary>
-    public static unsafe void StringTidy(std.q* str)
+    public static unsafe void StringTidy(std.basic_string* str)
     {
         if (16u <= *(uint*)((byte*)str + 24))
             delete(*(void**)((byte*)str + 4));
@@ -1131,7 +1131,7 @@ internal unsafe partial class NativeMethods
 
     public static unsafe void KerningPairsDestroy(GLKerningPairs* pairs)
     {
-        kt((std.f*)pairs);
+        TreeDestroy((std.tree*)pairs);
     }
 
     /// <summary>
@@ -1139,16 +1139,16 @@ internal unsafe partial class NativeMethods
     /// iteratively, so the recursion depth follows right links only. It stops at the nil sentinel,
     /// whose flag is at byte 21.
     /// </summary>
-    public static unsafe void MapErase(std.j* map, std.n._Node* _Rootnode)
+    public static unsafe void MapErase(std.map* map, std.tree_value._Node* _Rootnode)
     {
-        std.n._Node* node = _Rootnode;
+        std.tree_value._Node* node = _Rootnode;
         // If the start node is already the nil sentinel, nothing is freed.
         if (*(sbyte*)((byte*)_Rootnode + 21) == 0)
         {
             do
             {
-                MapErase(map, *(std.n._Node**)((byte*)node + 8));
-                node = *(std.n._Node**)node;
+                MapErase(map, *(std.tree_value._Node**)((byte*)node + 8));
+                node = *(std.tree_value._Node**)node;
                 delete((void*)_Rootnode);
                 _Rootnode = node;
             }
@@ -1157,54 +1157,54 @@ internal unsafe partial class NativeMethods
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.k* AllocatorConstruct(std.k* allocator)
+    public static unsafe std.allocator* AllocatorConstruct(std.allocator* allocator)
     {
         return allocator;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.aa* TreeNodeBaseConstruct(std.aa* tree, std.l* _Parg, std.k* _Al)
+    public static unsafe std.tree_node_base* TreeNodeBaseConstruct(std.tree_node_base* tree, std.less* _Parg, std.allocator* _Al)
     {
         return tree;
     }
 
-    public static unsafe void NodeDestroy(std.ab* allocator, std.n._Node* _Ptr)
+    public static unsafe void NodeDestroy(std.node_allocator* allocator, std.tree_value._Node* _Ptr)
     {
     }
 
-    public static unsafe void NodePointerDestroy(std.ac* allocator, std.n._Node** _Ptr)
+    public static unsafe void NodePointerDestroy(std.node_pointer_allocator* allocator, std.tree_value._Node** _Ptr)
     {
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.ae* TreePointerBaseConstruct(std.ae* tree, std.l* _Parg, std.k* _Al)
+    public static unsafe std.tree_pointer_base* TreePointerBaseConstruct(std.tree_pointer_base* tree, std.less* _Parg, std.allocator* _Al)
     {
         return tree;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.n* TreeValueConstruct(std.n* tree, std.l* _Parg, std.k* _Al)
+    public static unsafe std.tree_value* TreeValueConstruct(std.tree_value* tree, std.less* _Parg, std.allocator* _Al)
     {
         return tree;
     }
 
-    public static unsafe void NodePointerConstruct(std.ac* allocator, std.n._Node** _Ptr, std.n._Node** _Val)
+    public static unsafe void NodePointerConstruct(std.node_pointer_allocator* allocator, std.tree_value._Node** _Ptr, std.tree_value._Node** _Val)
     {
         if (_Ptr != null)
             *_Ptr = *_Val;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.af* TreeTraitsConstruct(std.af* traits, std.l _Parg)
+    public static unsafe std.tree_traits* TreeTraitsConstruct(std.tree_traits* traits, std.less _Parg)
     {
         return traits;
     }
 
-    public static unsafe void DestroyNode(std.n._Node* _Ptr)
+    public static unsafe void DestroyNode(std.tree_value._Node* _Ptr)
     {
     }
 
-    public static unsafe void DestroyNodePointer(std.n._Node** _Ptr)
+    public static unsafe void DestroyNodePointer(std.tree_value._Node** _Ptr)
     {
     }
 
@@ -1216,18 +1216,18 @@ internal unsafe partial class NativeMethods
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.ac* NodePointerAllocatorConstruct(std.ac* allocator, std.k* __unnamed000)
+    public static unsafe std.node_pointer_allocator* NodePointerAllocatorConstruct(std.node_pointer_allocator* allocator, std.allocator* __unnamed000)
     {
         return allocator;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe std.ab* NodeAllocatorConstruct(std.ab* allocator, std.k* __unnamed000)
+    public static unsafe std.node_allocator* NodeAllocatorConstruct(std.node_allocator* allocator, std.allocator* __unnamed000)
     {
         return allocator;
     }
 
-    public static unsafe void ConstructNodePointer(std.n._Node** _Ptr, std.n._Node** _Val)
+    public static unsafe void ConstructNodePointer(std.tree_value._Node** _Ptr, std.tree_value._Node** _Val)
     {
         if (_Ptr != null)
             *_Ptr = *_Val;
@@ -1378,12 +1378,12 @@ internal unsafe partial class NativeMethods
             matrix->width = nNewWidth;
             matrix->data = (float*)new_array((uint)(nNewWidth * nNewHeight << 2));
         }
-        ml(matrix, 0f);
+        MatrixFill(matrix, 0f);
     }
 
     public static unsafe void MatrixClear(GLMatrix* matrix)
     {
-        ml(matrix, 0f);
+        MatrixFill(matrix, 0f);
     }
 
     public static unsafe void ToGrayscale(byte nRed, byte nGreen, byte nBlue, byte* nGSRed, byte* nGSGreen, byte* nGSBlue)
@@ -1482,13 +1482,13 @@ internal unsafe partial class NativeMethods
         {
             do
             {
-                nf(segment, fIncrementAngle, start, end);
+                SphereSegmentSlice(segment, fIncrementAngle, start, end);
                 start = end;
                 end = end + fIncrementAngle;
             }
             while (end < *(float*)((byte*)segment + 28));
         }
-        nf(segment, fIncrementAngle, start, *(float*)((byte*)segment + 28));
+        SphereSegmentSlice(segment, fIncrementAngle, start, *(float*)((byte*)segment + 28));
     }
 
     public static unsafe void VectorClear(GLInternalVector* vector)
