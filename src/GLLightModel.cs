@@ -17,7 +17,7 @@ namespace Xceed.Chart.GLCore {
 		protected GLDevice m_pDevice;
 
 		protected bool m_bLocalViewpointLighting;
-		protected bd m_GlobalAmbientLightColor;
+		protected GLInternal4DVector m_GlobalAmbientLightColor;
 
 
 		public GLLightModel()
@@ -31,7 +31,7 @@ namespace Xceed.Chart.GLCore {
 		{
 			m_bEnableLighting = info.GetBoolean( "EnableLighting" );
 			m_bLocalViewpointLighting = info.GetBoolean( "LocalViewpointLighting" );
-			m_GlobalAmbientLightColor = (bd)info.GetValue( "GlobalAmbientLightColor", typeof( bd ) );
+			m_GlobalAmbientLightColor = (GLInternal4DVector)info.GetValue( "GlobalAmbientLightColor", typeof( GLInternal4DVector ) );
 		}
 
 		public virtual void GetObjectData( SerializationInfo info, StreamingContext context )

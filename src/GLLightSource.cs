@@ -24,14 +24,14 @@ namespace Xceed.Chart.GLCore {
 		protected float m_fSpotExponent;
 
 		/// <summary>
-		/// Position, direction and the three colors share the bd type, whose layout is not defined
-		/// in this class.
+		/// Position, direction and the three colors share the GLInternal4DVector type, whose layout
+		/// is not defined in this class.
 		/// </summary>
-		protected bd m_Position;
-		protected bd m_Direction;
-		protected bd m_SpecularColor;
-		protected bd m_AmbientColor;
-		protected bd m_DiffuseColor;
+		protected GLInternal4DVector m_Position;
+		protected GLInternal4DVector m_Direction;
+		protected GLInternal4DVector m_SpecularColor;
+		protected GLInternal4DVector m_AmbientColor;
+		protected GLInternal4DVector m_DiffuseColor;
 
 
 		public GLLightSource()
@@ -45,11 +45,11 @@ namespace Xceed.Chart.GLCore {
 			m_fLinearAttenuation = info.GetSingle( "LinearAttenuation" );
 			m_fQuadraticAttenuation = info.GetSingle( "QuadraticAttenuation" );
 			m_fSpotExponent = info.GetSingle( "SpotExponent" );
-			m_Position = (bd)info.GetValue( "Position", typeof( bd ) );
-			m_Direction = (bd)info.GetValue( "Direction", typeof( bd ) );
-			m_SpecularColor = (bd)info.GetValue( "SpecularColor", typeof( bd ) );
-			m_AmbientColor = (bd)info.GetValue( "AmbientColor", typeof( bd ) );
-			m_DiffuseColor = (bd)info.GetValue( "DiffuseColor", typeof( bd ) );
+			m_Position = (GLInternal4DVector)info.GetValue( "Position", typeof( GLInternal4DVector ) );
+			m_Direction = (GLInternal4DVector)info.GetValue( "Direction", typeof( GLInternal4DVector ) );
+			m_SpecularColor = (GLInternal4DVector)info.GetValue( "SpecularColor", typeof( GLInternal4DVector ) );
+			m_AmbientColor = (GLInternal4DVector)info.GetValue( "AmbientColor", typeof( GLInternal4DVector ) );
+			m_DiffuseColor = (GLInternal4DVector)info.GetValue( "DiffuseColor", typeof( GLInternal4DVector ) );
 		}
 
 		public virtual void GetObjectData( SerializationInfo info, StreamingContext context )

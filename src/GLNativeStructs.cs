@@ -84,5 +84,5 @@ namespace Xceed.Chart.GLCore
 	/// Four floats: a colour, or a position or direction with its w.
 	/// </summary>
 	[System.Serializable]
-	public struct bd { public float x, y, z, w; }
+	public struct GLInternal4DVector { public float x, y, z, w; }
 }

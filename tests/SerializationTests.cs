@@ -31,9 +31,9 @@ namespace GLCore.Tests
 			target.GetType().GetField(name, Fields).SetValue(target, value);
 		}
 
-		static bd Bd(float x, float y, float z, float w)
+		static GLInternal4DVector Vector4D(float x, float y, float z, float w)
 		{
-			bd value = new bd();
+			GLInternal4DVector value = new GLInternal4DVector();
 			value.x = x;
 			value.y = y;
 			value.z = z;
@@ -41,9 +41,9 @@ namespace GLCore.Tests
 			return value;
 		}
 
-		static void AssertBd(float x, float y, float z, float w, object value)
+		static void AssertVector4D(float x, float y, float z, float w, object value)
 		{
-			bd actual = (bd)value;
+			GLInternal4DVector actual = (GLInternal4DVector)value;
 			Assert.Equal(new[] { x, y, z, w }, new[] { actual.x, actual.y, actual.z, actual.w });
 		}
 
@@ -72,13 +72,13 @@ namespace GLCore.Tests
 			GLLightModel model = new GLLightModel();
 			Set(model, "m_bEnableLighting", true);
 			Set(model, "m_bLocalViewpointLighting", true);
-			Set(model, "m_GlobalAmbientLightColor", Bd(0.2f, 0.3f, 0.4f, 1));
+			Set(model, "m_GlobalAmbientLightColor", Vector4D(0.2f, 0.3f, 0.4f, 1));
 
 			GLLightModel copy = RoundTrip(model);
 
 			Assert.True((bool)Get(copy, "m_bEnableLighting"));
 			Assert.True((bool)Get(copy, "m_bLocalViewpointLighting"));
-			AssertBd(0.2f, 0.3f, 0.4f, 1, Get(copy, "m_GlobalAmbientLightColor"));
+			AssertVector4D(0.2f, 0.3f, 0.4f, 1, Get(copy, "m_GlobalAmbientLightColor"));
 		}
 
 		[Fact]
@@ -90,11 +90,11 @@ namespace GLCore.Tests
 			Set(light, "m_fLinearAttenuation", 0.5f);
 			Set(light, "m_fQuadraticAttenuation", 0.25f);
 			Set(light, "m_fSpotExponent", 8f);
-			Set(light, "m_Position", Bd(1, 2, 3, 1));
-			Set(light, "m_Direction", Bd(0, 0, -1, 0));
-			Set(light, "m_SpecularColor", Bd(1, 1, 1, 1));
-			Set(light, "m_AmbientColor", Bd(0.1f, 0.1f, 0.1f, 1));
-			Set(light, "m_DiffuseColor", Bd(0.8f, 0.7f, 0.6f, 1));
+			Set(light, "m_Position", Vector4D(1, 2, 3, 1));
+			Set(light, "m_Direction", Vector4D(0, 0, -1, 0));
+			Set(light, "m_SpecularColor", Vector4D(1, 1, 1, 1));
+			Set(light, "m_AmbientColor", Vector4D(0.1f, 0.1f, 0.1f, 1));
+			Set(light, "m_DiffuseColor", Vector4D(0.8f, 0.7f, 0.6f, 1));
 
 			GLLightSource copy = RoundTrip(light);
 
@@ -103,11 +103,11 @@ namespace GLCore.Tests
 			Assert.Equal(0.5f, copy.GetLinearAttenuationInternal());
 			Assert.Equal(0.25f, copy.GetQuadraticAttenuationInternal());
 			Assert.Equal(8, copy.GetSpotExponentInternal());
-			AssertBd(1, 2, 3, 1, Get(copy, "m_Position"));
-			AssertBd(0, 0, -1, 0, Get(copy, "m_Direction"));
-			AssertBd(1, 1, 1, 1, Get(copy, "m_SpecularColor"));
-			AssertBd(0.1f, 0.1f, 0.1f, 1, Get(copy, "m_AmbientColor"));
-			AssertBd(0.8f, 0.7f, 0.6f, 1, Get(copy, "m_DiffuseColor"));
+			AssertVector4D(1, 2, 3, 1, Get(copy, "m_Position"));
+			AssertVector4D(0, 0, -1, 0, Get(copy, "m_Direction"));
+			AssertVector4D(1, 1, 1, 1, Get(copy, "m_SpecularColor"));
+			AssertVector4D(0.1f, 0.1f, 0.1f, 1, Get(copy, "m_AmbientColor"));
+			AssertVector4D(0.8f, 0.7f, 0.6f, 1, Get(copy, "m_DiffuseColor"));
 		}
 	}
 }
