@@ -1536,7 +1536,7 @@ internal unsafe partial class NativeMethods
         array->vertices = null;
         array->normals = null;
         array->texcoords = null;
-        array->mode = 4;
+        array->mode = GL_TRIANGLES;
         array->count = 0;
         array->capacity = 0;
         return array;
@@ -1672,13 +1672,13 @@ internal unsafe partial class NativeMethods
     public static unsafe void VertexArrayFlush(GLVertexArray* array)
     {
         // Drawing only happens when vertices are pending, so an empty batch issues no GL calls.
-        // 5126 is GL_FLOAT. All three pointers are set, so the client arrays that are enabled read
+        // All three pointers are set, so the client arrays that are enabled read
         // from these buffers.
         if (array->count > 0)
         {
-            glVertexPointer(3, 5126u, 0, array->vertices);
-            glNormalPointer(5126u, 0, array->normals);
-            glTexCoordPointer(2, 5126u, 0, array->texcoords);
+            glVertexPointer(3, GL_FLOAT, 0, array->vertices);
+            glNormalPointer(GL_FLOAT, 0, array->normals);
+            glTexCoordPointer(2, GL_FLOAT, 0, array->texcoords);
             glDrawArrays(array->mode, 0, array->count);
             array->count = 0;
         }
@@ -1690,9 +1690,9 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void VertexArrayRender(GLVertexArray* array)
     {
-        glVertexPointer(3, 5126u, 0, array->vertices);
-        glNormalPointer(5126u, 0, array->normals);
-        glTexCoordPointer(2, 5126u, 0, array->texcoords);
+        glVertexPointer(3, GL_FLOAT, 0, array->vertices);
+        glNormalPointer(GL_FLOAT, 0, array->normals);
+        glTexCoordPointer(2, GL_FLOAT, 0, array->texcoords);
         glDrawArrays(array->mode, 0, array->count);
         array->count = 0;
     }
@@ -1703,13 +1703,13 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void VertexArrayRenderVertices(GLVertexArray* array)
     {
-        glVertexPointer(3, 5126u, 0, array->vertices);
+        glVertexPointer(3, GL_FLOAT, 0, array->vertices);
         glDrawArrays(array->mode, 0, array->count);
     }
 
     public static unsafe void VertexArrayFlushVertices(GLVertexArray* array)
     {
-        glVertexPointer(3, 5126u, 0, array->vertices);
+        glVertexPointer(3, GL_FLOAT, 0, array->vertices);
         glDrawArrays(array->mode, 0, array->count);
         array->count = 0;
     }
