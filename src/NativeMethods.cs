@@ -792,7 +792,7 @@ internal unsafe partial class NativeMethods
 
     /// <summary>
     /// The string is first reset to the empty inline state (capacity 15, size 0, terminator
-    /// written) so that iq sees a valid string before copying. _Ptr must be a non-null,
+    /// written) so that StringAssign sees a valid string before copying. _Ptr must be a non-null,
     /// NUL-terminated string.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
@@ -874,7 +874,7 @@ internal unsafe partial class NativeMethods
 
     /// <summary>
     /// This reports whether _Ptr points into the current characters, over the range [data,
-    /// data+size). Assignment uses it to detect a source that aliases the string itself.
+    /// data+size), which tells whether a source aliases the string itself.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool StringInside(std.basic_string* str, sbyte* _Ptr)
@@ -962,7 +962,7 @@ internal unsafe partial class NativeMethods
 
     /// <summary>
     /// This is placement new: no memory is allocated and _Where is returned as it is. The matching
-    /// two-argument delete below does nothing.
+    /// two-argument delete above does nothing.
     /// </summary>
     public static unsafe void* @new(uint __unnamed000, void* _Where)
     {
@@ -1361,7 +1361,7 @@ internal unsafe partial class NativeMethods
 
     /// <summary>
     /// Storage is reallocated only when a dimension changes. Either way the contents are then reset
-    /// to zero by ml, so a resize never keeps old values. The byte size is width*height*4, so a 4x4
+    /// to zero by MatrixFill, so a resize never keeps old values. The byte size is width*height*4, so a 4x4
     /// matrix takes 64 bytes.
     /// </summary>
     public static unsafe void MatrixResize(GLMatrix* matrix, int nNewWidth, int nNewHeight)
