@@ -763,7 +763,7 @@ internal unsafe partial class NativeMethods
 
     public static unsafe void NodeDeallocate(std.node_allocator* allocator, std.tree_value._Node* _Ptr, uint __unnamed001)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     public static unsafe std.map.iterator* IteratorIncrement(std.map.iterator* iterator)
@@ -936,7 +936,7 @@ internal unsafe partial class NativeMethods
 
     public static unsafe sbyte* CharMove(sbyte* _First1, sbyte* _First2, uint _Count)
     {
-        return (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
+        return (sbyte*)memmove(_First1, _First2, _Count);
     }
 
     public static unsafe sbyte* StringConstPointer(std.basic_string* str)
@@ -971,7 +971,7 @@ internal unsafe partial class NativeMethods
 
     public static unsafe void CharDeallocate(std.char_allocator* allocator, sbyte* _Ptr, uint __unnamed001)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -1072,7 +1072,7 @@ internal unsafe partial class NativeMethods
         float z = *(float*)((byte*)vector + 8);
         float y = *(float*)((byte*)vector + 4);
         float x = *(float*)vector;
-        return (float)System.Math.Sqrt((double)(x * x + y * y + z * z));
+        return (float)System.Math.Sqrt(x * x + y * y + z * z);
     }
 
     /// <summary>
@@ -1095,8 +1095,8 @@ internal unsafe partial class NativeMethods
         float z = *(float*)((byte*)vector + 8);
         float y = *(float*)((byte*)vector + 4);
         float x = *(float*)vector;
-        float length = (float)System.Math.Sqrt((double)(x * x + y * y + z * z));
-        if (length != 0d)
+        float length = (float)System.Math.Sqrt(x * x + y * y + z * z);
+        if (length != 0f)
         {
             float inverse = 1f / length;
             *(float*)vector = inverse * *(float*)vector;
@@ -1113,8 +1113,8 @@ internal unsafe partial class NativeMethods
     {
         VertexArrayFree(array);
         if ((flags & 1u) != 0u)
-            delete((void*)array);
-        return (void*)array;
+            delete(array);
+        return array;
     }
 
     /// <summary>
@@ -1125,8 +1125,8 @@ internal unsafe partial class NativeMethods
     {
         KerningPairsDestroy(pairs);
         if ((flags & 1u) != 0u)
-            delete((void*)pairs);
-        return (void*)pairs;
+            delete(pairs);
+        return pairs;
     }
 
     public static unsafe void KerningPairsDestroy(GLKerningPairs* pairs)
@@ -1149,7 +1149,7 @@ internal unsafe partial class NativeMethods
             {
                 MapErase(map, *(std.tree_value._Node**)((byte*)node + 8));
                 node = *(std.tree_value._Node**)node;
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = node;
             }
             while (*(sbyte*)((byte*)node + 21) == 0);
@@ -1396,7 +1396,7 @@ internal unsafe partial class NativeMethods
         // * 0.0022641197 * 255 = 255; (255,0,0) gives 255 * 0.00226 * 255, about 147. The final
         // mask keeps the low byte, so an input that rounds above 255 would wrap around rather than
         // saturate.
-        byte gray = (byte)((uint)(double)((float)System.Math.Sqrt((double)(blue * blue + green * green + red * red)) * 0.0022641197f * 255f) & 255u);
+        byte gray = (byte)((uint)((float)System.Math.Sqrt(blue * blue + green * green + red * red) * 0.0022641197f * 255f) & 255u);
         *nGSRed = gray;
         *nGSGreen = gray;
         *nGSBlue = *nGSRed;
@@ -1408,8 +1408,8 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void VectorRotateZ(GLInternalVector* vector, float fAngle)
     {
-        float cos = (float)System.Math.Cos((double)fAngle);
-        float sin = (float)System.Math.Sin((double)fAngle);
+        float cos = (float)System.Math.Cos(fAngle);
+        float sin = (float)System.Math.Sin(fAngle);
         float x = *(float*)vector * cos - *(float*)((byte*)vector + 4) * sin;
         *(float*)((byte*)vector + 4) = *(float*)((byte*)vector + 4) * cos + *(float*)vector * sin;
         *(float*)vector = x;
@@ -1422,8 +1422,8 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void VectorRotateZ(GLInternalVector* vector, GLInternalVector* v, float fAngle)
     {
-        float cos = (float)System.Math.Cos((double)fAngle);
-        float sin = (float)System.Math.Sin((double)fAngle);
+        float cos = (float)System.Math.Cos(fAngle);
+        float sin = (float)System.Math.Sin(fAngle);
         *(float*)vector = *(float*)v * cos - *(float*)((byte*)v + 4) * sin;
         *(float*)((byte*)vector + 4) = *(float*)((byte*)v + 4) * cos + *(float*)v * sin;
         *(float*)((byte*)vector + 8) = *(float*)((byte*)v + 8);
@@ -1507,8 +1507,8 @@ internal unsafe partial class NativeMethods
         float z = *(float*)((byte*)vector + 8);
         float y = *(float*)((byte*)vector + 4);
         float x = *(float*)vector;
-        float length = (float)System.Math.Sqrt((double)(x * x + y * y + z * z));
-        if (length != 0d)
+        float length = (float)System.Math.Sqrt(x * x + y * y + z * z);
+        if (length != 0f)
         {
             float inverse = 1f / length;
             *(float*)vector = *(float*)vector * fUnitLength * inverse;
