@@ -1388,18 +1388,15 @@ internal unsafe partial class NativeMethods
 
     public static unsafe void ToGrayscale(byte nRed, byte nGreen, byte nBlue, byte* nGSRed, byte* nGSGreen, byte* nGSBlue)
     {
-        int red = nRed;
-        int green = nGreen;
-        int blue = nBlue;
         // Grayscale is the RGB vector length scaled to 0..255: 0.0022641197 is about 1/441.67, and
         // 441.67 is sqrt(3*255*255), the length of pure white. Example: (255,255,255) gives 441.67
         // * 0.0022641197 * 255 = 255; (255,0,0) gives 255 * 0.00226 * 255, about 147. The final
         // mask keeps the low byte, so an input that rounds above 255 would wrap around rather than
         // saturate.
-        byte gray = (byte)((uint)((float)System.Math.Sqrt(blue * blue + green * green + red * red) * 0.0022641197f * 255f) & 255u);
+        byte gray = (byte)((uint)((float)System.Math.Sqrt(nBlue * nBlue + nGreen * nGreen + nRed * nRed) * 0.0022641197f * 255f) & 255u);
         *nGSRed = gray;
         *nGSGreen = gray;
-        *nGSBlue = *nGSRed;
+        *nGSBlue = gray;
     }
 
     /// <summary>
