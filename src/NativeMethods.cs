@@ -1339,10 +1339,9 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void MatrixFree(GLMatrix* matrix)
     {
-        void* data = matrix->data;
-        if (data != null)
+        if (matrix->data != null)
         {
-            delete(data);
+            delete(matrix->data);
             matrix->data = null;
         }
         matrix->width = 0;
@@ -1368,10 +1367,9 @@ internal unsafe partial class NativeMethods
     {
         if (nNewWidth != matrix->width || nNewHeight != matrix->height)
         {
-            void* data = matrix->data;
-            if (data != null)
+            if (matrix->data != null)
             {
-                delete(data);
+                delete(matrix->data);
                 matrix->data = null;
             }
             matrix->height = nNewHeight;
@@ -1545,22 +1543,19 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void VertexArrayFree(GLVertexArray* array)
     {
-        void* vertices = array->vertices;
-        if (vertices != null)
+        if (array->vertices != null)
         {
-            delete_array(vertices);
+            delete_array(array->vertices);
             array->vertices = null;
         }
-        void* normals = array->normals;
-        if (normals != null)
+        if (array->normals != null)
         {
-            delete_array(normals);
+            delete_array(array->normals);
             array->normals = null;
         }
-        void* texCoords = array->texcoords;
-        if (texCoords != null)
+        if (array->texcoords != null)
         {
-            delete_array(texCoords);
+            delete_array(array->texcoords);
             array->texcoords = null;
         }
     }
