@@ -1454,14 +1454,14 @@ internal unsafe partial class NativeMethods
 
     public static unsafe void SphereSegmentSetSliceRange(GLSphereSegment* segment, float fStart, float fEnd)
     {
-        *(float*)((byte*)segment + 24) = fStart;
-        *(float*)((byte*)segment + 28) = fEnd;
+        segment->sliceStart = fStart;
+        segment->sliceEnd = fEnd;
     }
 
     public static unsafe void SphereSegmentSetStackRange(GLSphereSegment* segment, float fStart, float fEnd)
     {
-        *(float*)((byte*)segment + 32) = fStart;
-        *(float*)((byte*)segment + 36) = fEnd;
+        segment->stackStart = fStart;
+        segment->stackEnd = fEnd;
     }
 
     /// <summary>
@@ -1471,9 +1471,9 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void SphereSegmentRenderSlices(GLSphereSegment* segment, float fIncrementAngle)
     {
-        float start = *(float*)((byte*)segment + 24);
+        float start = segment->sliceStart;
         float end = start + fIncrementAngle;
-        if (end < *(float*)((byte*)segment + 28))
+        if (end < segment->sliceEnd)
         {
             do
             {
@@ -1481,9 +1481,9 @@ internal unsafe partial class NativeMethods
                 start = end;
                 end = end + fIncrementAngle;
             }
-            while (end < *(float*)((byte*)segment + 28));
+            while (end < segment->sliceEnd);
         }
-        SphereSegmentSlice(segment, fIncrementAngle, start, *(float*)((byte*)segment + 28));
+        SphereSegmentSlice(segment, fIncrementAngle, start, segment->sliceEnd);
     }
 
     public static unsafe void VectorClear(GLInternalVector* vector)
