@@ -60,8 +60,7 @@ namespace Xceed.Chart.GLCore
 		/// <summary>
 		/// Draws the gradient on a square canvas of side nSize and returns a new bitmap that the
 		/// caller owns and must dispose. The description is copied into the instance, so the
-		/// creator keeps state between calls and is not reentrant. InitObjectShift and
-		/// InitCenterPoints are called here but defined in another part of this partial class.
+		/// creator keeps state between calls and is not reentrant.
 		/// </summary>
 		public Bitmap CreateGradient( ref GLGradientDescription rGradientDescription, Size szBitmap, bool bDither )
 		{
@@ -72,7 +71,7 @@ namespace Xceed.Chart.GLCore
 			Graphics pGraphics = null;
 			Bitmap pBitmap = null;
 			int nSize;
-			bool bTmp = false;
+			bool bResize = false;
 			// A square request without dithering is drawn directly at its final size. Any other
 			// request is drawn on a square whose side is the larger dimension, then stretched. For
 			// example, 200x50 is drawn at 200x200 and squeezed to 200x50. A dithered request is
@@ -86,7 +85,7 @@ namespace Xceed.Chart.GLCore
 			{
 				if ( szBitmap.Width >= szBitmap.Height ) nSize = szBitmap.Width;
 				else nSize = szBitmap.Height;
-				bTmp = true;
+				bResize = true;
 			}
 			// Format32bppArgb is used so the later DrawImage resample keeps the alpha channel. The
 			// Bitmap constructor throws for a zero or negative side, so an empty size fails here.
@@ -134,7 +133,7 @@ namespace Xceed.Chart.GLCore
 			Bitmap bmp;
 			// The square canvas is disposed after its copy is made, so only one bitmap ever
 			// reaches the caller.
-			if ( bTmp == true )
+			if ( bResize )
 			{
 				bmp = new Bitmap( szBitmap.Width, szBitmap.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb );
 				pGraphics = Graphics.FromImage( bmp );
@@ -772,12 +771,11 @@ namespace Xceed.Chart.GLCore
 						for ( int i = 0; i < nSize; i++ )
 						{
 							rgb = this.GetColor( i, nSize, m_GradientDescription.m_rgbColor1, m_GradientDescription.m_rgbColor2 );
-							Color rgb2 = rgb;
 							pt1 = new Point( 0, i );
 							pt2 = new Point( i, i );
 							this.DrawLine( pGraphics, pt1, pt2, rgb );
 							pt3 = new Point( i, -1 );
-							this.DrawLine( pGraphics, pt2, pt3, rgb2 );
+							this.DrawLine( pGraphics, pt2, pt3, rgb );
 						}
 						break;
 					}
@@ -788,12 +786,11 @@ namespace Xceed.Chart.GLCore
 						for ( int i = nSize, j = 0; i >= 0; i--, j++ )
 						{
 							rgb = this.GetColor( i, nSize, m_GradientDescription.m_rgbColor2, m_GradientDescription.m_rgbColor1 );
-							Color rgb2 = rgb;
 							pt1 = new Point( i, 0 );
 							pt2 = new Point( i, j );
 							this.DrawLine( pGraphics, pt1, pt2, rgb );
 							pt3 = new Point( nSize, j );
-							this.DrawLine( pGraphics, pt2, pt3, rgb2 );
+							this.DrawLine( pGraphics, pt2, pt3, rgb );
 						}
 						break;
 					}
@@ -805,11 +802,10 @@ namespace Xceed.Chart.GLCore
 						for ( int i = 0, j = nSize; i <= nSize; i++, j-- )
 						{
 							rgb = this.GetColor( i, nSize, m_GradientDescription.m_rgbColor1, m_GradientDescription.m_rgbColor2 );
-							Color rgb2 = rgb;
 							pt1 = new Point( i, j );
 							pt2 = new Point( 0, j );
 							this.DrawLine( pGraphics, pt2, pt1, rgb );
-							this.DrawLine( pGraphics, pt1, new Point( i, nSize ), rgb2 );
+							this.DrawLine( pGraphics, pt1, new Point( i, nSize ), rgb );
 						}
 						break;
 					}
@@ -820,12 +816,11 @@ namespace Xceed.Chart.GLCore
 						for ( int i = nSize; i >= 0; i-- )
 						{
 							rgb = this.GetColor( i, nSize, m_GradientDescription.m_rgbColor2, m_GradientDescription.m_rgbColor1 );
-							Color rgb2 = rgb;
 							pt1 = new Point( i, i );
 							pt2 = new Point( nSize, i );
 							this.DrawLine( pGraphics, pt2, pt1, rgb );
 							pt3 = new Point( i, nSize );
-							this.DrawLine( pGraphics, pt1, pt3, rgb2 );
+							this.DrawLine( pGraphics, pt1, pt3, rgb );
 						}
 						break;
 					}
@@ -870,8 +865,7 @@ namespace Xceed.Chart.GLCore
 			for ( int i = nStep; i >= 0; i-- )
 			{
 				rgb = this.GetColor( i, nStep, rgb2, rgb3 );
-				Color rgb_tmp = rgb;
-				SolidBrush pBrush = new SolidBrush( rgb_tmp );
+				SolidBrush pBrush = new SolidBrush( rgb );
 				int nRect_Size = i * 2, nRectX, nRectY;
 				// nRectX starts at 0 and grows by one each step, while the square shrinks by two.
 				// This keeps each square centred. For example, with nSize 4: nStep 2, the squares
