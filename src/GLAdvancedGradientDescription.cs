@@ -25,8 +25,7 @@ namespace Xceed.Chart.GLCore
 			{
 				// Color is a value type, so the caller receives a copy and cannot alter the stored
 				// colour through it.
-				System.Drawing.Color _local1 = m_BackgroundColor;
-				return _local1;
+				return m_BackgroundColor;
 			}
 			//Set the background color
 			set
@@ -49,7 +48,7 @@ namespace Xceed.Chart.GLCore
 			m_pCallback = pCallback;
 
 			//Create the array of gradient points
-			Points = new Xceed.Chart.Utilities.RebindableArrayList( "", this.GetType(), (Xceed.Chart.Utilities.IRebindableParent)this );
+			Points = new Xceed.Chart.Utilities.RebindableArrayList( "", this.GetType(), this );
 
 			//Make sure the texture will be re-created
 			UpdateFillEffect();
@@ -168,13 +167,10 @@ namespace Xceed.Chart.GLCore
 				return false;
 			}
 
-			System.Drawing.Color rColor2 = rOp2.BackgroundColor;
-			System.Drawing.Color rColor1 = rOp1.BackgroundColor;
-
 			// System.Drawing.Color equality also compares how the colour was created. Color.Black
 			// and FromArgb(0,0,0) therefore count as different here even though their channels
 			// match.
-			if(rColor1 != rColor2)
+			if(rOp1.BackgroundColor != rOp2.BackgroundColor)
 				return false;
 
 			if(rOp1.Points.Count != rOp2.Points.Count)
@@ -195,9 +191,7 @@ namespace Xceed.Chart.GLCore
 		{
 			// rOp2 must not be null. Setting the background and changing Points each release
 			// rOp1's texture through its callback.
-			System.Drawing.Color rColor1 = rOp2.BackgroundColor;
-
-			rOp1.BackgroundColor = rColor1;
+			rOp1.BackgroundColor = rOp2.BackgroundColor;
 
 			rOp1.Points.Clear();
 			for(int i = 0; i < rOp2.Points.Count; ++i)

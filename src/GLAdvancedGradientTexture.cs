@@ -24,7 +24,6 @@ namespace Xceed.Chart.GLCore
 		{
 			GLAdvancedGradientCreator GradientCreator = new GLAdvancedGradientCreator();
 			Bitmap oTextureMap;
-			Color rgbColor;
 			Size szSize;
 	
 			// Because the size is square and dithering is off, Create draws straight into the
@@ -39,12 +38,10 @@ namespace Xceed.Chart.GLCore
 			GLAdvancedGradientDescription.op_Assign(this.m_pDescription,rDescription);
 
 			//Update the texture
-			rgbColor = BorderColor;
-
 			// m_pDescription now holds a copy of rDescription, so later changes to rDescription do
 			// not alter what this texture reports.
 			this.CreateFromBitmap(oTextureMap,bHasBorder,
-				rgbColor,System.Drawing.Drawing2D.InterpolationMode.Default);
+				BorderColor,System.Drawing.Drawing2D.InterpolationMode.Default);
 
 			// Create handed ownership of the bitmap to this method, so it is disposed once the
 			// texture has been built from it.
