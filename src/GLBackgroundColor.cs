@@ -14,8 +14,7 @@ namespace Xceed.Chart.GLCore
 		public GLBackgroundColor( GLDevice pDevice, System.Drawing.Color rgbColor)
 			: base( pDevice )
 		{
-			System.Drawing.Color rgbNewColor = rgbColor;
-			this.SetColor(rgbNewColor);
+			this.SetColor(rgbColor);
 		}
 
 		[EditorBrowsableAttribute(EditorBrowsableState.Never)]
@@ -26,7 +25,7 @@ namespace Xceed.Chart.GLCore
 			if( m_pDevice.RenderMode == GLRenderMode.rmSelection )
 			{
 				// Clear
-				NativeMethods.glClear( (int)NativeMethods.GL_COLOR_BUFFER_BIT | (int) NativeMethods.GL_DEPTH_BUFFER_BIT);
+				NativeMethods.glClear( NativeMethods.GL_COLOR_BUFFER_BIT | NativeMethods.GL_DEPTH_BUFFER_BIT);
 			}
 			else
 			{
@@ -34,7 +33,7 @@ namespace Xceed.Chart.GLCore
 				NativeMethods.glClearColor( m_fRed, m_fGreen, m_fBlue, m_fAlpha);
 
 				// Clear
-				NativeMethods.glClear( (int)NativeMethods.GL_COLOR_BUFFER_BIT | (int) NativeMethods.GL_DEPTH_BUFFER_BIT);
+				NativeMethods.glClear( NativeMethods.GL_COLOR_BUFFER_BIT | NativeMethods.GL_DEPTH_BUFFER_BIT);
 			}
 		}
 
@@ -43,9 +42,9 @@ namespace Xceed.Chart.GLCore
 		{
 			// Converts 0 to 255 channels to the 0 to 1 range OpenGL expects; for example, R = 128
 			// gives about 0.502. The colour's own alpha is ignored.
-			m_fRed = (float)rgbColor.R * (1f / 255f);
-			m_fGreen = (float)rgbColor.G * (1f / 255f);
-			m_fBlue = (float)rgbColor.B * (1f / 255f);
+			m_fRed = rgbColor.R * (1f / 255f);
+			m_fGreen = rgbColor.G * (1f / 255f);
+			m_fBlue = rgbColor.B * (1f / 255f);
 			m_fAlpha = 1f;
 		}
 

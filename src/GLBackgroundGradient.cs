@@ -71,8 +71,8 @@ namespace Xceed.Chart.GLCore
 
 			szSize = this.m_pDevice.RenderSurface.SurfaceDimensions;
 
-			fHeight = (float)szSize.Height;
-			fWidth = (float)szSize.Width;
+			fHeight = szSize.Height;
+			fWidth = szSize.Width;
 
 			xc = fWidth * 0.5F;
 
@@ -107,8 +107,6 @@ namespace Xceed.Chart.GLCore
 
 			this.m_arrPoints[8].X = fWidth;
 			this.m_arrPoints[8].Y = fHeight;
-
-			return;
 		}
 
 		/// <summary>
@@ -117,10 +115,7 @@ namespace Xceed.Chart.GLCore
 		/// </summary>
 		protected void InitObjectShift()
 		{
-			int[] arrTemp = new int[4];
-			arrTemp.Initialize();
-
-			this.m_arrObjectShift = arrTemp;
+			this.m_arrObjectShift = new int[4];
 			switch ( m_GradientDescription.m_nStyle )
 			{
 				case GradientStyle.Horizontal:

@@ -16,10 +16,6 @@ namespace Xceed.Chart.GLCore
 		public GLGradientDescription(
 			GradientStyle nStyle, GradientVariant nVariant, Color rgbColor1, Color rgbColor2)
 		{
-			// Struct constructors must assign every field. These defaults are overwritten a few
-			// lines below.
-			m_rgbColor2 = new System.Drawing.Color();
-			m_rgbColor1 = new System.Drawing.Color();
 			m_nStyle = nStyle;
 			m_nVariant = nVariant;
 			m_rgbColor1 = rgbColor1;
