@@ -30,9 +30,7 @@ namespace Xceed.Chart.GLCore
     /// </summary>
     unsafe public void ConvertToGrayScale()
     {
-      Rectangle rRect = new Rectangle();
-
-      rRect = new Rectangle(0, 0, m_pBitmap.Width, m_pBitmap.Height);
+      Rectangle rRect = new Rectangle(0, 0, m_pBitmap.Width, m_pBitmap.Height);
       BitmapData pBitmapData = m_pBitmap.LockBits(rRect, ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
       byte* pTextureData;
 
@@ -47,11 +45,11 @@ namespace Xceed.Chart.GLCore
         {
           // BMP image data are stored: Blue, Green, Red
 
-          byte byRed = *pTextureData++;					// get original blue values
+          byte byBlue = *pTextureData++;					// get original blue values
           byte byGreen = *pTextureData++;				// get original green values
           // Sum of three bytes is at most 765, so the int addition cannot overflow before dividing
           // by 3.
-          byGray = (byte)((byRed + *pTextureData + byGreen) / 3);        // get select intensity 
+          byGray = (byte)((byBlue + *pTextureData + byGreen) / 3);        // get select intensity 
 
 
           *pTextureData-- = byGray;							// mask red data to select intensity
@@ -77,10 +75,9 @@ namespace Xceed.Chart.GLCore
     /// </summary>
     unsafe public void FillTexture(byte* pImage)
     {
-      Rectangle re = new Rectangle();
+      Rectangle re = new Rectangle(0, 0, m_pBitmap.Width, m_pBitmap.Height);
       BitmapData bmpdata;
 
-      re = new Rectangle(0, 0, m_pBitmap.Width, m_pBitmap.Height);
       if (Image.IsAlphaPixelFormat(m_pBitmap.PixelFormat))
       {
         int nSize = m_pBitmap.Height * m_pBitmap.Width * 4;
@@ -94,10 +91,10 @@ namespace Xceed.Chart.GLCore
           uint i = ((uint)(nSize - 1) >> 2) + 1;
           do
           {
-            *pImage++ = *(byte*)((byte*)pData + 2);
-            *pImage++ = *(byte*)((byte*)pData + 1);
-            *pImage++ = *(byte*)((byte*)pData + 0);
-            *pImage++ = *(byte*)((byte*)pData + 3);
+            *pImage++ = *(pData + 2);
+            *pImage++ = *(pData + 1);
+            *pImage++ = *(pData + 0);
+            *pImage++ = *(pData + 3);
             pData += 4;
           }
           while (--i > 0);
@@ -114,9 +111,9 @@ namespace Xceed.Chart.GLCore
           uint i = ((uint)(nSize - 1) / (3)) + 1;
           do
           {
-            *pImage++ = *(byte*)((byte*)pData + 2);
-            *pImage++ = *(byte*)((byte*)pData + 1);
-            *pImage++ = *(byte*)((byte*)pData + 0);
+            *pImage++ = *(pData + 2);
+            *pImage++ = *(pData + 1);
+            *pImage++ = *(pData + 0);
             pData += 3;
             // At a row's end, skip the padding up to the next stride.
             if ((i - 1) % (uint)m_pBitmap.Width == 0)
@@ -156,7 +153,7 @@ namespace Xceed.Chart.GLCore
             *pImage++ = (byte)nRed;
             *pImage++ = (byte)nGreen;
             *pImage++ = (byte)nBlue;
-            *(sbyte*)pImage++ = (sbyte)byData;
+            *pImage++ = byData;
             pData += 4;
           }
           while (--i > 0);
@@ -176,7 +173,7 @@ namespace Xceed.Chart.GLCore
             *pImage++ = byNRed;
             *pImage++ = byNGreen;
             *pImage++ = byNBlue;
-            *(sbyte*)pImage++ = (sbyte)(255 - byData);
+            *pImage++ = (byte)(255 - byData);
             pData += 4;
           }
           while (--i > 0);
