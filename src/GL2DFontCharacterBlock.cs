@@ -56,7 +56,7 @@ internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 		Graphics pGraphics = Graphics.FromImage(pBitmap);
 		StringFormat pFormat = CreateStringFormat();
 		pGraphics.Clear(Color.Black);
-		float fMaxTextureSize = (float)this.m_pFont.Device.GetMaxTextureSize();
+		float fMaxTextureSize = this.m_pFont.Device.GetMaxTextureSize();
 		float fX = c_sCharacterSpacing;
 		float fY = c_sCharacterSpacing;
 		for (int nChar = this.m_nStartCharacter; nChar < this.m_nEndCharacter; nChar++)
@@ -114,7 +114,7 @@ internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 		{
 			this.m_arrCharacterInfo[nIndex] = new GL2DCharacterInfo();
 			nIndex++;
-			if ((long)nIndex >= 128L)
+			if (nIndex >= 128)
 			{
 				break;
 			}
@@ -183,17 +183,15 @@ internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 	/// </summary>
 	protected unsafe Font CalculateBlockParameters(HDC__* hDC, bool* pbDisposeFont)
 	{
-		ManagedLOGFONT logFont = default(ManagedLOGFONT);
-		logFont = new ManagedLOGFONT();
+		ManagedLOGFONT logFont = new ManagedLOGFONT();
 		Object scaledFont = this.m_pFont.ScaledFont;
-		Font pCurrentFont = ((!(scaledFont is Font)) ? null : ((Font)scaledFont));
+		Font pCurrentFont = scaledFont as Font;
 		*pbDisposeFont = false;
-		float height = (float)pCurrentFont.Height;
+		float height = pCurrentFont.Height;
 		float fScale = 1f;
 		this.m_fTextureWidth = c_sCharacterSpacing;
 		this.m_fTextureHeight = c_sCharacterSpacing;
 		float fMaxRowWidth;
-		*pbDisposeFont = false;
 		this.MeasureCharactersDistance(pCurrentFont, hDC);
 		pCurrentFont.ToLogFont(logFont);
 		int nIterations = 0;
@@ -214,17 +212,17 @@ internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 					fRowWidth = this.m_arrCharacterInfo[nChar - this.m_nStartCharacter].m_fWidth + c_sCharacterSpacing + fRowWidth;
 					if (fRowWidth > fMaxRowWidth)
 					{
-						fMaxRowWidth = ((!(fRowWidth > (float)this.m_pFont.Device.GetMaxTextureSize())) ? fRowWidth : ((float)this.m_pFont.Device.GetMaxTextureSize()));
+						fMaxRowWidth = ((!(fRowWidth > this.m_pFont.Device.GetMaxTextureSize())) ? fRowWidth : this.m_pFont.Device.GetMaxTextureSize());
 					}
 					// When a row overflows, step back so the same character is retried at the
 					// start of a new row, which adds one more glyph height and two gaps.
-					if (fRowWidth > (float)this.m_pFont.Device.GetMaxTextureSize())
+					if (fRowWidth > this.m_pFont.Device.GetMaxTextureSize())
 					{
 						nChar--;
 						fRowWidth = c_sCharacterSpacing;
 						fTotalHeight = this.m_fMaxCharacterHeight + c_sCharacterSpacing * 2f + fTotalHeight;
 					}
-					if (fTotalHeight > (float)this.m_pFont.Device.GetMaxTextureSize())
+					if (fTotalHeight > this.m_pFont.Device.GetMaxTextureSize())
 					{
 						break;
 					}
@@ -243,12 +241,12 @@ internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 			if (Math.Abs(logFont.lfHeight) > 100)
 			{
 				logFont.lfHeight = 100;
-				fScale = height / (float)logFont.lfHeight;
+				fScale = height / logFont.lfHeight;
 			}
 			else
 			{
 				fScale *= 1.1f;
-				logFont.lfHeight = (int)(double)(height / fScale);
+				logFont.lfHeight = (int)(height / fScale);
 			}
 			// The first font is the caller's scaled font and is not disposed here; later ones were
 			// created by this loop.
@@ -277,10 +275,9 @@ internal class GL2DFontCharacterBlock : GLFontCharacterBlock
 	protected unsafe void CreateTextureFromBitmap(Bitmap pBitmap)
 	{
 		this.m_pTexture = new GLTexture(this.m_pFont.Device);
-		Color trans = Color.Black;
 		// Black is passed as the transparent colour, so the glyph background is treated as
 		// transparent.
-		this.m_pTexture.CreateFromRGBBitmap(pBitmap, false, trans, true);
+		this.m_pTexture.CreateFromRGBBitmap(pBitmap, false, Color.Black, true);
 	}
 
 	/// <summary>
