@@ -830,7 +830,7 @@ namespace Xceed.Chart.GLCore
 		protected void DrawFromCenter( Graphics pGraphics, int nSize )
 		{
 			Color rgb;
-			Color rgb2, rgb3;
+			Color rgbCenterColor, rgbEdgeColor;
 			int nCurrentX, nCurrentY, nStep;
 			// Both branches compute the same values, so the result is (nSize + 1) / 2 for odd and
 			// even sizes alike.
@@ -846,17 +846,17 @@ namespace Xceed.Chart.GLCore
 				nCurrentY = nCurrentX;
 				nStep = nCurrentY;
 			}
-			rgb2 = new Color();
-			rgb3 = new Color();
+			rgbCenterColor = new Color();
+			rgbEdgeColor = new Color();
 			switch ( m_GradientDescription.m_nVariant )
 			{
 				case GradientVariant.Variant1:
-					rgb2 = m_GradientDescription.m_rgbColor1;
-					rgb3 = m_GradientDescription.m_rgbColor2;
+					rgbCenterColor = m_GradientDescription.m_rgbColor1;
+					rgbEdgeColor = m_GradientDescription.m_rgbColor2;
 					break;
 				case GradientVariant.Variant2:
-					rgb2 = m_GradientDescription.m_rgbColor2;
-					rgb3 = m_GradientDescription.m_rgbColor1;
+					rgbCenterColor = m_GradientDescription.m_rgbColor2;
+					rgbEdgeColor = m_GradientDescription.m_rgbColor1;
 					break;
 			}
 			// Squares are filled from the largest to the smallest, so each smaller square
@@ -864,7 +864,7 @@ namespace Xceed.Chart.GLCore
 			// nothing is drawn for it.
 			for ( int i = nStep; i >= 0; i-- )
 			{
-				rgb = this.GetColor( i, nStep, rgb2, rgb3 );
+				rgb = this.GetColor( i, nStep, rgbCenterColor, rgbEdgeColor );
 				SolidBrush pBrush = new SolidBrush( rgb );
 				int nRect_Size = i * 2, nRectX, nRectY;
 				// nRectX starts at 0 and grows by one each step, while the square shrinks by two.

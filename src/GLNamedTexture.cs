@@ -37,9 +37,9 @@ namespace Xceed.Chart.GLCore {
 
 			// A null name equals another null name, since string equality treats two nulls as
 			// equal.
-			return( ( ( pNamed.m_pName == this.m_pName )
+			return( ( pNamed.m_pName == this.m_pName )
 				&& ( pNamed.BorderColor == this.BorderColor )
-				&& ( pNamed.HasBorder == this.HasBorder ) ) ? true : false );
+				&& ( pNamed.HasBorder == this.HasBorder ) );
 		}
 
 
