@@ -122,9 +122,7 @@ public class GLRenderSurface : IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			bool result = default(bool);
-			result = this.m_bSelectionMode;
-			return result;
+			return this.m_bSelectionMode;
 		}
 		[param: MarshalAs(UnmanagedType.U1)]
 		set
@@ -137,9 +135,7 @@ public class GLRenderSurface : IDisposable
 	{
 		get
 		{
-			Size result = default(Size);
-			result = this.m_szSurfaceDimensions;
-			return result;
+			return this.m_szSurfaceDimensions;
 		}
 	}
 
@@ -147,12 +143,10 @@ public class GLRenderSurface : IDisposable
 	{
 		get
 		{
-			Size result = default(Size);
 			RectangleF cameraViewportMargin = this.m_pDevice.CameraViewportMargin;
 			// Margins are truncated to whole pixels; a result may be negative if the margins
 			// exceed the surface.
-			result = new Size(this.m_szSurfaceDimensions.Width - (int)(cameraViewportMargin.Right + cameraViewportMargin.Left), this.m_szSurfaceDimensions.Height - (int)(cameraViewportMargin.Bottom + cameraViewportMargin.Top));
-			return result;
+			return new Size(this.m_szSurfaceDimensions.Width - (int)(cameraViewportMargin.Right + cameraViewportMargin.Left), this.m_szSurfaceDimensions.Height - (int)(cameraViewportMargin.Bottom + cameraViewportMargin.Top));
 		}
 	}
 
@@ -160,16 +154,11 @@ public class GLRenderSurface : IDisposable
 	{
 		get
 		{
-			int result = default(int);
-			result = this.m_nViewportOffsetX;
-			return result;
+			return this.m_nViewportOffsetX;
 		}
 		set
 		{
-			checked
-			{
-				this.m_nViewportOffsetX = (int)value;
-			}
+			this.m_nViewportOffsetX = value;
 		}
 	}
 
@@ -177,16 +166,11 @@ public class GLRenderSurface : IDisposable
 	{
 		get
 		{
-			int result = default(int);
-			result = this.m_nViewportOffsetY;
-			return result;
+			return this.m_nViewportOffsetY;
 		}
 		set
 		{
-			checked
-			{
-				this.m_nViewportOffsetY = (int)value;
-			}
+			this.m_nViewportOffsetY = value;
 		}
 	}
 
@@ -194,9 +178,7 @@ public class GLRenderSurface : IDisposable
 	{
 		get
 		{
-			GLDevice result = default(GLDevice);
-			result = this.m_pDevice;
-			return result;
+			return this.m_pDevice;
 		}
 	}
 
@@ -204,9 +186,7 @@ public class GLRenderSurface : IDisposable
 	{
 		get
 		{
-			Control result = default(Control);
-			result = this.m_pOuterControl;
-			return result;
+			return this.m_pOuterControl;
 		}
 	}
 
@@ -220,22 +200,17 @@ public class GLRenderSurface : IDisposable
 
 	internal virtual Graphics GetCachedGraphicsObject()
 	{
-		Graphics result = default(Graphics);
-		return result;
+		return null;
 	}
 
 	internal int GetActivateCount()
 	{
-		int result = default(int);
-		result = this.m_nActivateCount;
-		return result;
+		return this.m_nActivateCount;
 	}
 
 	internal unsafe HGLRC__* GetGLContext()
 	{
-		HGLRC__* result = default(HGLRC__*);
-		result = this.m_hGLContext;
-		return result;
+		return this.m_hGLContext;
 	}
 
 	internal virtual int GetViewportOffsetX(int nXValue)
