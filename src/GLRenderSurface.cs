@@ -80,11 +80,11 @@ public class GLRenderSurface : IDisposable
 
 	public unsafe int GetBitsPerPixel()
 	{
-		HDC__* dC = NativeMethods.GetDC(null);
+		HDC__* hScreenDC = NativeMethods.GetDC(null);
 		// Index 12 is BITSPIXEL, the screen's colour depth.
-		int deviceCaps = NativeMethods.GetDeviceCaps(dC, 12);
-		NativeMethods.ReleaseDC(null, dC);
-		return deviceCaps;
+		int nBitsPerPixel = NativeMethods.GetDeviceCaps(hScreenDC, 12);
+		NativeMethods.ReleaseDC(null, hScreenDC);
+		return nBitsPerPixel;
 	}
 
 	public void SetViewport(int nX, int nY, int nWidth, int nHeight)
@@ -230,13 +230,13 @@ public class GLRenderSurface : IDisposable
 	{
 		if (pRenderSurfaceInfo.m_pOuterControl != null)
 		{
-			GLWindowRenderSurface gLWindowRenderSurface = new GLWindowRenderSurface(pDevice);
-			gLWindowRenderSurface.Init(pRenderSurfaceInfo.m_pOuterControl, pRenderSurfaceInfo.m_SurfaceDimensions, pRenderSurfaceInfo.m_nBitsPerPixel);
-			return gLWindowRenderSurface;
+			GLWindowRenderSurface pWindowSurface = new GLWindowRenderSurface(pDevice);
+			pWindowSurface.Init(pRenderSurfaceInfo.m_pOuterControl, pRenderSurfaceInfo.m_SurfaceDimensions, pRenderSurfaceInfo.m_nBitsPerPixel);
+			return pWindowSurface;
 		}
-		GLBitmapRenderSurface gLBitmapRenderSurface = new GLBitmapRenderSurface(pDevice);
-		gLBitmapRenderSurface.Init(pRenderSurfaceInfo.m_pOuterControl, pRenderSurfaceInfo.m_SurfaceDimensions, pRenderSurfaceInfo.m_nBitsPerPixel);
-		return gLBitmapRenderSurface;
+		GLBitmapRenderSurface pBitmapSurface = new GLBitmapRenderSurface(pDevice);
+		pBitmapSurface.Init(pRenderSurfaceInfo.m_pOuterControl, pRenderSurfaceInfo.m_SurfaceDimensions, pRenderSurfaceInfo.m_nBitsPerPixel);
+		return pBitmapSurface;
 	}
 
 	/// <summary>
