@@ -40,13 +40,9 @@ namespace Xceed.Chart.GLCore
 					nGreen = *((byte*)pPalIndex - 1);
 					nRed = *((byte*)pPalIndex - 2);
 
-					int nBlue = nRed;
-					int nGreen2 = nGreen;
-					int nBlue2 = byBlue;
-
 					// Grey level scales the colour vector length; a white entry has length about
 					// 441.7, and 441.7 * 0.0022641197 * 255 is about 255.
-					byGray = (byte)((uint)(double)((float)Math.Sqrt((double)(nBlue2 * nBlue2 + nGreen2 * nGreen2 + nBlue * nBlue)) * 0.0022641197f * 255.0f) & 255u);
+					byGray = (byte)((uint)(double)((float)Math.Sqrt(byBlue * byBlue + nGreen * nGreen + nRed * nRed) * 0.0022641197f * 255.0f) & 255u);
 
 					*((byte*)pPalIndex - 2) = byGray;
 					*((byte*)pPalIndex - 1) = byGray;
@@ -54,7 +50,7 @@ namespace Xceed.Chart.GLCore
 					++nIndex;
 					pPalIndex = (tagLOGPALETTE*)((byte*)pPalIndex + sizeof (int));
 				}           
-				while (nIndex < (int)*(ushort*)((byte*)pLogicalPalette + 2));
+				while (nIndex < *(ushort*)((byte*)pLogicalPalette + 2));
 			}
 		}
     
