@@ -256,7 +256,6 @@ namespace Xceed.Chart.GLCore
       GLRenderSurfaceInfo requestedRenderSurfaceInfo = new GLRenderSurfaceInfo();
       GLRenderSurfaceInfo currentRenderSurfaceInfo = new GLRenderSurfaceInfo();
       requestedRenderSurfaceInfo.m_bRenderToBitmap = true;
-      GLImageMapState differentState = new GLImageMapState();
       requestedRenderSurfaceInfo.m_pOuterControl = null;
       requestedRenderSurfaceInfo.m_SurfaceDimensions = pBitmap.Size;
       requestedRenderSurfaceInfo.m_nBitsPerPixel = Image.GetPixelFormatSize(pBitmap.PixelFormat);
@@ -1212,14 +1211,8 @@ namespace Xceed.Chart.GLCore
     {
       if (m_pVertexArray != null)
       {
-        GLVertexArray* pVertexArray = m_pVertexArray;
-
-        if (pVertexArray != null)
-        {
-          pVertexArray->Free();
-          Marshal.FreeHGlobal((IntPtr)pVertexArray);
-        }
-
+        m_pVertexArray->Free();
+        Marshal.FreeHGlobal((IntPtr)m_pVertexArray);
         m_pVertexArray = null;
       }
     }
@@ -1400,12 +1393,12 @@ namespace Xceed.Chart.GLCore
       if (this.m_pRenderSurface == null)
         return null;
 
-      GLRenderSurface pState = m_pRenderSurface;
+      GLRenderSurface pRenderSurface = m_pRenderSurface;
 
       this.ClearGLResources();
       this.m_pRenderSurface = null;
 
-      return pState;
+      return pRenderSurface;
     }
 
     /// <summary>
