@@ -566,7 +566,7 @@ namespace Xceed.Chart.GLCore
         // 0-7 go to red, 8-15 to green, 16-23 to blue, each scaled by 1/255. Key 0x010203 gives
         // red 3/255, green 2/255, blue 1/255. Bits above 23 are dropped, so keys past 0xFFFFFF
         // would share colours with lower keys.
-        NativeMethods.glColor3f((nKey & 255) * 0.003921569f, ((ushort)(nKey >> 8) & 255) * 0.003921569f, ((ushort)(nKey >> 16) & 255) * 0.003921569f);
+        NativeMethods.glColor3f((nKey & 255) * 0.003921569f, ((nKey >> 8) & 255) * 0.003921569f, ((nKey >> 16) & 255) * 0.003921569f);
         break;
 
       case GLRenderMode.rmMask:
@@ -593,7 +593,7 @@ namespace Xceed.Chart.GLCore
           nKey = m_pImageMapState.AddEventSink(pObjectEventSink, 0);
           // The background key becomes the clear colour, so any pixel no object covers maps back
           // to this sink. Alpha is left at zero.
-          NativeMethods.glClearColor((nKey & 255) * 0.003921569f, ((ushort)(nKey >> 8) & 255) * 0.003921569f, ((ushort)(nKey >> 16) & 255) * 0.003921569f, 0f);
+          NativeMethods.glClearColor((nKey & 255) * 0.003921569f, ((nKey >> 8) & 255) * 0.003921569f, ((nKey >> 16) & 255) * 0.003921569f, 0f);
           break;
 
         case GLRenderMode.rmMask:
@@ -669,7 +669,7 @@ namespace Xceed.Chart.GLCore
       else
       {
         NativeMethods.glEnable(NativeMethods.GL_LINE_STIPPLE);
-        NativeMethods.glLineStipple((int)nFactor, (ushort)nPattern);
+        NativeMethods.glLineStipple(nFactor, (ushort)nPattern);
       }
     }
 
@@ -734,7 +734,7 @@ namespace Xceed.Chart.GLCore
       else
       {
         NativeMethods.glEnable(NativeMethods.GL_LINE_STIPPLE);
-        NativeMethods.glLineStipple((int)nFactor, (ushort)nPattern);
+        NativeMethods.glLineStipple(nFactor, (ushort)nPattern);
       }
     }
 
