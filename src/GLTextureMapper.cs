@@ -12,14 +12,14 @@ public class GLTextureMapper : ICloneable
 	public float YTextureScale;
 
 	/// <summary>
-	/// Holds the raw OpenGL texture-generation mode; 9216, 9217 and 9218 are the eye-linear,
-	/// object-linear and sphere-map values.
+	/// Holds the raw OpenGL texture-generation mode: GL_EYE_LINEAR, GL_OBJECT_LINEAR or
+	/// GL_SPHERE_MAP.
 	/// </summary>
 	private int m_nTextureMode;
 
 	public GLTextureMapper()
 	{
-		this.m_nTextureMode = 9217;
+		this.m_nTextureMode = (int)NativeMethods.GL_OBJECT_LINEAR;
 		this.TextureMapLayout = MapLayout.Stretched;
 		this.XTextureScale = 1f;
 		this.YTextureScale = 1f;
@@ -29,18 +29,14 @@ public class GLTextureMapper : ICloneable
 	{
 		get
 		{
-			int nMode = this.m_nTextureMode;
-			checked
+			// Any unknown stored value is reported as ObjectLinear, which matches the default.
+			return this.m_nTextureMode switch
 			{
-				// Any unknown stored value is reported as ObjectLinear, which matches the default.
-				return (nMode switch
-				{
-					9216 => TextureMode.EyeLinear, 
-					9217 => TextureMode.ObjectLinear, 
-					9218 => TextureMode.SphereMap, 
-					_ => TextureMode.ObjectLinear, 
-				});
-			}
+				(int)NativeMethods.GL_EYE_LINEAR => TextureMode.EyeLinear,
+				(int)NativeMethods.GL_OBJECT_LINEAR => TextureMode.ObjectLinear,
+				(int)NativeMethods.GL_SPHERE_MAP => TextureMode.SphereMap,
+				_ => TextureMode.ObjectLinear,
+			};
 		}
 		set
 		{
@@ -48,13 +44,13 @@ public class GLTextureMapper : ICloneable
 			switch (value)
 			{
 			case TextureMode.ObjectLinear:
-				this.m_nTextureMode = 9217;
+				this.m_nTextureMode = (int)NativeMethods.GL_OBJECT_LINEAR;
 				break;
 			case TextureMode.EyeLinear:
-				this.m_nTextureMode = 9216;
+				this.m_nTextureMode = (int)NativeMethods.GL_EYE_LINEAR;
 				break;
 			case TextureMode.SphereMap:
-				this.m_nTextureMode = 9218;
+				this.m_nTextureMode = (int)NativeMethods.GL_SPHERE_MAP;
 				break;
 			}
 		}
@@ -70,8 +66,6 @@ public class GLTextureMapper : ICloneable
 
 	internal int GetGLTextureMode()
 	{
-		int result = default(int);
-		result = this.m_nTextureMode;
-		return result;
+		return this.m_nTextureMode;
 	}
 }
