@@ -27,19 +27,19 @@ namespace Xceed.Chart.GLCore
     }
 
     #region Operators overload
-    public static bool operator==(GLRenderSurfaceInfo RenderSurface1, GLRenderSurfaceInfo RenderSurface2)
+    public static bool operator==(GLRenderSurfaceInfo pInfo1, GLRenderSurfaceInfo pInfo2)
     {
       // The control is compared by reference, so equal-looking surfaces on different controls are
       // unequal.
-      return  (RenderSurface1.m_SurfaceDimensions == RenderSurface2.m_SurfaceDimensions &&
-               RenderSurface1.m_pOuterControl == RenderSurface2.m_pOuterControl &&
-               RenderSurface1.m_nBitsPerPixel == RenderSurface2.m_nBitsPerPixel &&
-               RenderSurface1.m_bRenderToBitmap == RenderSurface2.m_bRenderToBitmap);
+      return  (pInfo1.m_SurfaceDimensions == pInfo2.m_SurfaceDimensions &&
+               pInfo1.m_pOuterControl == pInfo2.m_pOuterControl &&
+               pInfo1.m_nBitsPerPixel == pInfo2.m_nBitsPerPixel &&
+               pInfo1.m_bRenderToBitmap == pInfo2.m_bRenderToBitmap);
     }
 
-    public static bool operator!=(GLRenderSurfaceInfo RenderSurface1, GLRenderSurfaceInfo RenderSurface2)
+    public static bool operator!=(GLRenderSurfaceInfo pInfo1, GLRenderSurfaceInfo pInfo2)
     {
-      return !(RenderSurface1 == RenderSurface2);
+      return !(pInfo1 == pInfo2);
     }
     #endregion
   }
