@@ -889,8 +889,8 @@ namespace Xceed.Chart.GLCore
 
       // The selection bitmap matches the current surface size, so mouse coordinates map straight
       // onto its pixels.
-      Size ImageSize = this.m_pRenderSurface.SurfaceDimensions;
-      pImageMapState.Init(ImageSize);
+      Size szImage = this.m_pRenderSurface.SurfaceDimensions;
+      pImageMapState.Init(szImage);
 
       RenderToBitmap(pImageMapState.GetBitmap());
 
