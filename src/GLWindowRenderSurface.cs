@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace Xceed.Chart.GLCore
 {
 	/// <summary>
-	/// Summary description for GLWindowRenderSurface.
+	/// A render surface that draws into a child window filling the outer control.
 	/// </summary>
 	public class GLWindowRenderSurface : GLRenderSurface
 	{
