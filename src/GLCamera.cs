@@ -488,18 +488,18 @@ namespace Xceed.Chart.GLCore
 			// same object keeps the existing matrix.
 			if( m_pProjectionMatrix == null )
 			{
-				GLMatrix* tempGLMatrix = (GLMatrix*)Marshal.AllocHGlobal( sizeof( GLMatrix ) );
+				GLMatrix* pMatrix = (GLMatrix*)Marshal.AllocHGlobal( sizeof( GLMatrix ) );
 				bool bSuccess = false;
 				try
 				{
-					if( tempGLMatrix != null )
+					if( pMatrix != null )
 					{
-						m_pProjectionMatrix = tempGLMatrix->AllocateGLMatrix( 4, 4 );
+						m_pProjectionMatrix = pMatrix->AllocateGLMatrix( 4, 4 );
 						bSuccess = true;
 					}
 					else
 					{
-						m_pProjectionMatrix = (GLMatrix*)0;
+						m_pProjectionMatrix = null;
 						bSuccess = true;
 					}
 				}
@@ -507,8 +507,8 @@ namespace Xceed.Chart.GLCore
 				{
 					if( bSuccess == false )
 					{
-						Marshal.FreeHGlobal( (IntPtr)(void*)tempGLMatrix );
-						tempGLMatrix = (GLMatrix*)0;
+						Marshal.FreeHGlobal( (IntPtr)pMatrix );
+						pMatrix = null;
 					}
 				}
 			}
@@ -563,7 +563,7 @@ namespace Xceed.Chart.GLCore
 
 		// Apply current projection.
 
-		protected void ApplyProjection( bool bEnableJittering, Point ptOffsetInPixels , float fScaleX, float fScaleY, bool bIgnozeZoom )
+		protected void ApplyProjection( bool bEnableJittering, Point ptOffsetInPixels , float fScaleX, float fScaleY, bool bIgnoreZoom )
 		{
 			// Set matrix for the whole object.
 
@@ -582,15 +582,15 @@ namespace Xceed.Chart.GLCore
 			switch( m_nProjectionType )
 			{
 				case GLProjectionType.Perspective:
-					CalculatePerspectiveFrustrum( bEnableJittering, ptOffsetInPixels, fScaleX, fScaleY, bIgnozeZoom );
+					CalculatePerspectiveFrustrum( bEnableJittering, ptOffsetInPixels, fScaleX, fScaleY, bIgnoreZoom );
 					break;
 
 				case GLProjectionType.Orthogonal :
-					CalculateOrthoFrustrum( bEnableJittering, ptOffsetInPixels, fScaleX, fScaleY, bIgnozeZoom );
+					CalculateOrthoFrustrum( bEnableJittering, ptOffsetInPixels, fScaleX, fScaleY, bIgnoreZoom );
 					break;
 
 				case GLProjectionType.OrthogonalViewport :
-					CalculateOrthoFrustrumViewport( bEnableJittering, ptOffsetInPixels, bIgnozeZoom );
+					CalculateOrthoFrustrumViewport( bEnableJittering, ptOffsetInPixels, bIgnoreZoom );
 					break;
 			}
 		}
@@ -682,7 +682,7 @@ namespace Xceed.Chart.GLCore
 			Point ptOffsetInPixels,
 			float fScaleX,
 			float fScaleY,
-			bool bIgnozeZoom
+			bool bIgnoreZoom
 			)
 		{
 			float nf;
@@ -704,7 +704,7 @@ namespace Xceed.Chart.GLCore
 
 
 			float fHalfPerspectiveAngle = GLUtils.Degree2Rad( m_fPerspectiveAngle * 0.5F );
-			float fHalfVisilbeVolume = m_fViewingVolume * 0.5F;
+			float fHalfViewingVolume = m_fViewingVolume * 0.5F;
 
 			// The shorter side of the viewport gets the fixed view size, and the longer side is
 			// stretched by the aspect ratio.
@@ -715,7 +715,7 @@ namespace Xceed.Chart.GLCore
 				nf = this.m_fViewHeight / ((float)System.Math.Tan( fHalfPerspectiveAngle ) * 2.0F );
 				fNearPlaneHeight = m_fViewHeight;
 				fNearPlaneWidth = (m_fViewportWidth / m_fViewportHeight) * fNearPlaneHeight;
-				fDistance = nf + fHalfVisilbeVolume;
+				fDistance = nf + fHalfViewingVolume;
 				fInverseDistance = fDistance / nf;
 			}
 			else
@@ -723,7 +723,7 @@ namespace Xceed.Chart.GLCore
 				nf = this.m_fViewWidth / ((float)System.Math.Tan( fHalfPerspectiveAngle ) * 2.0F );
 				fNearPlaneWidth = m_fViewWidth;
 				fNearPlaneHeight = (m_fViewportHeight / m_fViewportWidth) * fNearPlaneWidth;
-				fDistance = nf + fHalfVisilbeVolume;
+				fDistance = nf + fHalfViewingVolume;
 				fInverseDistance = fDistance / nf;
 			}
 
@@ -790,7 +790,7 @@ namespace Xceed.Chart.GLCore
 
 			// The offset and zoom translations are applied before the projection matrix, so they
 			// act in normalized device space and do not depend on depth.
-			if( bIgnozeZoom )
+			if( bIgnoreZoom )
 				NativeMethods.glScalef( fScaleX, fScaleY, 1.0F );
 			else
 				NativeMethods.glScalef( m_fZoom * fScaleX * 0.01F, m_fZoom * fScaleY * 0.01F, 1.0F );
@@ -830,7 +830,7 @@ namespace Xceed.Chart.GLCore
 			Point ptOffsetInPixels,
 			float fScaleX,
 			float fScaleY,
-			bool bIgnozeZoom
+			bool bIgnoreZoom
 			)
 		{
 			float fWidth;
@@ -943,7 +943,7 @@ namespace Xceed.Chart.GLCore
 					0.0F );
 			}
 
-			if( bIgnozeZoom )
+			if( bIgnoreZoom )
 				NativeMethods.glScalef( fScaleX, fScaleY, 1.0F );
 			else
 				NativeMethods.glScalef( m_fZoom * fScaleX * 0.01F, m_fZoom * fScaleY * 0.01F, 1.0F );
@@ -974,7 +974,7 @@ namespace Xceed.Chart.GLCore
 
 		// Calculate the orthogonal frustum of the viewport.
 
-		protected void CalculateOrthoFrustrumViewport( bool bEnableJittering, Point ptOffsetInPixels, bool bIgnozeZoom )
+		protected void CalculateOrthoFrustrumViewport( bool bEnableJittering, Point ptOffsetInPixels, bool bIgnoreZoom )
 		{
 			NativeMethods.glGetError();
 
