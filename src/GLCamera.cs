@@ -213,8 +213,7 @@ namespace Xceed.Chart.GLCore
 		{
 			get
 			{
-				GLVector oTmp = this.m_UpDirection;
-				return oTmp;
+				return this.m_UpDirection;
 			}
 			set
 			{
@@ -567,14 +566,14 @@ namespace Xceed.Chart.GLCore
 		{
 			// Set matrix for the whole object.
 
-			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_PROJECTION );
+			NativeMethods.glMatrixMode( NativeMethods.GL_PROJECTION );
 			NativeMethods.glLoadIdentity();
 
 			// A zero-sized viewport would divide by zero in every frustum, so both matrices are
 			// left as identity instead.
 			if( (this.m_fViewportWidth == 0.0F) || (this.m_fViewportHeight == 0.0F) )
 			{	
-				NativeMethods.glMatrixMode( (uint)NativeMethods.GL_MODELVIEW );
+				NativeMethods.glMatrixMode( NativeMethods.GL_MODELVIEW );
 				NativeMethods.glLoadIdentity();
 				return;
 			}
@@ -645,7 +644,7 @@ namespace Xceed.Chart.GLCore
 			RectangleF rCube;
 			RectangleF rMargins;
 			Size szCameraViewContainer = GetAvailableCameraSurfaceDimensions();
-			Point ptOffsetInPixels = new Point();
+			Point ptOffsetInPixels;
 
 			rCube = pBoundCube.GetCubeBoundRectangle( this );
 
@@ -732,7 +731,7 @@ namespace Xceed.Chart.GLCore
 
 			// Set perspective camera.
 
-			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_PROJECTION );
+			NativeMethods.glMatrixMode( NativeMethods.GL_PROJECTION );
 			NativeMethods.glLoadIdentity();
 			l = (fNearPlaneWidth * -0.5F);
 			t = (fNearPlaneHeight * 0.5F);
@@ -803,7 +802,7 @@ namespace Xceed.Chart.GLCore
 
 			// Set modelview matrix
 
-			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_MODELVIEW );
+			NativeMethods.glMatrixMode( NativeMethods.GL_MODELVIEW );
 			NativeMethods.glLoadIdentity();
 
 			NativeMethods.gluLookAt(
@@ -922,7 +921,7 @@ namespace Xceed.Chart.GLCore
 
 			// Set matrix for the whole object.
 
-			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_PROJECTION );
+			NativeMethods.glMatrixMode( NativeMethods.GL_PROJECTION );
 			NativeMethods.glLoadIdentity();
 
 			// Apply jittering if needed.
@@ -956,7 +955,7 @@ namespace Xceed.Chart.GLCore
 
 			// Set modelview matrix
 
-			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_MODELVIEW );
+			NativeMethods.glMatrixMode( NativeMethods.GL_MODELVIEW );
 			NativeMethods.glLoadIdentity();
 
 			NativeMethods.gluLookAt(
@@ -980,7 +979,7 @@ namespace Xceed.Chart.GLCore
 
 			// Set matrix for the whole object.
 
-			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_PROJECTION );
+			NativeMethods.glMatrixMode( NativeMethods.GL_PROJECTION );
 			NativeMethods.glLoadIdentity();
 			// The near and far values are 0 and -1, and top and bottom are swapped, so Y runs
 			// downward in pixels from the top-left corner.
@@ -1002,7 +1001,7 @@ namespace Xceed.Chart.GLCore
 
 			// Set modelview matrix.
 
-			NativeMethods.glMatrixMode( (uint)NativeMethods.GL_MODELVIEW );
+			NativeMethods.glMatrixMode( NativeMethods.GL_MODELVIEW );
 			NativeMethods.glLoadIdentity();
 
 			NativeMethods.glRotatef( this.m_fRotation, 0.0F, 1.0F, 0.0F );
@@ -1057,8 +1056,8 @@ namespace Xceed.Chart.GLCore
 
 			this.m_pDevice.RenderSurface.SetViewport( nL, szCameraSize.Height - nB, nWidth, nHeight );
 
-			m_fViewportWidth = (float)nWidth;
-			m_fViewportHeight = (float)nHeight;
+			m_fViewportWidth = nWidth;
+			m_fViewportHeight = nHeight;
 			// With a zero height the aspect becomes infinite or NaN; the frustum code does not
 			// read this field.
 			m_fAspect = m_fViewportWidth / m_fViewportHeight;
