@@ -33,11 +33,9 @@ namespace Xceed.Chart.GLCore
 		
 		public GLPatternCreator()
 		{
-			m_Color1 = new Color();
-			m_Color2 = new Color();
 			m_nType = PatternType.Percent5;
-			Color color = m_Color1 = Color.White;
-			color = m_Color2 = Color.Black;
+			m_Color1 = Color.White;
+			m_Color2 = Color.Black;
 		}
 		
 		/// <summary>
@@ -199,8 +197,7 @@ namespace Xceed.Chart.GLCore
 		public GLTexture RequestAnonymousTexture(Bitmap pBitmap, bool bHasBorder, Color BorderColor)
 		{
 			String cName = GetUniqueName();
-			Color color = BorderColor;
-			return RequestNamedTexture(cName, pBitmap, bHasBorder, color, InterpolationMode.Default, GLTextureImportMode.timRGB);
+			return RequestNamedTexture(cName, pBitmap, bHasBorder, BorderColor, InterpolationMode.Default, GLTextureImportMode.timRGB);
 		}
 	}
 
@@ -749,11 +746,8 @@ namespace Xceed.Chart.GLCore
 				m_ptEnd.Y = pMouseEventInfo.Y;
 				ClampPointToSphere(ref m_ptEnd);
 				
-				System.Drawing.PointF ptStart = m_ptStart;
-				System.Drawing.PointF ptEnd = m_ptEnd;
-				
-				ptStartPolarCoord = GetPolarCoordinates(ptStart, m_ptCenter);
-				ptEndPolarCoord = GetPolarCoordinates(ptEnd, m_ptCenter);
+				ptStartPolarCoord = GetPolarCoordinates(m_ptStart, m_ptCenter);
+				ptEndPolarCoord = GetPolarCoordinates(m_ptEnd, m_ptCenter);
 				
 				// Rotation and elevation are the start values plus the angular difference between
 				// the start and current points, so the camera follows the whole drag rather than
@@ -943,14 +937,12 @@ namespace Xceed.Chart.GLCore
 			
 			
 			System.Drawing.Bitmap pBitmap;
-			System.Drawing.Size szBitmap = new System.Drawing.Size();
 			// Gradients are always rendered at 256x256 whatever the target surface size.
-			szBitmap = new Size(256, 256);
+			System.Drawing.Size szBitmap = new Size(256, 256);
 			
 			pBitmap = pGradientCreator.CreateGradient(ref m_GradientDescription, szBitmap, false);
 			
-			Color crColor = BorderColor;
-			CreateFromBitmap(pBitmap, bHasBorder, crColor, System.Drawing.Drawing2D.InterpolationMode.Default);
+			CreateFromBitmap(pBitmap, bHasBorder, BorderColor, System.Drawing.Drawing2D.InterpolationMode.Default);
 			// CreateFromBitmap gets its own copy of the pixels, so the temporary bitmap can be
 			// disposed here.
 			pBitmap.Dispose();
@@ -980,9 +972,7 @@ namespace Xceed.Chart.GLCore
 			
 			pBitmap= new Bitmap(pImage);
 			
-			Color crColor = BorderColor;
-			
-			CreateFromBitmap(pBitmap, bHasBorder, crColor, System.Drawing.Drawing2D.InterpolationMode.Default);
+			CreateFromBitmap(pBitmap, bHasBorder, BorderColor, System.Drawing.Drawing2D.InterpolationMode.Default);
 			
 			m_pFileName = pFileName;
 			
