@@ -21,7 +21,7 @@ namespace Xceed.Chart.GLCore
 		/// <summary>
 		/// Default does nothing and returns false; derived classes handle the actual menu.
 		/// </summary>
-		unsafe virtual internal bool OnMouseAction(MouseEventArgs pMouseEventInfo, GLEventSinkDescription pEventSinkDescription, bool* bRelayToParent)
+		unsafe virtual internal bool OnMouseAction(MouseEventArgs pMouseEventInfo, GLEventSinkDescription pEventSinkDescription, bool* pRelayToParent)
 		{
 			return false;
 		}

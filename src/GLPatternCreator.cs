@@ -298,18 +298,17 @@ namespace Xceed.Chart.GLCore
 		
 		public void SetShininess(float s)
 		{
-			// Despite the names, fMin is the upper bound and fMax the lower bound, so shininess is
-			// clamped to [0, 128]. Example: 200 becomes 128 and -5 becomes 0.
-			float fMin = 128.0f;
-			float fMax = 0.0f;
+			// Shininess is clamped to [0, 128]. Example: 200 becomes 128 and -5 becomes 0.
+			float fMax = 128.0f;
+			float fMin = 0.0f;
 			
-			if (s > fMin)
-			{
-				m_shininess = fMin;
-			}
-			else if (s < fMax)
+			if (s > fMax)
 			{
 				m_shininess = fMax;
+			}
+			else if (s < fMin)
+			{
+				m_shininess = fMin;
 			}
 			else
 			{
@@ -769,7 +768,7 @@ namespace Xceed.Chart.GLCore
 				m_fRotation = get_Camera().Rotation;
 				m_fElevation = get_Camera().Elevation;
 				
-				System.Drawing.Point RenderSurfaceLeftTop = get_Camera().CalculateCameraViewLeftTop();
+				System.Drawing.Point ptViewLeftTop = get_Camera().CalculateCameraViewLeftTop();
 				
 				System.Drawing.Size viewSize = get_Camera().CalculateCameraViewSize();
 				// The radius is half the shorter side of the camera view, so the circle always
@@ -782,8 +781,8 @@ namespace Xceed.Chart.GLCore
 				
 				// The centre is in render surface coordinates, offset by the view's top-left
 				// corner, so it can be compared directly with mouse positions.
-				m_ptCenter.X = (viewSize.Width * 0.5f) + RenderSurfaceLeftTop.X;
-				m_ptCenter.Y = (viewSize.Height * 0.5f) + RenderSurfaceLeftTop.Y;
+				m_ptCenter.X = (viewSize.Width * 0.5f) + ptViewLeftTop.X;
+				m_ptCenter.Y = (viewSize.Height * 0.5f) + ptViewLeftTop.Y;
 				
 				m_ptStart.X = pMouseEventInfo.X;
 				m_ptStart.Y = pMouseEventInfo.Y;
