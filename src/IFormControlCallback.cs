@@ -5,7 +5,7 @@ using System.ComponentModel;
 
 namespace Xceed.Chart.GLCore {
 	/// <summary>
-	/// Internal interface used by GLPrimitiveDevice to access a render surface.
+	/// Internal interface used by GLDevice to access a render surface.
 	/// </summary>
 	public interface IFormControlCallback {
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace Xceed.Chart.GLCore {
 	/// <summary>
-	/// Internal interface used by GLPrimitiveDevice to access a chart primitive.
+	/// Internal interface used by GLDevice to access a chart primitive.
 	/// </summary>
 	public interface IObjectEventSink {
 
