@@ -463,7 +463,7 @@ namespace Xceed.Chart.GLCore
 			m_bProcessing = false;
 		}
 		
-		internal GLCamera get_Camera()
+		internal GLCamera GetCamera()
 		{
 			return m_pDevice.FormControlCallback.GetCamera();
 		}
@@ -478,30 +478,30 @@ namespace Xceed.Chart.GLCore
 		/// </summary>
 		virtual internal void EndOperation(System.Windows.Forms.MouseEventArgs pMouseEventInfo)
 		{
-			if (get_Camera() != null)
+			if (GetCamera() != null)
 			{
-				get_Camera().Device.RenderSurface.SetCursor(System.Windows.Forms.Cursors.Default);
-				get_Camera().Device.RenderSurface.ReleaseMouseCapture();
+				GetCamera().Device.RenderSurface.SetCursor(System.Windows.Forms.Cursors.Default);
+				GetCamera().Device.RenderSurface.ReleaseMouseCapture();
 			}
 		}
 		
 		virtual internal void StartOperation(System.Windows.Forms.MouseEventArgs pMouseEventInfo)
 		{
-			if (get_Camera() != null)
+			if (GetCamera() != null)
 			{
 				// The starting mouse event is kept so that subclasses can measure every later move
 				// against it. It is set only when a camera exists.
 				m_pStartMouseEventInfo = pMouseEventInfo;
 				
-				get_Camera().Device.RenderSurface.CaptureMouse();
-				get_Camera().Device.RenderSurface.SetCursor(System.Windows.Forms.Cursors.SizeAll);
+				GetCamera().Device.RenderSurface.CaptureMouse();
+				GetCamera().Device.RenderSurface.SetCursor(System.Windows.Forms.Cursors.SizeAll);
 			}
 		}
 		
 		
 		override internal bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, GLEventSinkDescription pEventSinkDescription, ref bool pRelayToParent)
 		{
-			if (get_Camera() == null)
+			if (GetCamera() == null)
 			{
 				return false;
 			}
@@ -516,7 +516,7 @@ namespace Xceed.Chart.GLCore
 			
 			// The event is passed on to the parent only when the render surface is a
 			// GLBitmapRenderSurface; with any other surface the drag consumes it.
-			pRelayToParent = (get_Camera().Device.RenderSurface as GLBitmapRenderSurface == null) ? false : true;
+			pRelayToParent = (GetCamera().Device.RenderSurface as GLBitmapRenderSurface == null) ? false : true;
 			return true;
 		}
 		
@@ -578,13 +578,13 @@ namespace Xceed.Chart.GLCore
 		
 		override internal void ProcessOperation(System.Windows.Forms.MouseEventArgs pMouseEventInfo)
 		{
-			if (get_Camera() != null)
+			if (GetCamera() != null)
 			{
 				System.Drawing.Point nCurrentMouseOffset = new System.Drawing.Point();
 				nCurrentMouseOffset.X = pMouseEventInfo.X - m_pStartMouseEventInfo.X;
 				nCurrentMouseOffset.Y = pMouseEventInfo.Y - m_pStartMouseEventInfo.Y;
 				
-				System.Drawing.Size nRenderSurfaceSize = get_Camera().Device.RenderSurface.SurfaceDimensions;
+				System.Drawing.Size nRenderSurfaceSize = GetCamera().Device.RenderSurface.SurfaceDimensions;
 				
 				// The mouse offset becomes a percentage of the render surface size. The same
 				// amount is added to both opposite margins, so the view moves without changing
@@ -593,28 +593,28 @@ namespace Xceed.Chart.GLCore
 				float fXMargin = (nCurrentMouseOffset.X * 100f) / nRenderSurfaceSize.Width;
 				float fYMargin = (nCurrentMouseOffset.Y * 100f) / nRenderSurfaceSize.Height;
 				
-				get_Camera().LeftMargin = m_fLeftMargin + fXMargin;
-				get_Camera().RightMargin = m_fRightMargin + fXMargin;
-				get_Camera().TopMargin = m_fTopMargin + fYMargin;
-				get_Camera().BottomMargin = m_fBottomMargin + fYMargin;
+				GetCamera().LeftMargin = m_fLeftMargin + fXMargin;
+				GetCamera().RightMargin = m_fRightMargin + fXMargin;
+				GetCamera().TopMargin = m_fTopMargin + fYMargin;
+				GetCamera().BottomMargin = m_fBottomMargin + fYMargin;
 				
 				FireViewChange();
-				get_Camera().Device.Refresh();
+				GetCamera().Device.Refresh();
 			}
 		}
 		
 		override internal void StartOperation(System.Windows.Forms.MouseEventArgs pMouseEventInfo)
 		{
-			if (get_Camera() != null)
+			if (GetCamera() != null)
 			{
 				base.StartOperation(pMouseEventInfo);
 				
 				// The margins are captured once at drag start; each move recomputes from these
 				// values plus the total offset, so rounding errors do not build up.
-				m_fLeftMargin = get_Camera().LeftMargin;
-				m_fRightMargin = get_Camera().RightMargin;
-				m_fTopMargin = get_Camera().TopMargin;
-				m_fBottomMargin = get_Camera().BottomMargin;
+				m_fLeftMargin = GetCamera().LeftMargin;
+				m_fRightMargin = GetCamera().RightMargin;
+				m_fTopMargin = GetCamera().TopMargin;
+				m_fBottomMargin = GetCamera().BottomMargin;
 			}
 		}
 	}
@@ -635,7 +635,7 @@ namespace Xceed.Chart.GLCore
 		
 		override internal void ProcessOperation(System.Windows.Forms.MouseEventArgs pMouseEventInfo)
 		{
-			if (get_Camera() != null)
+			if (GetCamera() != null)
 			{
 				float fPercent;
 				float fNewZoom;
@@ -645,9 +645,9 @@ namespace Xceed.Chart.GLCore
 				nCurrentMouseOffset.X = pMouseEventInfo.X - m_pStartMouseEventInfo.X;
 				nCurrentMouseOffset.Y = pMouseEventInfo.Y - m_pStartMouseEventInfo.Y;
 				
-				nRenderSurfaceSize = get_Camera().Device.RenderSurface.SurfaceDimensions;
+				nRenderSurfaceSize = GetCamera().Device.RenderSurface.SurfaceDimensions;
 				
-				nViewSize = get_Camera().CalculateCameraViewSize();
+				nViewSize = GetCamera().CalculateCameraViewSize();
 				
 				// With a zero-height view the drag is ignored, which keeps the division below from
 				// producing infinity or NaN.
@@ -668,21 +668,21 @@ namespace Xceed.Chart.GLCore
 					if (fNewZoom < 1)
 						fNewZoom = 1;
 					
-					get_Camera().Zoom = fNewZoom;
+					GetCamera().Zoom = fNewZoom;
 					
 					FireViewChange();
-					get_Camera().Device.Refresh();
+					GetCamera().Device.Refresh();
 				}
 			}
 		}
 		
 		override internal void StartOperation(System.Windows.Forms.MouseEventArgs pMouseEventInfo)
 		{
-			if (get_Camera() != null)
+			if (GetCamera() != null)
 			{
 				base.StartOperation(pMouseEventInfo);
 				
-				m_fZoom = get_Camera().Zoom;
+				m_fZoom = GetCamera().Zoom;
 			}
 		}
 	}
@@ -732,7 +732,7 @@ namespace Xceed.Chart.GLCore
 
 		override internal void ProcessOperation(System.Windows.Forms.MouseEventArgs pMouseEventInfo)
 		{
-			if (get_Camera() != null)
+			if (GetCamera() != null)
 			{
 				System.Drawing.PointF ptStartPolarCoord;
 				System.Drawing.PointF ptEndPolarCoord;
@@ -751,26 +751,26 @@ namespace Xceed.Chart.GLCore
 				// Rotation and elevation are the start values plus the angular difference between
 				// the start and current points, so the camera follows the whole drag rather than
 				// adding up per-move deltas.
-				get_Camera().Rotation = ptStartPolarCoord.X - ptEndPolarCoord.X + m_fRotation;
-				get_Camera().Elevation = ptStartPolarCoord.Y - ptEndPolarCoord.Y + m_fElevation;
+				GetCamera().Rotation = ptStartPolarCoord.X - ptEndPolarCoord.X + m_fRotation;
+				GetCamera().Elevation = ptStartPolarCoord.Y - ptEndPolarCoord.Y + m_fElevation;
 				
 				FireViewChange();
-				get_Camera().Device.Refresh();
+				GetCamera().Device.Refresh();
 			}
 		}
 		
 		override internal void StartOperation(System.Windows.Forms.MouseEventArgs pMouseEventInfo)
 		{
-			if (get_Camera() != null)
+			if (GetCamera() != null)
 			{
 				base.StartOperation(pMouseEventInfo);
 				
-				m_fRotation = get_Camera().Rotation;
-				m_fElevation = get_Camera().Elevation;
+				m_fRotation = GetCamera().Rotation;
+				m_fElevation = GetCamera().Elevation;
 				
-				System.Drawing.Point ptViewLeftTop = get_Camera().CalculateCameraViewLeftTop();
+				System.Drawing.Point ptViewLeftTop = GetCamera().CalculateCameraViewLeftTop();
 				
-				System.Drawing.Size viewSize = get_Camera().CalculateCameraViewSize();
+				System.Drawing.Size viewSize = GetCamera().CalculateCameraViewSize();
 				// The radius is half the shorter side of the camera view, so the circle always
 				// fits inside the view. Example: a 400x300 view gives a radius of 150.
 				if (viewSize.Width > viewSize.Height)
