@@ -20,18 +20,14 @@ public class GLQuad : GLPrimitive
 		// with its own face normal, so non-planar quads shade correctly.
 		if (base.m_pDevice.m_bRenderNormals)
 		{
-			GLVector normal = default(GLVector);
-			normal = new GLVector();
-			GLVector edge42 = default(GLVector);
-			edge42 = new GLVector();
-			GLVector edge12 = default(GLVector);
-			edge12 = new GLVector();
-			GLVector edge32 = default(GLVector);
-			edge32 = new GLVector();
+			GLVector normal = new GLVector();
+			GLVector edge42 = new GLVector();
+			GLVector edge12 = new GLVector();
+			GLVector edge32 = new GLVector();
 			edge42.Subtract(ref this.v4, ref this.v2);
 			edge12.Subtract(ref this.v1, ref this.v2);
 			edge32.Subtract(ref this.v3, ref this.v2);
-			NativeMethods.glBegin(4u);
+			NativeMethods.glBegin(NativeMethods.GL_TRIANGLES);
 			normal = edge42.CrossProduct(ref edge12);
 			normal.Normalize();
 			normal.RenderNormal();
@@ -66,7 +62,7 @@ public class GLQuad : GLPrimitive
 		if (base.m_pDevice.m_bRenderLinesOnTwoStages)
 		{
 			GLPrimitive.EnableLineColorPass();
-			NativeMethods.glBegin(2u);
+			NativeMethods.glBegin(NativeMethods.GL_LINE_LOOP);
 			this.v1.RenderVertex();
 			this.v2.RenderVertex();
 			this.v3.RenderVertex();
@@ -74,7 +70,7 @@ public class GLQuad : GLPrimitive
 			NativeMethods.glEnd();
 			GLPrimitive.EnableLineDepthPass();
 		}
-		NativeMethods.glBegin(2u);
+		NativeMethods.glBegin(NativeMethods.GL_LINE_LOOP);
 		this.v1.RenderVertex();
 		this.v2.RenderVertex();
 		this.v3.RenderVertex();
@@ -98,7 +94,7 @@ public class GLQuad : GLPrimitive
 		// z-fighting.
 		NativeMethods.glPolygonOffset(0.8f, 1f);
 		NativeMethods.glNormal3f(0f, 1f, 0f);
-		NativeMethods.glBegin(7u);
+		NativeMethods.glBegin(NativeMethods.GL_QUADS);
 		NativeMethods.glVertex3f(x2, y2, z3);
 		NativeMethods.glVertex3f(x3, y2, z3);
 		NativeMethods.glVertex3f(fInnerX3, fInnerY, fInnerZ3);
