@@ -84,7 +84,7 @@ namespace Xceed.Chart.GLCore
 		/// </summary>
 		protected float GetIncrementAngleFromLOD()
 		{
-			return (float)Math.PI / (float)this.m_nLevelOfDetail;
+			return (float)Math.PI / this.m_nLevelOfDetail;
 		}
 	}
 }

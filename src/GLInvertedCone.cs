@@ -56,7 +56,7 @@ namespace Xceed.Chart.GLCore
 		}
 		protected float GetIncrementAngleFromLOD()
 		{
-			return (float)Math.PI / (float)this.m_nLevelOfDetail;
+			return (float)Math.PI / this.m_nLevelOfDetail;
 		}
 	}
 }

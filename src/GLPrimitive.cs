@@ -48,8 +48,8 @@ public class GLPrimitive
 	/// </summary>
 	protected static void EnableLineColorPass()
 	{
-		NativeMethods.glDepthMask((byte)0);
-		NativeMethods.glColorMask((byte)1, (byte)1, (byte)1, (byte)1);
+		NativeMethods.glDepthMask(0);
+		NativeMethods.glColorMask(1, 1, 1, 1);
 	}
 
 	/// <summary>
@@ -57,13 +57,13 @@ public class GLPrimitive
 	/// </summary>
 	protected static void EnableLineDepthPass()
 	{
-		NativeMethods.glDepthMask((byte)1);
-		NativeMethods.glColorMask((byte)0, (byte)0, (byte)0, (byte)0);
+		NativeMethods.glDepthMask(1);
+		NativeMethods.glColorMask(0, 0, 0, 0);
 	}
 
 	protected static void EnableColorAndDepth()
 	{
-		NativeMethods.glDepthMask((byte)1);
-		NativeMethods.glColorMask((byte)1, (byte)1, (byte)1, (byte)1);
+		NativeMethods.glDepthMask(1);
+		NativeMethods.glColorMask(1, 1, 1, 1);
 	}
 }

@@ -57,7 +57,7 @@ namespace Xceed.Chart.GLCore
 			// array twice.
 			if(this.m_pArrVertex != null)
 			{
-				NativeMethods.delete_array((void*) m_pArrVertex);
+				NativeMethods.delete_array(m_pArrVertex);
 				m_pArrVertex = null; 
 			}
 		}

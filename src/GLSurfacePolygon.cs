@@ -35,11 +35,11 @@ namespace Xceed.Chart.GLCore
 		/// </summary>
 		public static void Color( System.Drawing.Color c, float fAlpha )
 		{
-			NativeMethods.glColor4f( (float)c.R / 255.0f, (float)c.G / 255.0f, (float)c.B / 255.0f, fAlpha );
+			NativeMethods.glColor4f( c.R / 255.0f, c.G / 255.0f, c.B / 255.0f, fAlpha );
 		}
 		public static void Color( System.Drawing.Color c )
 		{
-			NativeMethods.glColor4f( (float)c.R / 255.0f, (float)c.G / 255.0f, (float)c.B / 255.0f, (float)c.A / 255.0f );
+			NativeMethods.glColor4f( c.R / 255.0f, c.G / 255.0f, c.B / 255.0f, c.A / 255.0f );
 		}
 	}
 }

@@ -108,7 +108,7 @@ namespace Xceed.Chart.GLCore
 		public float GetLength()
 		{
 			// For example, (3,4,0) has length 5.
-			return (float) Math.Sqrt((double)( z * z + y * y + x * x ));
+			return (float) Math.Sqrt( z * z + y * y + x * x );
 		}
 
 		/// <summary>
