@@ -57,28 +57,27 @@ namespace Xceed.Chart.GLCore
 		/// </summary>
 		protected float CalcEdgeSize()
 		{
-			float num;
-			float num2;
-			float num3 = this.Dimensions.x * 0.5f;
-			num2 = this.Dimensions.y * 0.5f;
+			float fEdge;
+			float fHalfWidth = this.Dimensions.x * 0.5f;
+			float fHalfHeight = this.Dimensions.y * 0.5f;
 			// When both sides are equal, the else branch uses the half-width.
-			if (num3 > num2)
+			if (fHalfWidth > fHalfHeight)
 			{
-				num = this.m_fEdgePercent * num2 * 0.02f;
-				if (num > num2)
+				fEdge = this.m_fEdgePercent * fHalfHeight * 0.02f;
+				if (fEdge > fHalfHeight)
 				{
-					num = num2;
+					fEdge = fHalfHeight;
 				}
 			}
 			else
 			{
-				num = this.m_fEdgePercent * num3 * 0.02f;
-				if (num > num3)
+				fEdge = this.m_fEdgePercent * fHalfWidth * 0.02f;
+				if (fEdge > fHalfWidth)
 				{
-					num = num3;
+					fEdge = fHalfWidth;
 				}
 			}
-			return num;
+			return fEdge;
 		}
 	}
 }

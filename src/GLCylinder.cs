@@ -48,16 +48,16 @@ namespace Xceed.Chart.GLCore
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public override void RenderBorder()
 		{
-			float incrementAngleFromLOD = this.GetIncrementAngleFromLOD();
+			float fIncrementAngle = this.GetIncrementAngleFromLOD();
 			// In two-stage mode the wires are drawn three times: once under the color pass, then
 			// again after the depth pass is enabled, then the final draw.
 			if (this.m_pDevice.m_bRenderLinesOnTwoStages)
 			{
 				GLPrimitive.EnableLineColorPass();
-				this.WireBorders(incrementAngleFromLOD);
+				this.WireBorders(fIncrementAngle);
 				GLPrimitive.EnableLineDepthPass();
 			}
-			this.WireBorders(incrementAngleFromLOD);
+			this.WireBorders(fIncrementAngle);
 		}
 		public int LevelOfDetail
 		{

@@ -146,21 +146,21 @@ namespace Xceed.Chart.GLCore
 		//------------------------------------------------------
 		protected void DrawBeginAngleInnerSides()
 		{
-			float x1, y1, z1, z2, z3, z4, xTap1, yTap1, fSideAngle, yTap2, fDepth, fSide;
+			float x1, y1, z1, z2, z3, z4, xOuter, yOuter, fSideAngle, fSin, fDepth, fCos;
 			// Half the depth is used because the slice is centred on Center.z.
 			fDepth = m_fDepth / 2.0f;
-			fSide = ( float )Math.Cos( m_fBeginAngle );
-			yTap2 = ( float )Math.Sin( m_fBeginAngle );
+			fCos = ( float )Math.Cos( m_fBeginAngle );
+			fSin = ( float )Math.Sin( m_fBeginAngle );
 			z4 = Center.z + fDepth;
 			// z1 and z3 are inset from the faces by m_fRadius2, leaving room for the rounded edge
 			// between them and z4 or z2.
 			z1 = Center.z + ( fDepth - m_fRadius2 );
 			z3 = Center.z - ( fDepth - m_fRadius2 );
 			z2 = Center.z - fDepth;
-			x1 = Center.x + m_fRadius1 * fSide;
-			y1 = Center.y + m_fRadius1 * yTap2;
-			xTap1 = Center.x + m_fRadius * fSide;
-			yTap1 = Center.y + m_fRadius * yTap2;
+			x1 = Center.x + m_fRadius1 * fCos;
+			y1 = Center.y + m_fRadius1 * fSin;
+			xOuter = Center.x + m_fRadius * fCos;
+			yOuter = Center.y + m_fRadius * fSin;
 			// The begin side faces a quarter turn clockwise from the slice angle, away from the
 			// slice interior.
 			fSideAngle = m_fBeginAngle - ( float )Math.PI / 2;
@@ -181,26 +181,26 @@ namespace Xceed.Chart.GLCore
 			NativeMethods.glVertex3f( x1, y1, z3 );
 			NativeMethods.glVertex3f( Center.x, Center.y, z3 );
 			NativeMethods.glVertex3f( x1, y1, z3 );
-			NativeMethods.glVertex3f( xTap1, yTap1, z3 );
-			NativeMethods.glVertex3f( xTap1, yTap1, z1 );
+			NativeMethods.glVertex3f( xOuter, yOuter, z3 );
+			NativeMethods.glVertex3f( xOuter, yOuter, z1 );
 			NativeMethods.glVertex3f( x1, y1, z1 );
 			NativeMethods.glEnd();
 		}
 		//------------------------------------------------------
 		protected void DrawEndAngleInnerSides()
 		{
-			float x1, y1, z1, z2, z3, z4, xTap1, yTap1, fSideAngle, yTap2, fDepth, fSide;
+			float x1, y1, z1, z2, z3, z4, xOuter, yOuter, fSideAngle, fSin, fDepth, fCos;
 			fDepth = m_fDepth / 2.0f;
-			fSide = ( float )Math.Cos( m_fEndAngle );
-			yTap2 = ( float )Math.Sin( m_fEndAngle );
+			fCos = ( float )Math.Cos( m_fEndAngle );
+			fSin = ( float )Math.Sin( m_fEndAngle );
 			z4 = Center.z + fDepth;
 			z1 = Center.z + ( fDepth - m_fRadius2 );
 			z3 = Center.z - ( fDepth - m_fRadius2 );
 			z2 = Center.z - fDepth;
-			x1 = Center.x + m_fRadius1 * fSide;
-			y1 = Center.y + m_fRadius1 * yTap2;
-			xTap1 = Center.x + m_fRadius * fSide;
-			yTap1 = Center.y + m_fRadius * yTap2;
+			x1 = Center.x + m_fRadius1 * fCos;
+			y1 = Center.y + m_fRadius1 * fSin;
+			xOuter = Center.x + m_fRadius * fCos;
+			yOuter = Center.y + m_fRadius * fSin;
 			// The end side faces a quarter turn counter-clockwise, the mirror of the begin side.
 			fSideAngle = m_fEndAngle + ( float )Math.PI / 2;
 			NativeMethods.glNormal3f( ( float )Math.Cos( fSideAngle ), ( float )Math.Sin( fSideAngle ), 0 );
@@ -218,8 +218,8 @@ namespace Xceed.Chart.GLCore
 			NativeMethods.glVertex3f( x1, y1, z2 );
 			NativeMethods.glVertex3f( Center.x, Center.y, z2 );
 			NativeMethods.glVertex3f( x1, y1, z1 );
-			NativeMethods.glVertex3f( xTap1, yTap1, z1 );
-			NativeMethods.glVertex3f( xTap1, yTap1, z3 );
+			NativeMethods.glVertex3f( xOuter, yOuter, z1 );
+			NativeMethods.glVertex3f( xOuter, yOuter, z3 );
 			NativeMethods.glVertex3f( x1, y1, z3 );
 			NativeMethods.glEnd();
 		}
