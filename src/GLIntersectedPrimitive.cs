@@ -43,27 +43,27 @@ public class GLIntersectedPrimitive : GLAxisParallelPrimitive
 		{
 			fMax = fBottom;
 		}
-		float fBegin = ((!(fMin > fBottom)) ? fBottom : fMin);
-		((float*)ri)[0] = fBegin;
-		float fEnd = ((!(fMax < fTop)) ? fTop : fMax);
-		((float*)ri)[1] = fEnd;
+		float fBegin = (fMin > fBottom) ? fMin : fBottom;
+		ri->begin = fBegin;
+		float fEnd = (fMax < fTop) ? fMax : fTop;
+		ri->end = fEnd;
 		// A zero height would divide by zero below, so the full half-size goes to one end and zero
 		// to the other.
 		if (this.Dimensions.y == 0f)
 		{
 			if (this.m_bInverted)
 			{
-				((float*)ri)[2] = this.Dimensions.x * 0.5f;
-				((float*)ri)[3] = this.Dimensions.z * 0.5f;
-				((float*)ri)[4] = 0f;
-				((float*)ri)[5] = 0f;
+				ri->halfX1 = this.Dimensions.x * 0.5f;
+				ri->halfZ1 = this.Dimensions.z * 0.5f;
+				ri->halfX2 = 0f;
+				ri->halfZ2 = 0f;
 			}
 			else
 			{
-				((float*)ri)[2] = 0f;
-				((float*)ri)[3] = 0f;
-				((float*)ri)[4] = this.Dimensions.x * 0.5f;
-				((float*)ri)[5] = this.Dimensions.z * 0.5f;
+				ri->halfX1 = 0f;
+				ri->halfZ1 = 0f;
+				ri->halfX2 = this.Dimensions.x * 0.5f;
+				ri->halfZ2 = this.Dimensions.z * 0.5f;
 			}
 		}
 		else
@@ -75,20 +75,20 @@ public class GLIntersectedPrimitive : GLAxisParallelPrimitive
 			if (this.m_bInverted)
 			{
 				float fDistance = fEnd - fBottom;
-				((float*)ri)[2] = fDistance * fXRatio;
-				((float*)ri)[3] = fDistance * fZRatio;
+				ri->halfX1 = fDistance * fXRatio;
+				ri->halfZ1 = fDistance * fZRatio;
 				fDistance = fBegin - fBottom;
-				((float*)ri)[4] = fDistance * fXRatio;
-				((float*)ri)[5] = fDistance * fZRatio;
+				ri->halfX2 = fDistance * fXRatio;
+				ri->halfZ2 = fDistance * fZRatio;
 			}
 			else
 			{
 				float fDistance = fTop - fEnd;
-				((float*)ri)[2] = fDistance * fXRatio;
-				((float*)ri)[3] = fDistance * fZRatio;
+				ri->halfX1 = fDistance * fXRatio;
+				ri->halfZ1 = fDistance * fZRatio;
 				fDistance = fTop - fBegin;
-				((float*)ri)[4] = fDistance * fXRatio;
-				((float*)ri)[5] = fDistance * fZRatio;
+				ri->halfX2 = fDistance * fXRatio;
+				ri->halfZ2 = fDistance * fZRatio;
 			}
 		}
 	}
