@@ -49,8 +49,8 @@ namespace Xceed.Chart.GLCore
 		public override void RenderBorder()
 		{
 			float fIncrementAngle = this.GetIncrementAngleFromLOD();
-			// In two-stage mode the wires are drawn three times: once under the color pass, then
-			// again after the depth pass is enabled, then the final draw.
+			// In two-stage mode the wires are drawn twice: once under the color pass, then again
+			// after the depth pass is enabled.
 			if (this.m_pDevice.m_bRenderLinesOnTwoStages)
 			{
 				GLPrimitive.EnableLineColorPass();

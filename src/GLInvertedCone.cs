@@ -28,7 +28,7 @@ namespace Xceed.Chart.GLCore
 				GLPrimitive.DisableTextureCoordinates(this.m_pArray);
 				this.SetConeTextureFace();
 				this.DrawCone();
-				// Applies the diffuse material between the cone and the base.
+				// Draws the cone before the base gets its own texture face.
 				GLPrimitive.DiffuseMaterial(this.m_pArray);
 				this.SetBaseTextureFace();
 				this.DrawBase();

@@ -147,8 +147,8 @@ namespace Xceed.Chart.GLCore
 		/// </summary>
 		public void CrossProductOf(ref GLVector vA, ref GLVector vB )
 		{
-			// This is safe when this is passed as vA or vB only if the inputs are not aliased.
-			// Each component reads the other two, so write into a separate vector.
+			// Not safe when this is passed as vA or vB: each component reads the others, which may
+			// already be overwritten, so the result must go to a separate vector.
 			x = vA.y * vB.z - vA.z * vB.y;
 			y = vA.z * vB.x - vA.x * vB.z;
 			z = vA.x * vB.y - vA.y * vB.x;
