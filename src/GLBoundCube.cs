@@ -46,31 +46,31 @@ namespace Xceed.Chart.GLCore
 	public RectangleF GetCubeBoundRectangle (GLCamera pCamera)
 	{
 		int nIndex;
-		float nMinX, nMinY,nMaxX, nMaxY;
+		float fMinX, fMinY,fMaxX, fMaxY;
 
 		GLVector point= new GLVector ();
 		// The first corner uses ProjectFloat while the rest use ProjectInt.
 		pCamera.ProjectFloat (ref m_arrSceneCube[0], ref point);
 
-		nMinX = point.x;
-		nMinY = point.y;
+		fMinX = point.x;
+		fMinY = point.y;
 
-        nMaxX = point.x;
-        nMaxY = point.y;
+        fMaxX = point.x;
+        fMaxY = point.y;
 
 		nIndex = 1;
 		do 
 		{
 			pCamera.ProjectInt (ref m_arrSceneCube[nIndex], ref point);
-			if (nMinX > point.x) nMinX = point.x;
-			if (nMinY > point.y) nMinY = point.y;
-			if (nMaxX < point.x) nMaxX = point.x;
-			if (nMaxY < point.y) nMaxY = point.y;
+			if (fMinX > point.x) fMinX = point.x;
+			if (fMinY > point.y) fMinY = point.y;
+			if (fMaxX < point.x) fMaxX = point.x;
+			if (fMaxY < point.y) fMaxY = point.y;
 			++nIndex;
 		}while (nIndex < 8);
 
 		// Abs keeps width and height non-negative, though max is never below min here.
-		return new RectangleF (nMinX, nMinY, Math.Abs (nMaxX - nMinX), Math.Abs (nMaxY - nMinY));
+		return new RectangleF (fMinX, fMinY, Math.Abs (fMaxX - fMinX), Math.Abs (fMaxY - fMinY));
 	}
 
 	public void StretchBoundCubeHeight (GLCamera pCamera, float fRatio)
