@@ -1014,39 +1014,39 @@ internal unsafe partial class NativeMethods
 
     public static unsafe void ColorClear(GLInternalColor* color)
     {
-        *(float*)color = 0f;
-        *(float*)((byte*)color + 4) = 0f;
-        *(float*)((byte*)color + 8) = 0f;
-        *(float*)((byte*)color + 12) = 0f;
+        color->r = 0f;
+        color->g = 0f;
+        color->b = 0f;
+        color->a = 0f;
     }
 
     public static unsafe void ColorApply(GLInternalColor* color)
     {
-        glColor3f(*(float*)color, *(float*)((byte*)color + 4), *(float*)((byte*)color + 8));
+        glColor3f(color->r, color->g, color->b);
     }
 
     public static unsafe void VectorSetXY(GLInternalVector* vector, float x, float y)
     {
-        *(float*)vector = x;
-        *(float*)((byte*)vector + 4) = y;
+        vector->x = x;
+        vector->y = y;
     }
 
     public static unsafe GLInternalVector* VectorAssign(GLInternalVector* vector, GLInternalVector* rSource)
     {
-        *(float*)vector = *(float*)rSource;
-        *(float*)((byte*)vector + 4) = *(float*)((byte*)rSource + 4);
-        *(float*)((byte*)vector + 8) = *(float*)((byte*)rSource + 8);
+        vector->x = rSource->x;
+        vector->y = rSource->y;
+        vector->z = rSource->z;
         return vector;
     }
 
     public static unsafe void VectorVertex(GLInternalVector* vector)
     {
-        glVertex3f(*(float*)vector, *(float*)((byte*)vector + 4), *(float*)((byte*)vector + 8));
+        glVertex3f(vector->x, vector->y, vector->z);
     }
 
     public static unsafe void VectorNormal(GLInternalVector* vector)
     {
-        glNormal3f(*(float*)vector, *(float*)((byte*)vector + 4), *(float*)((byte*)vector + 8));
+        glNormal3f(vector->x, vector->y, vector->z);
     }
 
     public static unsafe float* MatrixData(GLMatrix* matrix)
@@ -1062,16 +1062,16 @@ internal unsafe partial class NativeMethods
 
     public static unsafe void VectorSet(GLInternalVector* vector, float x, float y, float z)
     {
-        *(float*)vector = x;
-        *(float*)((byte*)vector + 4) = y;
-        *(float*)((byte*)vector + 8) = z;
+        vector->x = x;
+        vector->y = y;
+        vector->z = z;
     }
 
     public static unsafe float VectorLength(GLInternalVector* vector)
     {
-        float z = *(float*)((byte*)vector + 8);
-        float y = *(float*)((byte*)vector + 4);
-        float x = *(float*)vector;
+        float z = vector->z;
+        float y = vector->y;
+        float x = vector->x;
         return (float)System.Math.Sqrt(x * x + y * y + z * z);
     }
 
@@ -1082,9 +1082,9 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void VectorCross(GLInternalVector* vector, GLInternalVector* vA, GLInternalVector* vB)
     {
-        *(float*)vector = *(float*)((byte*)vB + 8) * *(float*)((byte*)vA + 4) - *(float*)((byte*)vA + 8) * *(float*)((byte*)vB + 4);
-        *(float*)((byte*)vector + 4) = *(float*)((byte*)vA + 8) * *(float*)vB - *(float*)vA * *(float*)((byte*)vB + 8);
-        *(float*)((byte*)vector + 8) = *(float*)vA * *(float*)((byte*)vB + 4) - *(float*)vB * *(float*)((byte*)vA + 4);
+        vector->x = vB->z * vA->y - vA->z * vB->y;
+        vector->y = vA->z * vB->x - vA->x * vB->z;
+        vector->z = vA->x * vB->y - vB->x * vA->y;
     }
 
     /// <summary>
@@ -1092,16 +1092,16 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void VectorNormalize(GLInternalVector* vector)
     {
-        float z = *(float*)((byte*)vector + 8);
-        float y = *(float*)((byte*)vector + 4);
-        float x = *(float*)vector;
+        float z = vector->z;
+        float y = vector->y;
+        float x = vector->x;
         float length = (float)System.Math.Sqrt(x * x + y * y + z * z);
         if (length != 0f)
         {
             float inverse = 1f / length;
-            *(float*)vector = inverse * *(float*)vector;
-            *(float*)((byte*)vector + 4) = inverse * *(float*)((byte*)vector + 4);
-            *(float*)((byte*)vector + 8) = inverse * *(float*)((byte*)vector + 8);
+            vector->x = inverse * vector->x;
+            vector->y = inverse * vector->y;
+            vector->z = inverse * vector->z;
         }
     }
 
@@ -1248,54 +1248,54 @@ internal unsafe partial class NativeMethods
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe GLInternalColor* ColorConstruct(GLInternalColor* color)
     {
-        *(float*)color = 0f;
-        *(float*)((byte*)color + 4) = 0f;
-        *(float*)((byte*)color + 8) = 0f;
-        *(float*)((byte*)color + 12) = 0f;
+        color->r = 0f;
+        color->g = 0f;
+        color->b = 0f;
+        color->a = 0f;
         return color;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe GLInternalColor* ColorConstruct(GLInternalColor* color, float Red, float Green, float Blue, float Alpha)
     {
-        *(float*)color = Red;
-        *(float*)((byte*)color + 4) = Green;
-        *(float*)((byte*)color + 8) = Blue;
-        *(float*)((byte*)color + 12) = Alpha;
+        color->r = Red;
+        color->g = Green;
+        color->b = Blue;
+        color->a = Alpha;
         return color;
     }
 
     public static unsafe void VectorFromGLVector(GLInternalVector* vector, ref GLVector rFrom)
     {
-        *(float*)vector = rFrom.x;
-        *(float*)((byte*)vector + 4) = rFrom.y;
-        *(float*)((byte*)vector + 8) = rFrom.z;
+        vector->x = rFrom.x;
+        vector->y = rFrom.y;
+        vector->z = rFrom.z;
     }
 
     /// <summary>
-    /// The first intersection counts as present only when both of its floats at offsets 8 and 12
-    /// are non-zero. A genuine value of 0 reads as absent.
+    /// The first intersection counts as present only when both of its half sizes, halfX1 and
+    /// halfZ1, are non-zero. A genuine value of 0 reads as absent.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool PrimitiveInfoFirstValid(GLIntersectedPrimitiveInfo* info)
     {
-        return *(float*)((byte*)info + 8) != 0f && *(float*)((byte*)info + 12) != 0f;
+        return info->halfX1 != 0f && info->halfZ1 != 0f;
     }
 
     /// <summary>
-    /// The same rule applies to the second intersection, at offsets 16 and 20.
+    /// The same rule applies to the second intersection, halfX2 and halfZ2.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool PrimitiveInfoSecondValid(GLIntersectedPrimitiveInfo* info)
     {
-        return *(float*)((byte*)info + 16) != 0f && *(float*)((byte*)info + 20) != 0f;
+        return info->halfX2 != 0f && info->halfZ2 != 0f;
     }
 
     public static unsafe GLInternalVector* VectorAdd(GLInternalVector* vector, GLInternalVector* rWith)
     {
-        *(float*)vector = *(float*)rWith + *(float*)vector;
-        *(float*)((byte*)vector + 4) = *(float*)((byte*)rWith + 4) + *(float*)((byte*)vector + 4);
-        *(float*)((byte*)vector + 8) = *(float*)((byte*)rWith + 8) + *(float*)((byte*)vector + 8);
+        vector->x = rWith->x + vector->x;
+        vector->y = rWith->y + vector->y;
+        vector->z = rWith->z + vector->z;
         return vector;
     }
 
@@ -1405,9 +1405,9 @@ internal unsafe partial class NativeMethods
     {
         float cos = (float)System.Math.Cos(fAngle);
         float sin = (float)System.Math.Sin(fAngle);
-        float x = *(float*)vector * cos - *(float*)((byte*)vector + 4) * sin;
-        *(float*)((byte*)vector + 4) = *(float*)((byte*)vector + 4) * cos + *(float*)vector * sin;
-        *(float*)vector = x;
+        float x = vector->x * cos - vector->y * sin;
+        vector->y = vector->y * cos + vector->x * sin;
+        vector->x = x;
     }
 
     /// <summary>
@@ -1419,9 +1419,9 @@ internal unsafe partial class NativeMethods
     {
         float cos = (float)System.Math.Cos(fAngle);
         float sin = (float)System.Math.Sin(fAngle);
-        *(float*)vector = *(float*)v * cos - *(float*)((byte*)v + 4) * sin;
-        *(float*)((byte*)vector + 4) = *(float*)((byte*)v + 4) * cos + *(float*)v * sin;
-        *(float*)((byte*)vector + 8) = *(float*)((byte*)v + 8);
+        vector->x = v->x * cos - v->y * sin;
+        vector->y = v->y * cos + v->x * sin;
+        vector->z = v->z;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -1437,18 +1437,18 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void PlaneSet(GLPlane* plane, GLInternalVector* vecNormal, GLInternalVector* vecPoint)
     {
-        *(float*)plane = *(float*)vecNormal;
-        *(float*)((byte*)plane + 4) = *(float*)((byte*)vecNormal + 4);
-        float normalZ = *(float*)((byte*)vecNormal + 8);
-        *(float*)((byte*)plane + 8) = normalZ;
-        *(float*)((byte*)plane + 12) = -(*(float*)((byte*)vecPoint + 8) * normalZ + *(float*)((byte*)vecPoint + 4) * *(float*)((byte*)plane + 4) + *(float*)vecPoint * *(float*)plane);
+        plane->a = vecNormal->x;
+        plane->b = vecNormal->y;
+        float normalZ = vecNormal->z;
+        plane->c = normalZ;
+        plane->d = -(vecPoint->z * normalZ + vecPoint->y * plane->b + vecPoint->x * plane->a);
     }
 
     public static unsafe GLInternalVector* VectorScale(GLInternalVector* vector, float fMul)
     {
-        *(float*)vector = *(float*)vector * fMul;
-        *(float*)((byte*)vector + 4) = *(float*)((byte*)vector + 4) * fMul;
-        *(float*)((byte*)vector + 8) = *(float*)((byte*)vector + 8) * fMul;
+        vector->x = vector->x * fMul;
+        vector->y = vector->y * fMul;
+        vector->z = vector->z * fMul;
         return vector;
     }
 
@@ -1488,9 +1488,9 @@ internal unsafe partial class NativeMethods
 
     public static unsafe void VectorClear(GLInternalVector* vector)
     {
-        *(float*)vector = 0f;
-        *(float*)((byte*)vector + 4) = 0f;
-        *(float*)((byte*)vector + 8) = 0f;
+        vector->x = 0f;
+        vector->y = 0f;
+        vector->z = 0f;
     }
 
     /// <summary>
@@ -1499,25 +1499,25 @@ internal unsafe partial class NativeMethods
     /// </summary>
     public static unsafe void VectorNormalize(GLInternalVector* vector, float fUnitLength)
     {
-        float z = *(float*)((byte*)vector + 8);
-        float y = *(float*)((byte*)vector + 4);
-        float x = *(float*)vector;
+        float z = vector->z;
+        float y = vector->y;
+        float x = vector->x;
         float length = (float)System.Math.Sqrt(x * x + y * y + z * z);
         if (length != 0f)
         {
             float inverse = 1f / length;
-            *(float*)vector = *(float*)vector * fUnitLength * inverse;
-            *(float*)((byte*)vector + 4) = fUnitLength * *(float*)((byte*)vector + 4) * inverse;
-            *(float*)((byte*)vector + 8) = fUnitLength * *(float*)((byte*)vector + 8) * inverse;
+            vector->x = vector->x * fUnitLength * inverse;
+            vector->y = fUnitLength * vector->y * inverse;
+            vector->z = fUnitLength * vector->z * inverse;
         }
     }
 
     public static unsafe void PlaneGetValues(GLPlane* plane, float* arrValues)
     {
-        *arrValues = *(float*)plane;
-        *(arrValues + 1) = *(float*)((byte*)plane + 4);
-        *(arrValues + 2) = *(float*)((byte*)plane + 8);
-        *(arrValues + 3) = *(float*)((byte*)plane + 12);
+        *arrValues = plane->a;
+        *(arrValues + 1) = plane->b;
+        *(arrValues + 2) = plane->c;
+        *(arrValues + 3) = plane->d;
     }
 
     /// <summary>
