@@ -684,7 +684,7 @@ namespace Xceed.Chart.GLCore
 			bool bIgnoreZoom
 			)
 		{
-			float nf;
+			float fNear;
 			float fNearPlaneWidth;
 			float fNearPlaneHeight;
 			float fDistance;
@@ -711,23 +711,23 @@ namespace Xceed.Chart.GLCore
 			{
 				// The near distance is chosen so that, at the given perspective angle, the near
 				// plane is exactly the view size high: n = h / (2 tan(angle / 2)).
-				nf = this.m_fViewHeight / ((float)System.Math.Tan( fHalfPerspectiveAngle ) * 2.0F );
+				fNear = this.m_fViewHeight / ((float)System.Math.Tan( fHalfPerspectiveAngle ) * 2.0F );
 				fNearPlaneHeight = m_fViewHeight;
 				fNearPlaneWidth = (m_fViewportWidth / m_fViewportHeight) * fNearPlaneHeight;
-				fDistance = nf + fHalfViewingVolume;
-				fInverseDistance = fDistance / nf;
+				fDistance = fNear + fHalfViewingVolume;
+				fInverseDistance = fDistance / fNear;
 			}
 			else
 			{
-				nf = this.m_fViewWidth / ((float)System.Math.Tan( fHalfPerspectiveAngle ) * 2.0F );
+				fNear = this.m_fViewWidth / ((float)System.Math.Tan( fHalfPerspectiveAngle ) * 2.0F );
 				fNearPlaneWidth = m_fViewWidth;
 				fNearPlaneHeight = (m_fViewportHeight / m_fViewportWidth) * fNearPlaneWidth;
-				fDistance = nf + fHalfViewingVolume;
-				fInverseDistance = fDistance / nf;
+				fDistance = fNear + fHalfViewingVolume;
+				fInverseDistance = fDistance / fNear;
 			}
 
-			m_fNear = nf;
-			m_fFar = m_fViewingVolume + nf;
+			m_fNear = fNear;
+			m_fFar = m_fViewingVolume + fNear;
 
 			// Set perspective camera.
 
